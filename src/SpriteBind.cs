@@ -1,0 +1,72 @@
+using System;
+using UnityEngine;
+
+public class SpriteBind
+{
+	public UISprite Sprite
+	{
+		get
+		{
+			return this._sprite;
+		}
+		private set
+		{
+			this._sprite = value;
+		}
+	}
+
+	public void Bind(UISprite sprite)
+	{
+		this._data = 0;
+		if (sprite != null)
+		{
+			this._sprite = sprite;
+			if (sprite.spriteName.Contains("_"))
+			{
+				this._prevName = sprite.spriteName.Substring(0, sprite.spriteName.LastIndexOf('_') + 1);
+				this._altasKey = this._sprite.atlas;
+			}
+		}
+	}
+
+	public int Data
+	{
+		get
+		{
+			return this._data;
+		}
+		set
+		{
+			if (this._data == value)
+			{
+				return;
+			}
+			this._data = value;
+			if (this._sprite != null)
+			{
+				this._sprite.spriteName = this._prevName + this._data;
+			}
+		}
+	}
+
+	public UIAtlas Atlas
+	{
+		get
+		{
+			return this._altasKey;
+		}
+		private set
+		{
+			this._altasKey = value;
+			this._altasKey = this._sprite.atlas;
+		}
+	}
+
+	private UISprite _sprite;
+
+	private int _data;
+
+	private string _prevName;
+
+	private UIAtlas _altasKey;
+}

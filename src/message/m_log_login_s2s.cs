@@ -1,0 +1,39 @@
+namespace message {
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"m_log_login_s2s")]
+    public class m_log_login_s2s : global::ProtoBuf.IExtensible {
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"platform", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int platform { get; set; }
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"device", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string device { get; set; }
+        [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"role_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public ulong role_id { get; set; }
+        [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name = @"account_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string account_name { get; set; }
+        [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name = @"dim_level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int dim_level { get; set; }
+        [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name = @"user_ip", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string user_ip { get; set; }
+        [global::ProtoBuf.ProtoMember(7, IsRequired = true, Name = @"did", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string did { get; set; }
+        [global::ProtoBuf.ProtoMember(8, IsRequired = true, Name = @"game_version", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string game_version { get; set; }
+        [global::ProtoBuf.ProtoMember(9, IsRequired = true, Name = @"os", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string os { get; set; }
+        [global::ProtoBuf.ProtoMember(10, IsRequired = true, Name = @"os_version", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string os_version { get; set; }
+        [global::ProtoBuf.ProtoMember(11, IsRequired = true, Name = @"device_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string device_name { get; set; }
+        [global::ProtoBuf.ProtoMember(12, IsRequired = true, Name = @"screen", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string screen { get; set; }
+        [global::ProtoBuf.ProtoMember(13, IsRequired = true, Name = @"mno", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string mno { get; set; }
+        [global::ProtoBuf.ProtoMember(14, IsRequired = true, Name = @"nm", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string nm { get; set; }
+        [global::ProtoBuf.ProtoMember(15, IsRequired = true, Name = @"happend_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int happend_time { get; set; }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing) {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}
