@@ -1230,7 +1230,7 @@ public class GameModule : Singleton<GameModule>
             Debuger.Log("OnToSpeak:" + speak.RetCode);
             if (speak.RetCode == 0)
             {
-                MicPhoneCenter.instance.StartRecordMic((int)speak.Time);
+                MicPhoneCenter.instance.StartRecordMic((uint)speak.Time);
                 if (ToSpeakFinish != null)
                 {
                     ToSpeakFinish((int)speak.Money);
@@ -1273,7 +1273,7 @@ public class GameModule : Singleton<GameModule>
             {
                 if (MicPhoneCenterPlugins.isUsePluginsAudio)
                 {
-                    MicPhoneCenterPlugins.instance.StartReciveNetSpeak((int)user.TotalTm);
+                    MicPhoneCenterPlugins.instance.StartReciveNetSpeak((uint)user.TotalTm);
                 }
                 else
                 {

@@ -8,7 +8,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SimpleJson;
-using Common;
 using System;
 using System.Collections;
 using System.Security.Cryptography;

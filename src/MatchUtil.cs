@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Game;
 using GameCfg;
-using effect;
 using message;
-using play;
-using skill;
 using TsiU;
 
 public class MatchUtil {

@@ -98,9 +98,9 @@ public class NetReqGWLoginManager : TsiU.TSingleton<NetReqGWLoginManager>
     {
         if (_netClient != null)
         {
-            Debuger.Log("---->>>Disconnect _netClient.Close() before ", Game.LogColor.w_yellow);
+            Debuger.Log("---->>>Disconnect _netClient.Close() before ", LogColor.w_yellow);
             _netClient.Close();
-            Debuger.Log("---->>>Disconnect _netClient.Close()  after  ", Game.LogColor.w_yellow);
+            Debuger.Log("---->>>Disconnect _netClient.Close()  after  ", LogColor.w_yellow);
         }
 
         SetGWState(GWLoginState.CONNECT_NONE);

@@ -1,4 +1,3 @@
-using G;
 using Game;
 using TsiU;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using netio;
 using System.IO;
 using System.Collections.Generic;
 
@@ -60,9 +59,9 @@ public class ResMgr : Singleton<ResMgr> {
 		return caches[fname];
 	}
 
-	public GameObject GetObjInstance(string fname, float lifetime) {
+	public GameObject GetObjInstance(string fname, float lifetime = 0) {
 		if(lifetime == 0)
-		    return Instantiate(GetObj(fname)) as GameObject;
+		    return Object.Instantiate(GetObj(fname)) as GameObject;
 		return MatchPool.Instance.CreateObj(fname, GetObj(fname) as GameObject, lifetime);
 	}
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
-using data;
 
 public class SceneMgr : Singleton<SceneMgr> {
 	public const string MATCH = "zuqiu";

@@ -161,7 +161,7 @@ public class UIGoal {
 		InitLabelNumber (node.Sprite_RightScore0, node.Sprite_RightScore0_1, Singleton<MatchData>.Instance.OpponentTeam.goal - 1, false);
 		InitLabelNumber (node.Sprite_RightScore1, node.Sprite_RightScore1_1, Singleton<MatchData>.Instance.OpponentTeam.goal, false);
 
-		bool selfgoal = (Singleton<MatchData>.Instance.SelfTeam.TeamID == goalteam);
+		bool selfgoal = ((int)Singleton<MatchData>.Instance.SelfTeam.TeamID == goalteam);
 		ActiveObj (node.Sprite_LeftScore.gameObject, !selfgoal);
 		ActiveObj (node.Sprite_LeftScore_1.gameObject, !selfgoal);
 

@@ -486,7 +486,7 @@ public class UIAttackAssist
 		}
 		foreach (MatchPlayer player in TSingleton<MatchPlayerManager>.Instance.Players)
 		{
-			if (Singleton<MatchData>.Instance.GetPos(player.PlayerID) == TeamPos.Unknown ||
+			if (Singleton<MatchData>.Instance.GetPos(player.PlayerID) == PlayerPos.GK ||
 				Singleton<MatchData>.Instance.CurrentHolder == player.PlayerID)
 			{
 				continue;
@@ -628,7 +628,7 @@ public class UIAttackAssist
 		{
 			pos = player.transform.position;
 			int attackway = GetAttackWay(player.PlayerID);
-			if (Singleton<MatchData>.Instance.GetPos(player.PlayerID) != TeamPos.Unknown)
+			if (Singleton<MatchData>.Instance.GetPos(player.PlayerID) != PlayerPos.GK)
 			{
 				int teamidx = 1;
 				if (Singleton<MatchData>.Instance.IsHomeTeam(player.PlayerID))

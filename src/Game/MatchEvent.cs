@@ -29,7 +29,7 @@ namespace Game
 			m_dicEvents.Add(key,(data)=>{});
 		}
 		
-		public void TrigerEvent(MatchEventKey key,MatchEventData param)
+		public void TrigerEvent(MatchEventKey key,MatchEventData param = null)
 		{
 			if(m_dicEvents.ContainsKey(key))
 			{

@@ -23,7 +23,7 @@ namespace Game
 
             Vector3 ballPos = new Vector3(message.Protocal.Int2Float(_get.ball_pos.x), message.Protocal.Int2Float(_get.ball_pos.y), message.Protocal.Int2Float(_get.ball_pos.z));
             Ball.CreateBall();
-            Ball.instance.Reset(ballPos);
+            Ball.instance.Reset(ballPos, true);
 
             for (int i = 0; i < _get.user_list.Count; i++)
             {

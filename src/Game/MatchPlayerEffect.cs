@@ -1,4 +1,3 @@
-using G;
 using TsiU;
 using UnityEngine;
 

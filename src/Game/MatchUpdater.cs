@@ -1,6 +1,5 @@
 using UnityEngine;
 using RennoTro;
-using GCore.TaskPipeline;
 namespace Game
 {
     public class MatchUpdater : MonoBehaviour

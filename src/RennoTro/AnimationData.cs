@@ -7,7 +7,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using GCore;
-using Debuger;
 using UnityEngine;
 using Mono.Xml;
 

@@ -1,0 +1,9 @@
+/// <summary>
+/// Transport a surveyed message came over.
+/// </summary>
+public enum NetSurveyItemType
+{
+    Http,
+    Tcp,
+    Udp,
+}

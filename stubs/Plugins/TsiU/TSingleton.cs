@@ -1,0 +1,20 @@
+// Stand-in for the TsiU toolkit's TSingleton<T>: one lazily created instance per type.
+namespace TsiU
+{
+    public class TSingleton<T> where T : class, new()
+    {
+        private static T s_instance;
+
+        public static T Instance
+        {
+            get
+            {
+                if (s_instance == null)
+                {
+                    s_instance = new T();
+                }
+                return s_instance;
+            }
+        }
+    }
+}

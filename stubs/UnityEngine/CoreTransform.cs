@@ -1,0 +1,473 @@
+// Stand-in for UnityEngine's Transform: the hierarchy (parent, children, Find by path) and local/world position, rotation and scale.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform m_Parent;
+        internal readonly List<Transform> m_Children = new List<Transform>();
+        internal Vector3 m_LocalPosition = Vector3.zero;
+        internal Quaternion m_LocalRotation = Quaternion.identity;
+        internal Vector3 m_LocalScale = Vector3.one;
+
+        internal Transform()
+        {
+        }
+
+        public bool hasChanged { get; set; }
+
+        public Transform parent
+        {
+            get { return m_Parent; }
+            set { SetParent(value, true); }
+        }
+
+        public Transform root
+        {
+            get
+            {
+                Transform t = this;
+                while (t.m_Parent != null)
+                {
+                    t = t.m_Parent;
+                }
+                return t;
+            }
+        }
+
+        public int childCount
+        {
+            get { return m_Children.Count; }
+        }
+
+        public Transform GetChild(int index)
+        {
+            if (index < 0 || index >= m_Children.Count)
+            {
+                throw new UnityException("Transform child out of bounds");
+            }
+            return m_Children[index];
+        }
+
+        public void SetParent(Transform p)
+        {
+            SetParent(p, true);
+        }
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == m_Parent || m_Destroyed)
+            {
+                return;
+            }
+            for (Transform t = p; t != null; t = t.m_Parent)
+            {
+                if (t == this)
+                {
+                    Debug.LogError("Cannot make a Transform a child of itself");
+                    return;
+                }
+            }
+            Vector3 pos = position;
+            Quaternion rot = rotation;
+            Vector3 scale = lossyScale;
+            bool wasActive = m_GameObject.activeInHierarchy;
+            if (m_Parent != null)
+            {
+                m_Parent.m_Children.Remove(this);
+            }
+            m_Parent = p;
+            if (p != null)
+            {
+                p.m_Children.Add(this);
+                if (p.m_GameObject.m_IsAsset != m_GameObject.m_IsAsset && !p.m_GameObject.m_IsAsset)
+                {
+                    EngineHost.MakeLiveTree(m_GameObject, false);
+                }
+            }
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            hasChanged = true;
+            bool isActive = m_GameObject.activeInHierarchy;
+            if (wasActive && !isActive)
+            {
+                Lifecycle.HierarchyDeactivating(m_GameObject);
+            }
+            else if (!wasActive && isActive)
+            {
+                Lifecycle.HierarchyActivated(m_GameObject);
+            }
+            if (wasActive || isActive)
+            {
+                Messages.SendToObject(m_GameObject, "OnTransformParentChanged", null);
+            }
+        }
+
+        private static float Div(float a, float b)
+        {
+            return b == 0f ? a : a / b;
+        }
+
+        // Re-parents without the world-position and activation work (used while building copies).
+        internal void SetParentRaw(Transform p)
+        {
+            Unlink();
+            m_Parent = p;
+            if (p != null)
+            {
+                p.m_Children.Add(this);
+            }
+        }
+
+        internal void Unlink()
+        {
+            if (m_Parent != null)
+            {
+                m_Parent.m_Children.Remove(this);
+                m_Parent = null;
+            }
+        }
+
+        internal IEnumerable<Transform> SelfAndDescendants()
+        {
+            yield return this;
+            foreach (Transform c in m_Children.ToList())
+            {
+                foreach (Transform d in c.SelfAndDescendants())
+                {
+                    yield return d;
+                }
+            }
+        }
+
+        public Transform Find(string name)
+        {
+            if (name == null)
+            {
+                return null;
+            }
+            Transform t = this;
+            foreach (string part in name.Split('/'))
+            {
+                if (part.Length == 0)
+                {
+                    continue;
+                }
+                Transform next = null;
+                foreach (Transform c in t.m_Children)
+                {
+                    if (c.m_GameObject.name == part)
+                    {
+                        next = c;
+                        break;
+                    }
+                }
+                if (next == null)
+                {
+                    return null;
+                }
+                t = next;
+            }
+            return t;
+        }
+
+        public Transform FindChild(string name)
+        {
+            return Find(name);
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; t != null; t = t.m_Parent)
+            {
+                if (t == p)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public void DetachChildren()
+        {
+            foreach (Transform c in m_Children.ToList())
+            {
+                c.SetParent(null, true);
+            }
+        }
+
+        public int GetSiblingIndex()
+        {
+            return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
+        }
+
+        public void SetSiblingIndex(int index)
+        {
+            if (m_Parent == null)
+            {
+                return;
+            }
+            List<Transform> list = m_Parent.m_Children;
+            list.Remove(this);
+            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+        }
+
+        public void SetAsFirstSibling()
+        {
+            SetSiblingIndex(0);
+        }
+
+        public void SetAsLastSibling()
+        {
+            SetSiblingIndex(int.MaxValue);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return m_Children.ToList().GetEnumerator();
+        }
+
+        public Vector3 localPosition
+        {
+            get { return m_LocalPosition; }
+            set { m_LocalPosition = value; hasChanged = true; }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return m_LocalRotation; }
+            set { m_LocalRotation = value; hasChanged = true; }
+        }
+
+        public Vector3 localScale
+        {
+            get { return m_LocalScale; }
+            set { m_LocalScale = value; hasChanged = true; }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return m_LocalRotation.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 position
+        {
+            get { return m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
+            set { localPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
+            set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
+        }
+
+        public Vector3 forward
+        {
+            get { return rotation * Vector3.forward; }
+            set { rotation = Quaternion.LookRotation(value); }
+        }
+
+        public Vector3 right
+        {
+            get { return rotation * Vector3.right; }
+            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        }
+
+        public Vector3 up
+        {
+            get { return rotation * Vector3.up; }
+            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        }
+
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                Matrix4x4 local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
+                return m_Parent == null ? local : m_Parent.localToWorldMatrix * local;
+            }
+        }
+
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get { return localToWorldMatrix.inverse; }
+        }
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            Vector3 v = m_LocalRotation * Vector3.Scale(m_LocalScale, p) + m_LocalPosition;
+            return m_Parent == null ? v : m_Parent.TransformPoint(v);
+        }
+
+        public Vector3 TransformPoint(float x, float y, float z)
+        {
+            return TransformPoint(new Vector3(x, y, z));
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 v = m_Parent == null ? p : m_Parent.InverseTransformPoint(p);
+            v = Quaternion.Inverse(m_LocalRotation) * (v - m_LocalPosition);
+            return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
+        }
+
+        public Vector3 InverseTransformPoint(float x, float y, float z)
+        {
+            return InverseTransformPoint(new Vector3(x, y, z));
+        }
+
+        public Vector3 TransformDirection(Vector3 d)
+        {
+            return rotation * d;
+        }
+
+        public Vector3 TransformDirection(float x, float y, float z)
+        {
+            return TransformDirection(new Vector3(x, y, z));
+        }
+
+        public Vector3 InverseTransformDirection(Vector3 d)
+        {
+            return Quaternion.Inverse(rotation) * d;
+        }
+
+        public Vector3 InverseTransformDirection(float x, float y, float z)
+        {
+            return InverseTransformDirection(new Vector3(x, y, z));
+        }
+
+        public Vector3 TransformVector(Vector3 v)
+        {
+            return TransformPoint(v) - TransformPoint(Vector3.zero);
+        }
+
+        public Vector3 InverseTransformVector(Vector3 v)
+        {
+            return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
+        }
+
+        public void Translate(Vector3 translation)
+        {
+            Translate(translation, Space.Self);
+        }
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position = relativeTo == Space.World ? position + translation : position + TransformDirection(translation);
+        }
+
+        public void Translate(float x, float y, float z)
+        {
+            Translate(new Vector3(x, y, z), Space.Self);
+        }
+
+        public void Translate(float x, float y, float z, Space relativeTo)
+        {
+            Translate(new Vector3(x, y, z), relativeTo);
+        }
+
+        public void Translate(Vector3 translation, Transform relativeTo)
+        {
+            position = relativeTo == null ? position + translation : position + relativeTo.TransformDirection(translation);
+        }
+
+        public void Rotate(Vector3 eulerAngles)
+        {
+            Rotate(eulerAngles, Space.Self);
+        }
+
+        public void Rotate(Vector3 eulerAngles, Space relativeTo)
+        {
+            Quaternion q = Quaternion.Euler(eulerAngles);
+            if (relativeTo == Space.Self)
+            {
+                localRotation = m_LocalRotation * q;
+            }
+            else
+            {
+                rotation = q * rotation;
+            }
+        }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle)
+        {
+            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
+        }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
+        {
+            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+        }
+
+        public void Rotate(Vector3 axis, float angle)
+        {
+            Rotate(axis, angle, Space.Self);
+        }
+
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            if (relativeTo == Space.Self)
+            {
+                localRotation = m_LocalRotation * q;
+            }
+            else
+            {
+                rotation = q * rotation;
+            }
+        }
+
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+
+        public void LookAt(Transform target)
+        {
+            LookAt(target.position, Vector3.up);
+        }
+
+        public void LookAt(Transform target, Vector3 worldUp)
+        {
+            LookAt(target.position, worldUp);
+        }
+
+        public void LookAt(Vector3 worldPosition)
+        {
+            LookAt(worldPosition, Vector3.up);
+        }
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 dir = worldPosition - position;
+            if (dir.sqrMagnitude > 0f)
+            {
+                rotation = Quaternion.LookRotation(dir, worldUp);
+            }
+        }
+    }
+}

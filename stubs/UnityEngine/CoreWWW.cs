@@ -1,0 +1,357 @@
+// Stand-in for UnityEngine's WWW and WWWForm: real HTTP (System.Net) on a background thread, yieldable from coroutines until done.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+namespace UnityEngine
+{
+    public sealed class WWW : CustomYieldInstruction, IDisposable
+    {
+        private readonly string m_Url;
+        private volatile bool m_IsDone;
+        private volatile bool m_Disposed;
+        private string m_Error;
+        private byte[] m_Bytes = new byte[0];
+        private Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
+        private HttpWebRequest m_Request;
+
+        public WWW(string url)
+            : this(url, null, null)
+        {
+        }
+
+        public WWW(string url, WWWForm form)
+            : this(url, form.data, form.headers)
+        {
+        }
+
+        public WWW(string url, byte[] postData)
+            : this(url, postData, null)
+        {
+        }
+
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            m_Url = url;
+            Thread t = new Thread(() => Fetch(postData, headers));
+            t.IsBackground = true;
+            t.Name = "WWW " + url;
+            t.Start();
+        }
+
+        public string url
+        {
+            get { return m_Url; }
+        }
+
+        public bool isDone
+        {
+            get { return m_IsDone; }
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !m_IsDone; }
+        }
+
+        public float progress
+        {
+            get { return m_IsDone ? 1f : 0f; }
+        }
+
+        public float uploadProgress
+        {
+            get { return m_IsDone ? 1f : 0f; }
+        }
+
+        // null when the request succeeded, as in Unity.
+        public string error
+        {
+            get { return m_IsDone ? m_Error : null; }
+        }
+
+        public byte[] bytes
+        {
+            get { return m_IsDone ? m_Bytes : new byte[0]; }
+        }
+
+        public int bytesDownloaded
+        {
+            get { return bytes.Length; }
+        }
+
+        public string text
+        {
+            get
+            {
+                if (!m_IsDone)
+                {
+                    return "";
+                }
+                string s = Encoding.UTF8.GetString(m_Bytes);
+                return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
+            }
+        }
+
+        public Dictionary<string, string> responseHeaders
+        {
+            get { return m_IsDone ? m_ResponseHeaders : new Dictionary<string, string>(); }
+        }
+
+        public void Dispose()
+        {
+            m_Disposed = true;
+            HttpWebRequest r = m_Request;
+            if (r != null && !m_IsDone)
+            {
+                try
+                {
+                    r.Abort();
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        public static string EscapeURL(string s)
+        {
+            return WWWForm.Encode(s);
+        }
+
+        public static string UnEscapeURL(string s)
+        {
+            return Uri.UnescapeDataString((s ?? "").Replace('+', ' '));
+        }
+
+        private void Fetch(byte[] postData, Dictionary<string, string> headers)
+        {
+            try
+            {
+                Uri uri = new Uri(m_Url);
+                if (uri.IsFile)
+                {
+                    m_Bytes = File.ReadAllBytes(uri.LocalPath);
+                    return;
+                }
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(uri);
+                m_Request = req;
+                req.Timeout = 30000;
+                req.ReadWriteTimeout = 30000;
+                req.Method = postData != null ? "POST" : "GET";
+                req.ServicePoint.Expect100Continue = false;
+                if (uri.IsLoopback)
+                {
+                    req.Proxy = null;
+                }
+                if (headers != null)
+                {
+                    foreach (KeyValuePair<string, string> h in headers)
+                    {
+                        SetHeader(req, h.Key, h.Value);
+                    }
+                }
+                if (postData != null)
+                {
+                    if (string.IsNullOrEmpty(req.ContentType))
+                    {
+                        req.ContentType = "application/x-www-form-urlencoded";
+                    }
+                    req.ContentLength = postData.Length;
+                    using (Stream s = req.GetRequestStream())
+                    {
+                        s.Write(postData, 0, postData.Length);
+                    }
+                }
+                HttpWebResponse resp;
+                try
+                {
+                    resp = (HttpWebResponse)req.GetResponse();
+                }
+                catch (WebException e)
+                {
+                    resp = e.Response as HttpWebResponse;
+                    if (resp == null)
+                    {
+                        throw;
+                    }
+                }
+                using (resp)
+                {
+                    Dictionary<string, string> rh = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    foreach (string key in resp.Headers.AllKeys)
+                    {
+                        rh[key.ToUpperInvariant()] = resp.Headers[key];
+                    }
+                    rh["STATUS"] = "HTTP/" + resp.ProtocolVersion + " " + (int)resp.StatusCode + " " + resp.StatusDescription;
+                    m_ResponseHeaders = rh;
+                    using (Stream s = resp.GetResponseStream())
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        s.CopyTo(ms);
+                        m_Bytes = ms.ToArray();
+                    }
+                    int code = (int)resp.StatusCode;
+                    if (code >= 400)
+                    {
+                        m_Error = code + " " + resp.StatusDescription;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                m_Error = m_Disposed ? "Aborted" : e.Message;
+            }
+            finally
+            {
+                m_IsDone = true;
+            }
+        }
+
+        private static void SetHeader(HttpWebRequest req, string key, string value)
+        {
+            switch (key.ToLowerInvariant())
+            {
+                case "content-type":
+                    req.ContentType = value;
+                    break;
+                case "user-agent":
+                    req.UserAgent = value;
+                    break;
+                case "accept":
+                    req.Accept = value;
+                    break;
+                case "content-length":
+                case "host":
+                case "connection":
+                    break;
+                default:
+                    req.Headers[key] = value;
+                    break;
+            }
+        }
+    }
+
+    public class WWWForm
+    {
+        private readonly List<string> m_Names = new List<string>();
+        private readonly List<byte[]> m_Values = new List<byte[]>();
+        private readonly List<string> m_FileNames = new List<string>();
+        private readonly List<string> m_Types = new List<string>();
+        private bool m_HasBinary;
+        private readonly string m_Boundary = "----UnityStandIn" + Guid.NewGuid().ToString("N").Substring(0, 16);
+
+        public void AddField(string fieldName, string value)
+        {
+            AddField(fieldName, value, Encoding.UTF8);
+        }
+
+        public void AddField(string fieldName, string value, Encoding e)
+        {
+            m_Names.Add(fieldName);
+            m_Values.Add(e.GetBytes(value ?? ""));
+            m_FileNames.Add(null);
+            m_Types.Add("text/plain; charset=\"" + e.WebName + "\"");
+        }
+
+        public void AddField(string fieldName, int i)
+        {
+            AddField(fieldName, i.ToString());
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents)
+        {
+            AddBinaryData(fieldName, contents, null, null);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
+        {
+            AddBinaryData(fieldName, contents, fileName, null);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
+        {
+            m_HasBinary = true;
+            m_Names.Add(fieldName);
+            m_Values.Add(contents ?? new byte[0]);
+            m_FileNames.Add(fileName ?? fieldName + ".dat");
+            m_Types.Add(mimeType ?? "application/octet-stream");
+        }
+
+        public Dictionary<string, string> headers
+        {
+            get
+            {
+                Dictionary<string, string> h = new Dictionary<string, string>();
+                h["Content-Type"] = m_HasBinary ? "multipart/form-data; boundary=\"" + m_Boundary + "\"" : "application/x-www-form-urlencoded";
+                return h;
+            }
+        }
+
+        public byte[] data
+        {
+            get
+            {
+                if (!m_HasBinary)
+                {
+                    StringBuilder sb = new StringBuilder();
+                    for (int i = 0; i < m_Names.Count; i++)
+                    {
+                        if (i > 0)
+                        {
+                            sb.Append('&');
+                        }
+                        sb.Append(Encode(m_Names[i])).Append('=').Append(Encode(Encoding.UTF8.GetString(m_Values[i])));
+                    }
+                    return Encoding.UTF8.GetBytes(sb.ToString());
+                }
+                MemoryStream ms = new MemoryStream();
+                for (int i = 0; i < m_Names.Count; i++)
+                {
+                    StringBuilder head = new StringBuilder();
+                    head.Append("--").Append(m_Boundary).Append("\r\n");
+                    head.Append("Content-Type: ").Append(m_Types[i]).Append("\r\n");
+                    head.Append("Content-disposition: form-data; name=\"").Append(m_Names[i]).Append('"');
+                    if (m_FileNames[i] != null)
+                    {
+                        head.Append("; filename=\"").Append(m_FileNames[i]).Append('"');
+                    }
+                    head.Append("\r\n\r\n");
+                    byte[] hb = Encoding.UTF8.GetBytes(head.ToString());
+                    ms.Write(hb, 0, hb.Length);
+                    ms.Write(m_Values[i], 0, m_Values[i].Length);
+                    ms.Write(new byte[] { 13, 10 }, 0, 2);
+                }
+                byte[] tail = Encoding.UTF8.GetBytes("--" + m_Boundary + "--\r\n");
+                ms.Write(tail, 0, tail.Length);
+                return ms.ToArray();
+            }
+        }
+
+        // Form URL encoding: unreserved characters kept, space as '+', the rest %XX of UTF-8.
+        internal static string Encode(string s)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in Encoding.UTF8.GetBytes(s ?? ""))
+            {
+                char c = (char)b;
+                if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '*')
+                {
+                    sb.Append(c);
+                }
+                else if (c == ' ')
+                {
+                    sb.Append('+');
+                }
+                else
+                {
+                    sb.Append('%').Append(((int)b).ToString("X2"));
+                }
+            }
+            return sb.ToString();
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using GNetwork;
+using message;
+using Xunit;
+
+public class NetworkTests
+{
+    static T WaitFor<T>(Func<T> poll) where T : class
+    {
+        for (int i = 0; i < 200; i++)
+        {
+            T value = poll();
+            if (value != null)
+            {
+                return value;
+            }
+            Thread.Sleep(25);
+        }
+        return null;
+    }
+
+    [Fact]
+    public void FramesFromTheServerArriveWholeEvenWhenSplitAndCompressed()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        NetTCPClient client = new NetTCPClient();
+        try
+        {
+            List<string> got = new List<string>();
+            client.RegHandler<m_system_broadcast_toc>(301, msg => got.Add(msg.content));
+            client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, new Action<bool>(ok => { }));
+            using (Socket server = listener.AcceptSocket())
+            {
+                string large = new string('x', 3000);
+                byte[] small = MessageParser.Write(new NetPacketSend(301, new m_system_broadcast_toc { content = "hello" }));
+                byte[] big = MessageParser.Write(new NetPacketSend(301, new m_system_broadcast_toc { content = large }));
+                Assert.Equal(1, big[2]); // a body over 1024 bytes travels compressed
+                Assert.True(big.Length < 1024);
+
+                byte[] all = new byte[small.Length + big.Length];
+                small.CopyTo(all, 0);
+                big.CopyTo(all, small.Length);
+                int cut = small.Length + 4; // the second frame's header arrives in two pieces
+                server.Send(all, 0, cut, SocketFlags.None);
+                Thread.Sleep(100);
+                server.Send(all, cut, all.Length - cut, SocketFlags.None);
+
+                for (int i = 0; i < 2; i++)
+                {
+                    WaitFor(() => client.NetPool.GetRecvPacket()).exce();
+                }
+                Assert.Equal(new[] { "hello", large }, got);
+            }
+        }
+        finally
+        {
+            client.Free();
+            listener.Stop();
+        }
+    }
+
+    [Fact]
+    public void ClientSendsFramesTheParserReadsBack()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        NetTCPClient client = new NetTCPClient();
+        try
+        {
+            bool connected = false;
+            client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, new Action<bool>(ok => connected = ok));
+            using (Socket server = listener.AcceptSocket())
+            {
+                WaitFor(() => connected ? "" : null);
+                client.NetPool.AddSendPacket(403, new GWHeartBeat());
+                client.NetPool.AddSendPacket(301, new m_system_broadcast_toc { content = "ping" });
+
+                byte[] buf = new byte[256];
+                int n = 0;
+                while (n < 5 + 2 + 3 + 6)
+                {
+                    n += server.Receive(buf, n, buf.Length - n, SocketFlags.None);
+                }
+                BytesStream stream = new BytesStream(n);
+                Array.Resize(ref buf, n);
+                stream.Write(buf);
+
+                Assert.Equal(3, stream.ReadInt16()); // an empty heartbeat: flag and id only
+                Assert.Equal(0, stream.ReadByte());
+                Assert.Equal(403, stream.ReadInt16());
+
+                int len = stream.ReadInt16();
+                bool compressed = stream.ReadByte() > 0;
+                int msgNo = stream.ReadInt16();
+                MessageHandlerHolder holder = new MessageHandlerHolder { msgType = typeof(m_system_broadcast_toc) };
+                NetPacketRecv packet = MessageParser.Read(msgNo, holder, stream.ReadBytes(len - 3), compressed);
+                Assert.Equal(301, packet.msgNo);
+                Assert.Equal("ping", ((m_system_broadcast_toc)packet.obj).content);
+            }
+        }
+        finally
+        {
+            client.Free();
+            listener.Stop();
+        }
+    }
+}
