@@ -83,7 +83,7 @@ public class UILogin : BaseUI
 
         bool isUnSafe = UnSafeTextCheck.IsUnSafe(node.Input_UserName.value);
 
-        if (!isUnSafe)
+        if (isUnSafe)
         {
             Singleton<UIManager>.Instance.ShowTip("呢称包含敏感词，请重新设置！");
             return;

@@ -32,7 +32,7 @@ public class UISystemNotice : BaseUI
     public override void OnDestroy()
     {
         base.OnDestroy();
-        TSingleton<NetManager>.Instance.RegHandler<m_system_broadcast_toc>(301, onBroadcast);
+        TSingleton<NetManager>.Instance.UnRegHandler<m_system_broadcast_toc>(301, onBroadcast);
     }
     void showNotice()
     {
