@@ -1,0 +1,19 @@
+using System.Linq;
+using Xunit;
+
+public class ConfigTests
+{
+    [Fact]
+    public void GameConfigLoadsTheShippedConfigsThroughTheirReaders()
+    {
+        GameCfg.GameConfig.Load();
+
+        Assert.False(string.IsNullOrEmpty(ConfigManager.noticeConfig.GetByID(1).fontDesc));
+        string name = ConfigManager.GetRandomNickName();
+        Assert.Contains(name, ConfigManager.randomNameConfig.GetNickNameList().Select(n => n.Name));
+        SkillConfig[] skills = ConfigManager.GetPlayerSkill(1, 1);
+        Assert.All(skills, s => Assert.NotNull(s));
+        UnityEngine.Vector2 size = GameCfg.GameConfig.camera.GetSceneCfg(SceneMgr.MATCH1).GetSceneF2("size", "mode0");
+        Assert.True(size.x > 0 && size.y > 0);
+    }
+}
