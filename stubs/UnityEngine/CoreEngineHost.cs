@@ -60,10 +60,10 @@ namespace UnityEngine
 
         // Hook for the scene description work: given the path of the file `scenes/<name>` (found under ResourcesPath), creates the scene's objects.
         // Objects made inside it are built first and woken (Awake/OnEnable) together once it returns.
-        public static Action<string> SceneLoader;
+        public static Action<string> SceneLoader = PrefabDescription.LoadScene;
 
         // Hook for the prefab description work: given the path of a `.prefab` file, builds its GameObject tree (kept as an asset: not in the scene, not updated).
-        public static Func<string, GameObject> PrefabLoader;
+        public static Func<string, GameObject> PrefabLoader = PrefabDescription.LoadPrefab;
 
         private static string FindResources(string start)
         {
