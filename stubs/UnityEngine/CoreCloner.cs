@@ -89,8 +89,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component n = (Component)Activator.CreateInstance(c.GetType(), true);
-                dst.AttachComponent(n);
+                Component n = dst.NewComponent(c.GetType());
                 Behaviour b = c as Behaviour;
                 if (b != null)
                 {

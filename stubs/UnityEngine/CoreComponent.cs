@@ -221,7 +221,7 @@ namespace UnityEngine
             base.DestroyInternal();
             if (m_GameObject != null)
             {
-                m_GameObject.m_Components.Remove(this);
+                m_GameObject.m_Components.RemoveAll(c => ReferenceEquals(c, this));
             }
         }
     }

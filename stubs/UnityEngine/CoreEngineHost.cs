@@ -278,7 +278,7 @@ namespace UnityEngine
             if (go.m_Registered)
             {
                 go.m_Registered = false;
-                s_Objects.Remove(go);
+                s_Objects.RemoveAll(o => ReferenceEquals(o, go));
             }
         }
 

@@ -130,6 +130,17 @@ namespace UnityEngine
             return m_Tag == tag;
         }
 
+        // Attaches the component before its constructor runs, so a constructor may already use
+        // gameObject and transform, as scripts do in the engine.
+        internal Component NewComponent(Type componentType)
+        {
+            Component c = (Component)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(componentType);
+            c.m_GameObject = this;
+            componentType.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(c, null);
+            AttachComponent(c);
+            return c;
+        }
+
         internal void AttachComponent(Component c)
         {
             c.m_GameObject = this;
@@ -157,8 +168,7 @@ namespace UnityEngine
                     }
                 }
             }
-            Component c = (Component)Activator.CreateInstance(componentType, true);
-            AttachComponent(c);
+            Component c = NewComponent(componentType);
             if (activeInHierarchy)
             {
                 Lifecycle.ComponentAdded(c);

@@ -267,6 +267,10 @@ namespace UnityEngine
                 }
                 asset = EngineHost.BuildAsset(() => EngineHost.PrefabLoader(file));
             }
+            else if (ext == ".controller")
+            {
+                asset = new RuntimeAnimatorController();
+            }
             else if (AudioExt.Contains(ext))
             {
                 asset = BlankClip(file, name);

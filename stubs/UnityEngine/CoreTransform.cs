@@ -78,7 +78,7 @@ namespace UnityEngine
             bool wasActive = m_GameObject.activeInHierarchy;
             if (m_Parent != null)
             {
-                m_Parent.m_Children.Remove(this);
+                m_Parent.m_Children.RemoveAll(t => ReferenceEquals(t, this));
             }
             m_Parent = p;
             if (p != null)
@@ -132,7 +132,7 @@ namespace UnityEngine
         {
             if (m_Parent != null)
             {
-                m_Parent.m_Children.Remove(this);
+                m_Parent.m_Children.RemoveAll(t => ReferenceEquals(t, this));
                 m_Parent = null;
             }
         }
@@ -207,7 +207,7 @@ namespace UnityEngine
 
         public int GetSiblingIndex()
         {
-            return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
+            return m_Parent == null ? 0 : m_Parent.m_Children.FindIndex(t => ReferenceEquals(t, this));
         }
 
         public void SetSiblingIndex(int index)
@@ -217,7 +217,7 @@ namespace UnityEngine
                 return;
             }
             List<Transform> list = m_Parent.m_Children;
-            list.Remove(this);
+            list.RemoveAll(t => ReferenceEquals(t, this));
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
 
