@@ -1,7 +1,8 @@
 /*
  * The local record of downloaded resource files, grouped by top folder ("common", ...): each
- * file's path within its group and its content hash. The build ships no bundles, so the record
- * starts empty; the calls below work on whatever groups it holds.
+ * file's path within its group and its content hash. A file is read from its downloaded copy
+ * (persistentDataPath/vercache/<platform>/<group>/) when there is one, else from the copy the
+ * build ships under ShippedRoot.
  */
 using System;
 using System.Collections.Generic;
@@ -38,12 +39,13 @@ public class LocalVersion
         /// </summary>
         public void BeginLoadBytes(Action<byte[], string> complete)
         {
-            if (!File.Exists(LocalPath))
+            string path = File.Exists(LocalPath) ? LocalPath : Path.Combine(ShippedRoot, FileName);
+            if (!File.Exists(path))
             {
-                Debuger.LogError("LocalVersion: missing " + LocalPath);
+                Debuger.LogError("LocalVersion: missing " + path);
                 return;
             }
-            complete(File.ReadAllBytes(LocalPath), FileName);
+            complete(File.ReadAllBytes(path), FileName);
         }
     }
 
@@ -53,6 +55,32 @@ public class LocalVersion
     }
 
     public Dictionary<string, VerInfo> groups = new Dictionary<string, VerInfo>();
+
+    /// <summary>
+    /// Where the build's own copies of the files are: its Resources folder.
+    /// </summary>
+    public static string ShippedRoot
+    {
+        get { return Path.Combine(Application.dataPath, "Resources"); }
+    }
+
+    /// <summary>
+    /// Records a file of a group with its hash, replacing an earlier record of it.
+    /// </summary>
+    public void Add(string group, string fileName, string hash)
+    {
+        VerInfo ver;
+        if (!groups.TryGetValue(group, out ver))
+        {
+            ver = new VerInfo();
+            groups[group] = ver;
+        }
+        ResInfo info = new ResInfo();
+        info.group = group;
+        info.FileName = fileName;
+        info.hash = hash;
+        ver.listfiles[fileName] = info;
+    }
 
     /// <summary>
     /// Files under a path "group/folder", e.g. "common/config" lists the common group's files

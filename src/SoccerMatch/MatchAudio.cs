@@ -20,6 +20,13 @@ namespace SoccerMatch
             {
                 var holder = AudioManager.Instance.gameObject;
                 _matchaudio = holder.AddComponent<MatchAudioSource>();
+                System.Func<string, string> xml = n => (Singleton<ResMgr>.Instance.GetObj("config/match/" + n, true) as TextAsset).text;
+                Data_Audio.LoadSound(xml("audio_sound"));
+                Data_Audio.LoadCommentary(xml("audio_commentary"));
+                for (int i = 1; i <= 4; i++) Data_Commentary.Load(xml("commentary" + i), i);
+                Data_Events.Load(xml("events"));
+                Data_Sound.Load(xml("sound"));
+                Data_SoundEvents.Load(xml("soundevents"));
             }
             // PlayBG ignores a request for the music name already playing, so a second Start does
             // not restart the music.

@@ -2,8 +2,8 @@
 // and takes typed lines from standard input as the device's input (one line between two frames); `dump` prints the
 // visible UI in place of a renderer. Commands:
 //   click <obj> · press <obj> down|up · drag <obj> <dx> <dy> · type <obj> <text...> · axis <name> <value> ·
-//   button <name> down|up · key <KeyCode> down|up|tap · touch <x> <y> began|moved|ended · add <obj> <TypeName> ·
-//   wait <seconds> · dump · quit
+//   button <name> down|up · key <KeyCode> down|up|tap · touch <x> <y> began|moved|ended ·
+//   add <obj> <TypeName> [field=value ...] · gui <button text> · wait <seconds> · dump · quit
 // <obj> is a path (`UI Root/Camera/Anchor/UILogin(Clone)/Button_Start`, as GameObject.Find takes it) or the name of
 // an active object anywhere; a name holding spaces may be quoted. End of input quits.
 using System;
@@ -225,14 +225,23 @@ internal static class Program
             }
             case "add":
             {
-                Need(a, 2, "add <obj> <TypeName>");
-                GameObject go = Object(Join(a, 0, a.Count - 1));
-                Type type = ComponentType(a[a.Count - 1]);
-                go.AddComponent(type);
+                // field=value words after the type set the new component's fields before its Start, as the inspector would
+                Need(a, 2, "add <obj> <TypeName> [field=value ...]");
+                int n = a.FindIndex(2, w => w.Contains("="));
+                n = n < 0 ? a.Count : n;
+                GameObject go = Object(Join(a, 0, n - 1));
+                Type type = ComponentType(a[n - 1]);
+                List<Action<Component>> sets = a.Skip(n).Select(w => Setter(type, w.Substring(0, w.IndexOf('=')), w.Substring(w.IndexOf('=') + 1))).ToList();
+                Component c = go.AddComponent(type);
+                sets.ForEach(set => set(c));
                 return false;
             }
+            case "gui":
+                Need(a, 1, "gui <button text>");
+                GUIRecord.Press(Join(a, 0, a.Count));
+                return false;
             default:
-                Console.WriteLine("! unknown command '" + cmd + "' (click, press, drag, type, axis, button, key, touch, add, wait, dump, quit)");
+                Console.WriteLine("! unknown command '" + cmd + "' (click, press, drag, type, axis, button, key, touch, add, gui, wait, dump, quit)");
                 return false;
         }
     }
@@ -362,7 +371,47 @@ internal static class Program
         throw new ArgumentException("no component type '" + name + "'");
     }
 
-    // The visible UI: each active object under a UI root that has an enabled widget, with its text, one a line.
+    // What sets a field or property of a component type from typed text: a number, true/false, an enum name, text, or an
+    // object named as <obj> is (its GameObject, Transform or component of the field's type); mistakes show before adding.
+    private static Action<Component> Setter(Type type, string name, string text)
+    {
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        FieldInfo f = type.GetField(name, flags);
+        PropertyInfo p = f == null ? type.GetProperty(name, flags) : null;
+        Type t = f != null ? f.FieldType : p != null ? p.PropertyType : null;
+        if (t == null)
+        {
+            throw new ArgumentException(type.Name + " has no field '" + name + "'");
+        }
+        object v;
+        if (typeof(UnityEngine.Object).IsAssignableFrom(t))
+        {
+            GameObject go = Object(text);
+            v = t == typeof(GameObject) ? (object)go : go.GetComponent(t);
+        }
+        else
+        {
+            v = t.IsEnum ? Enum.Parse(t, text, true) : Convert.ChangeType(text, t, CultureInfo.InvariantCulture);
+        }
+        if (typeof(Component).IsAssignableFrom(t) && v == null)
+        {
+            throw new ArgumentException(text + " has no " + t.Name);
+        }
+        return c =>
+        {
+            if (f != null)
+            {
+                f.SetValue(c, v);
+            }
+            else
+            {
+                p.SetValue(c, v, null);
+            }
+        };
+    }
+
+    // The visible UI: each active object under a UI root that has an enabled widget, with its text, one a line;
+    // then what the OnGUI passes drew (GUIRecord).
     private static void Dump()
     {
         List<GameObject> roots = UIRoot.list.Where(r => r != null && r.isActiveAndEnabled).Select(r => r.gameObject).Distinct().ToList();
@@ -383,6 +432,10 @@ internal static class Program
         foreach (KeyValuePair<int, string> l in lines)
         {
             Console.WriteLine(new string(' ', (l.Key - least) * 2) + l.Value);
+        }
+        foreach (string item in GUIRecord.Drawn)
+        {
+            Console.WriteLine("GUI " + item.Substring(0, item.IndexOf(']') + 1) + " " + Quote(item.Substring(item.IndexOf(']') + 2)));
         }
         Console.WriteLine("--");
     }

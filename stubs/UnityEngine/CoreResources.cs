@@ -339,10 +339,16 @@ namespace UnityEngine
     {
         private static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
 
+        private string m_Folder;
+
         public static AssetBundle LoadFromFile(string path)
         {
             AssetBundle b = new AssetBundle();
             b.name = Path.GetFileName(path ?? "");
+            // a bundle at ".../gameassets/<folder>/<name>" holds the assets of that folder under the resources root
+            string p = (path ?? "").Replace('\\', '/');
+            int at = p.LastIndexOf("/gameassets/", StringComparison.OrdinalIgnoreCase);
+            b.m_Folder = at < 0 ? null : Path.GetDirectoryName(p.Substring(at + 12)).Replace('\\', '/');
             s_Loaded.Add(b);
             return b;
         }
@@ -367,14 +373,15 @@ namespace UnityEngine
             return (T)LoadAsset(name, typeof(T));
         }
 
-        // Bundles are plain: an asset is looked up like Resources.Load, then by file name anywhere under the resources root.
+        // Bundles are plain: an asset is looked up in the bundle's folder, then like Resources.Load, then by file name anywhere under the resources root.
         public Object LoadAsset(string name, Type type)
         {
             if (string.Equals(name, "assetbundlemanifest", StringComparison.OrdinalIgnoreCase) && type.IsAssignableFrom(typeof(AssetBundleManifest)))
             {
                 return new AssetBundleManifest();
             }
-            Object o = Resources.Load(name, type);
+            Object o = m_Folder != null ? Resources.Load(m_Folder.Length > 0 ? m_Folder + "/" + name : name, type) : null;
+            o = o ?? Resources.Load(name, type);
             if (o != null)
             {
                 return o;
