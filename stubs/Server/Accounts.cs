@@ -41,7 +41,9 @@ namespace StandIn.Server
         public ulong Id;
         public int Pos;
         public int Level = 1;
+        // Experience held within the level, and what the last match gave.
         public ulong Exp;
+        public int LastReward;
         public readonly List<MatchRecord> Records = new List<MatchRecord>();
 
         // Statistics over the records played at or after since (all of them when null).

@@ -1,8 +1,13 @@
-// Stand-in for the game's match server: TCP login (1 m_login_tos -> m_login_toc), ping (6) and the pushes typed on the console (301 system broadcast).
+// Stand-in for the game's match server: TCP login (1 m_login_tos -> m_login_toc), ping (6), the match input (4, 10, 22, 23, 25) played in the rooms at the sync interval, and the pushes typed on the console.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Security;
+using System.Threading;
 using message;
+using Mono.Xml;
+using UnityEngine;
 
 namespace StandIn.Server
 {
@@ -24,7 +29,108 @@ namespace StandIn.Server
             Listener = new FrameServer("game", server.Sync, server.Log);
             Listener.On<m_login_tos>(1, OnLogin);
             Listener.On<m_server_ping_tos>(6, OnPing);
+            Listener.On<m_userinput_tos>(4, (c, m) => Play(c, (r, s) =>
+            {
+                s.Input = m.direction == null ? Vector3.zero : new Vector3(m.direction.x, 0, m.direction.y);
+                if (m.key >= 2)
+                {
+                    r.Key(s, m.key, m.key_state == KeyState.DOWN);
+                }
+            }));
+            Listener.On<m_user_gestureinput_tos>(22, (c, m) => Play(c, (r, s) => r.Touch(s, m.gesture_type,
+                m.direction == null ? Vector3.zero : new Vector3(m.direction.x, m.direction.y, m.direction.z), m.power / 100f, m.common_value)));
+            Listener.On<m_set_match_mode_tos>(23, (c, m) => Play(c, (r, s) => s.InputMode = m.curr_mode));
+            Listener.On<m_userinput_charging_finished_tos>(25, (c, m) => Play(c, (r, s) => r.ChargeFinished(s, m.value, m.area)));
+            Listener.On<m_finish_cutscenes_tos>(10, (c, m) => Play(c, (r, s) => r.FinishCut()));
+            Listener.On<m_pause_game_tos>(18, (c, m) => Play(c, (r, s) => TutorialRoom.Pause(r, s, m.yes)));
             Listener.Closed = OnClosed;
+            _ticker = new Timer(o => Tick(), null, Timeout.Infinite, Timeout.Infinite);
+        }
+
+        private readonly Timer _ticker;
+        private DateTime _lastTick = DateTime.Now;
+
+        public void StartTicking(int intervalMs)
+        {
+            _ticker.Change(intervalMs, intervalMs);
+        }
+
+        // Runs every room's match one step of the real time gone by (at most a quarter second).
+        private void Tick()
+        {
+            lock (_server.Sync)
+            {
+                float dt = (float)Math.Min(0.25, (DateTime.Now - _lastTick).TotalSeconds);
+                _lastTick = DateTime.Now;
+                foreach (Room r in Rooms)
+                {
+                    try
+                    {
+                        r.Tick(dt);
+                    }
+                    catch (Exception e)
+                    {
+                        _server.Log("room " + r.Id + " failed: " + e);
+                    }
+                }
+            }
+        }
+
+        private void Play(FrameConnection c, Action<Room, Seat> act)
+        {
+            Room r = RoomOf(c);
+            if (r != null && !r.Over)
+            {
+                act(r, (Seat)c.Session);
+            }
+        }
+
+        // The finished match on every person's role: its record and the experience (a level's
+        // experience from config/PlayerLevelConfig.xml).
+        private void Record(Room room)
+        {
+            foreach (Seat s in room.People.Where(x => x.Role != null))
+            {
+                MatchRecord rec = new MatchRecord { At = DateTime.Now, Result = room.Result(s), Goals = s.Goals, Assists = s.Assists, Steals = s.Steals, Intercepts = s.Intercepts };
+                rec.Score = s.Score + (rec.Result > 0 ? MatchData.winScore : rec.Result < 0 ? MatchData.loseScore : MatchData.flatScore);
+                rec.Mvp = room.Seats.OrderByDescending(x => x.Score).First() == s;
+                s.Role.Records.Add(rec);
+                s.Role.LastReward = rec.Score;
+                s.Role.Exp += (ulong)rec.Score;
+                for (int need = LevelExp(s.Role.Level); need > 0 && s.Role.Exp >= (ulong)need; need = LevelExp(s.Role.Level))
+                {
+                    s.Role.Exp -= (ulong)need;
+                    s.Role.Level++;
+                }
+                _server.Log("room " + room.Id + " recorded for " + s.Account.Name + " role " + s.Role.Id + ": result " + rec.Result
+                    + ", score " + rec.Score + ", level " + s.Role.Level + " exp " + s.Role.Exp);
+            }
+        }
+
+        private static Dictionary<int, int> _levels;
+
+        private static int LevelExp(int level)
+        {
+            if (_levels == null)
+            {
+                _levels = new Dictionary<int, int>();
+                string path = Program.ResourceFile(Path.Combine("config", "PlayerLevelConfig.xml"));
+                SecurityParser parser = new SecurityParser();
+                parser.LoadXml(path != null ? File.ReadAllText(path) : "<Config/>");
+                foreach (SecurityElement lv in parser.ToXml().Children ?? new System.Collections.ArrayList())
+                {
+                    foreach (SecurityElement item in lv.Children ?? new System.Collections.ArrayList())
+                    {
+                        int l, e;
+                        if (int.TryParse(item.Attribute("LV"), out l) && int.TryParse(item.Attribute("EXP"), out e))
+                        {
+                            _levels[l] = e;
+                        }
+                    }
+                }
+            }
+            int exp;
+            return _levels.TryGetValue(level, out exp) ? exp : 0;
         }
 
         // The seat of a match still running that the account has left, so it can come back
@@ -72,7 +178,7 @@ namespace StandIn.Server
                 c.Send(1, new m_login_toc { reason = ReasonBadKey });
                 return;
             }
-            Rooms.RemoveAll(r => r.Over && !r.People.Any(s => s.Connected));
+            Rooms.RemoveAll(r => r.Over && !r.Seats.Any(s => s.Connected));
             if (!string.IsNullOrEmpty(req.name))
             {
                 acc.Nickname = req.name;
@@ -88,7 +194,9 @@ namespace StandIn.Server
             }
             else
             {
-                room = new Room(++_lastRoomId, req.game_mode, req.game_mode_detail);
+                room = TutorialRoom.NewRoom(++_lastRoomId, req.game_mode, req.game_mode_detail);
+                room.Log = _server.Log;
+                room.Finished = Record;
                 seat = room.Take(acc, acc.RoleForJob(req.select_role), req.skill_list);
                 if (seat == null)
                 {
@@ -104,6 +212,7 @@ namespace StandIn.Server
             c.Session = seat;
             m_login_toc toc = room.LoginReply(seat);
             c.Send(1, toc);
+            _server.Voice.Joined(c, room);
             _server.Log("game #" + c.Id + " login " + acc.Name + " \"" + seat.Name + "\" " + how + " room " + room.Id
                 + " (" + room.Mode + "/" + room.Detail + ") as player " + seat.PlayerId
                 + ", role " + seat.Role.Id + " " + (SelectRole)seat.Role.Pos
@@ -129,6 +238,11 @@ namespace StandIn.Server
             if (s != null && s.Conn == c)
             {
                 s.Conn = null;
+                Room r = RoomOf(c);
+                if (r != null && !r.Over)
+                {
+                    r.Push(3, new m_removeuser_toc { user_info = s.Info() });
+                }
             }
         }
     }

@@ -64,15 +64,25 @@ namespace StandIn.Server
             return 0;
         }
 
-        private static int ConfiguredPort()
+        // A file under src/Resources, found from here upwards; null when there is none.
+        public static string ResourceFile(string name)
         {
             for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
             {
-                string path = Path.Combine(d.FullName, "src", "Resources", "globalcfg.xml");
-                if (!File.Exists(path))
+                string path = Path.Combine(d.FullName, "src", "Resources", name);
+                if (File.Exists(path))
                 {
-                    continue;
+                    return path;
                 }
+            }
+            return null;
+        }
+
+        private static int ConfiguredPort()
+        {
+            string path = ResourceFile("globalcfg.xml");
+            if (path != null)
+            {
                 SecurityParser parser = new SecurityParser();
                 parser.LoadXml(File.ReadAllText(path));
                 SecurityElement port = parser.ToXml().SearchForChildByTag("serverport");
@@ -81,7 +91,6 @@ namespace StandIn.Server
                 {
                     return p;
                 }
-                break;
             }
             return 9900;
         }

@@ -18,6 +18,7 @@ namespace StandIn.Server
         public readonly LoginServer Login;
         public readonly GatewayServer Gateway;
         public readonly GameServer Game;
+        public readonly VoiceRelay Voice;
 
         private readonly HttpFront _http;
         private readonly int _httpPort;
@@ -36,6 +37,7 @@ namespace StandIn.Server
             Login = new LoginServer(this);
             Gateway = new GatewayServer(this);
             Game = new GameServer(this);
+            Voice = new VoiceRelay(this);
             _http = new HttpFront(Login.Handle, Log);
         }
 
@@ -67,6 +69,8 @@ namespace StandIn.Server
         {
             Gateway.Listener.Start(_gatewayPort);
             Game.Listener.Start(_gamePort);
+            Game.StartTicking(100);
+            Voice.Start();
             _http.Start(_httpPort);
         }
 
@@ -75,6 +79,7 @@ namespace StandIn.Server
             _http.Stop();
             Gateway.Listener.Stop();
             Game.Listener.Stop();
+            Voice.Stop();
         }
 
         // Runs one typed line and returns what it has to say.
@@ -86,21 +91,45 @@ namespace StandIn.Server
             string rest = sp < 0 ? "" : line.Substring(sp + 1).Trim();
             lock (Sync)
             {
-                switch (verb)
+                try
                 {
-                    case "":
-                        return "";
-                    case "broadcast":
-                        return Broadcast(rest);
-                    case "tutorial-done":
-                        return TutorialDone(rest);
-                    case "accounts":
-                        return ListAccounts();
-                    case "help":
-                        return Help;
-                    default:
-                        return "unknown command '" + verb + "'\n" + Help;
+                    return Run(verb, rest);
                 }
+                catch (Exception e)
+                {
+                    return verb + " failed: " + e;
+                }
+            }
+        }
+
+        private string Run(string verb, string rest)
+        {
+            switch (verb)
+            {
+                case "":
+                    return "";
+                case "broadcast":
+                    return Broadcast(rest);
+                case "tutorial-done":
+                    return TutorialDone(rest);
+                case "speak":
+                    return Voice.Speak(rest);
+                case "accounts":
+                    return ListAccounts();
+                case "goal":
+                case "halftime":
+                case "end":
+                case "join":
+                case "leave":
+                    return Match(verb, rest);
+                case "kick":
+                case "ai":
+                case "drop":
+                    return Person(verb, rest);
+                case "help":
+                    return Help;
+                default:
+                    return "unknown command '" + verb + "'\n" + Help;
             }
         }
 
@@ -108,7 +137,13 @@ namespace StandIn.Server
             "commands:\n"
             + "  broadcast <text>        system broadcast (301) to every client on the game server\n"
             + "  tutorial-done <account> mark the account's tutorial done (start leads to role choose)\n"
+            + "  speak [seconds]         a player the server plays speaks in the newest running match (503, voice to its clients)\n"
             + "  accounts                list accounts, roles and connections\n"
+            + "  goal home|away          a goal in the newest running match (9, then 10 when the cut-scene ends)\n"
+            + "  halftime                half time now (7); end: the match ends now (8, recorded on the roles)\n"
+            + "  join [name]             a person takes an away seat (2); leave <name|player id>: back to NPC (3)\n"
+            + "  kick <account>          kicked out of its match (17); drop <account>: its game connection closed\n"
+            + "  ai <account> on|off     AI management of the account's player (16)\n"
             + "  quit                    stop the server";
 
         private string Broadcast(string text)
@@ -119,6 +154,105 @@ namespace StandIn.Server
             }
             int n = Game.Broadcast(301, new m_system_broadcast_toc { content = text });
             return "broadcast 301 \"" + text + "\" sent to " + n + " game client(s)";
+        }
+
+        private Room Running()
+        {
+            return Game.Rooms.LastOrDefault(r => !r.Over);
+        }
+
+        private string Match(string verb, string arg)
+        {
+            Room r = Running();
+            if (r == null)
+            {
+                return "no match running";
+            }
+            switch (verb)
+            {
+                case "goal":
+                    if (arg != "home" && arg != "away")
+                    {
+                        return "usage: goal home|away";
+                    }
+                    int team = arg == "home" ? 0 : 1;
+                    Seat owner = r.Owner >= 0 ? r.Seats[r.Owner] : null;
+                    Seat scorer = owner != null && owner.IsHome == (team == 0) ? owner : r.Seats.Where(x => x.IsHome == (team == 0)).OrderBy(x => x.IsNpc).First();
+                    r.Goal(team, scorer);
+                    break;
+                case "halftime":
+                    r.HalfTime();
+                    break;
+                case "end":
+                    r.End();
+                    break;
+                case "join":
+                    Seat free = r.Seats.LastOrDefault(x => x.IsNpc);
+                    if (free == null)
+                    {
+                        return "room " + r.Id + " is full";
+                    }
+                    free.Guest = free.Name = arg.Length > 0 ? arg : "Guest " + free.PlayerId;
+                    free.UserId = 90000 + (ulong)free.PlayerId;
+                    r.Push(2, new m_adduser_toc { user_info = free.Info() });
+                    return "room " + r.Id + ": " + free.Name + " joins as player " + free.PlayerId;
+                case "leave":
+                    Seat g = r.Seats.FirstOrDefault(x => x.Guest != null && (x.Guest == arg || x.PlayerId.ToString() == arg));
+                    if (g == null)
+                    {
+                        return "no guest '" + arg + "' in room " + r.Id;
+                    }
+                    g.Guest = null;
+                    g.Name = "NPC " + (g.PlayerId + 1);
+                    g.UserId = (ulong)(g.PlayerId + 1);
+                    r.Push(3, new m_removeuser_toc { user_info = g.Info() });
+                    return "room " + r.Id + ": player " + g.PlayerId + " left, an NPC again";
+            }
+            return "room " + r.Id + ": " + verb + " sent";
+        }
+
+        private string Person(string verb, string arg)
+        {
+            string[] a = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            Account acc = a.Length > 0 ? Accounts.Find(a[0]) : null;
+            Room r = acc == null ? null : Game.Rooms.LastOrDefault(x => !x.Over && x.SeatOf(acc) != null);
+            if (r == null)
+            {
+                return "no match running for '" + arg + "'";
+            }
+            Seat s = r.SeatOf(acc);
+            switch (verb)
+            {
+                case "kick":
+                    if (s.Conn != null)
+                    {
+                        s.Conn.Send(17, new m_kicked_out_toc());
+                    }
+                    s.Account = null;
+                    s.Name = "NPC " + (s.PlayerId + 1);
+                    s.UserId = (ulong)(s.PlayerId + 1);
+                    s.Conn = null;
+                    r.Push(3, new m_removeuser_toc { user_info = s.Info() });
+                    return acc.Name + " kicked out of room " + r.Id + " (17), player " + s.PlayerId + " an NPC again";
+                case "drop":
+                    if (s.Conn == null)
+                    {
+                        return acc.Name + " is not connected";
+                    }
+                    s.Conn.Close();
+                    return acc.Name + ": game connection closed";
+                default:
+                    if (a.Length < 2 || (a[1] != "on" && a[1] != "off"))
+                    {
+                        return "usage: ai <account> on|off";
+                    }
+                    s.AiManaged = a[1] == "on";
+                    if (s.Conn != null)
+                    {
+                        s.Conn.Send(16, new m_aimanaged_toc { yes = s.AiManaged });
+                    }
+                    return acc.Name + ": AI management " + a[1] + " (16)";
+            }
         }
 
         private string TutorialDone(string name)
