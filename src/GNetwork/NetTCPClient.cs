@@ -278,10 +278,11 @@ namespace GNetwork
 				return;
 			}
 
+			Socket socket = _socket;
 			try
             {
 				_recvStream.Clear();
-				int len = _socket.Receive(_recvStream.Buf);
+				int len = socket.Receive(_recvStream.Buf);
 				if (len <= 0) {
 					Close();
 					return;
@@ -344,7 +345,8 @@ namespace GNetwork
 			catch (Exception ex)
             {
                 Debuger.Log("Failed to clientSocket error." + ex, LogColor.RED);
-				Close();
+				if (socket == _socket)
+					Close();
 			}
 		}
 
