@@ -480,6 +480,12 @@ internal static class Program
             {
                 values.Add("value=" + ((UIProgressBar)b).value.ToString("0.###", CultureInfo.InvariantCulture));
             }
+            else if (b is UISprite)
+            {
+                // where the sprite is drawn, as a renderer would show it (e.g. the minimap's dots)
+                Vector3 p = go.transform.localPosition;
+                values.Add("at (" + p.x.ToString("0", CultureInfo.InvariantCulture) + "," + p.y.ToString("0", CultureInfo.InvariantCulture) + ")");
+            }
         }
         if (types.Count == 0)
         {
