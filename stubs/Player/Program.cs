@@ -483,7 +483,7 @@ internal static class Program
             else if (b is UISprite)
             {
                 // where the sprite is drawn, as a renderer would show it (e.g. the minimap's dots)
-                Vector3 p = go.transform.localPosition;
+                Vector3 p = go.transform.position;
                 values.Add("at (" + p.x.ToString("0", CultureInfo.InvariantCulture) + "," + p.y.ToString("0", CultureInfo.InvariantCulture) + ")");
             }
         }
