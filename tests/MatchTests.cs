@@ -153,4 +153,26 @@ public class MatchTests
             Assert.Equal("", Line(settings, "Button_GoalView/checked"));
         }
     }
+
+    [Fact]
+    public void SystemBroadcastTypedOnTheServerShowsInTheSystemNotice()
+    {
+        using (GameRun run = new GameRun())
+        {
+            string[] dump = GameRun.Dumped(Match(run, "@broadcast 今晚八点停服维护", "wait 1", "dump"));
+            Assert.Contains("今晚八点停服维护", Line(dump, "Label_Notice"));
+        }
+    }
+
+    [Fact]
+    public void MicButtonAsksToSpeakAndAnotherSpeakerIsShown()
+    {
+        using (GameRun run = new GameRun())
+        {
+            string output = Match(run, "wait 3", "click Button_Mic", "wait 1.2", "dump", "wait 5", "@speak 3", "wait 1", "dump");
+            Assert.Contains("你正在说话", Line(GameRun.Dumped(output, -2), "Label_SelfMicSpeakTimer"));
+            Assert.Contains("GameObj_PlayMic/Label_PlayMicName", Line(GameRun.Dumped(output), "Label_PlayMicName"));
+            Assert.Contains("speaks for 5 s (503)", run.ServerLog.ToString());
+        }
+    }
 }
