@@ -30,12 +30,6 @@ public class EventDelegate
         set { mTarget = value; mCallback = null; }
     }
 
-    public string methodName
-    {
-        get { return mMethodName; }
-        set { mMethodName = value; mCallback = null; }
-    }
-
     public void Set(Callback call)
     {
         mCallback = call;
@@ -133,23 +127,6 @@ public class EventDelegate
         }
     }
 
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null)
-        {
-            return null;
-        }
-        EventDelegate del = new EventDelegate(callback);
-        list.Clear();
-        list.Add(del);
-        return del;
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        return Add(list, callback, false);
-    }
-
     public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
     {
         if (list == null)
@@ -167,22 +144,6 @@ public class EventDelegate
         del.oneShot = oneShot;
         list.Add(del);
         return del;
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list != null)
-        {
-            for (int i = 0; i < list.Count; i++)
-            {
-                if (list[i] != null && list[i].Equals(callback))
-                {
-                    list.RemoveAt(i);
-                    return true;
-                }
-            }
-        }
-        return false;
     }
 
     private static MethodInfo FindMethod(Type type, string name)

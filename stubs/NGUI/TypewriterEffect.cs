@@ -19,11 +19,6 @@ public class TypewriterEffect : MonoBehaviour
     private bool mReset = true;
     private bool mActive;
 
-    public bool isActive
-    {
-        get { return mActive; }
-    }
-
     public void ResetToBeginning()
     {
         if (mActive && !mReset && mLabel != null && mLabel.text == mFullText.Substring(0, mOffset))

@@ -14,13 +14,9 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public Vector2 pos;
-        public Vector2 lastPos;
-        public Vector2 delta;
         public Vector2 totalDelta;
-        public GameObject current;
         public GameObject pressed;
         public GameObject dragged;
-        public float pressTime;
         public ClickNotification clickNotification = ClickNotification.Always;
         public bool dragStarted;
     }
@@ -29,8 +25,6 @@ public class UICamera : MonoBehaviour
     public static UICamera current;
     public static Camera currentCamera;
     public static MouseOrTouch currentTouch;
-    public static int currentTouchID = -1;
-    public static Vector2 lastTouchPosition = Vector2.zero;
     public static Vector3 lastWorldPosition = Vector3.zero;
     public static GameObject fallThrough;
 
@@ -166,14 +160,10 @@ public class UICamera : MonoBehaviour
             SetPosition(worldPosition);
             if (pressed)
             {
-                mTouch.delta = Vector2.zero;
                 mTouch.totalDelta = Vector2.zero;
-                mTouch.lastPos = mTouch.pos;
                 mTouch.pressed = go;
                 mTouch.dragged = go;
-                mTouch.current = go;
                 mTouch.dragStarted = false;
-                mTouch.pressTime = Time.time;
                 mTouch.clickNotification = ClickNotification.BasedOnDelta;
                 Hover(go);
                 Notify(go, "OnPress", true);
@@ -217,11 +207,8 @@ public class UICamera : MonoBehaviour
                 mTouch.pressed = go;
             }
             mTouch.dragged = go;
-            mTouch.lastPos = mTouch.pos;
             mTouch.pos += delta;
-            mTouch.delta = delta;
             mTouch.totalDelta += delta;
-            lastTouchPosition = mTouch.pos;
             if (currentCamera != null)
             {
                 Vector3 screen = currentCamera.WorldToScreenPoint(lastWorldPosition);
@@ -256,7 +243,6 @@ public class UICamera : MonoBehaviour
         {
             mTouch.pos = new Vector2(worldPosition.x, worldPosition.y);
         }
-        lastTouchPosition = mTouch.pos;
     }
 
     private static void Begin()
@@ -266,7 +252,6 @@ public class UICamera : MonoBehaviour
         {
             currentCamera = current.cachedCamera;
         }
-        currentTouchID = -1;
         currentTouch = mTouch;
     }
 

@@ -6,8 +6,6 @@ public class UIPlayTween : MonoBehaviour
 {
     public enum Direction
     {
-        Reverse = -1,
-        Toggle = 0,
         Forward = 1,
     }
 
@@ -15,14 +13,11 @@ public class UIPlayTween : MonoBehaviour
     {
         DoNothing = 0,
         EnableThenPlay,
-        IgnoreDisabledState,
     }
 
     public enum DisableCondition
     {
-        DisableAfterReverse = -1,
         DoNotDisable = 0,
-        DisableAfterForward = 1,
     }
 
     public static UIPlayTween current;

@@ -19,12 +19,6 @@ namespace UnityEngine
             s_LegacyCallback = handler;
         }
 
-        [Obsolete("use logMessageReceivedThreaded")]
-        public static void RegisterLogCallbackThreaded(LogCallback handler)
-        {
-            s_LegacyCallback = handler;
-        }
-
         // The thread running the frames; log hooks hear only its messages, as in Unity.
         internal static System.Threading.Thread s_MainThread;
 
@@ -68,59 +62,12 @@ namespace UnityEngine
             }
         }
 
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
         public static bool isPlaying
         {
             get { return true; }
         }
 
-        public static bool isFocused
-        {
-            get { return true; }
-        }
-
-        public static bool runInBackground { get; set; }
-
         public static int targetFrameRate { get; set; }
-
-        public static string version
-        {
-            get { return "1.0"; }
-        }
-
-        public static string unityVersion
-        {
-            get { return "5.6.0f3"; }
-        }
-
-        public static string productName
-        {
-            get { return "Game"; }
-        }
-
-        public static string identifier
-        {
-            get { return "com.game.standin"; }
-        }
-
-        public static string bundleIdentifier
-        {
-            get { return identifier; }
-        }
-
-        public static SystemLanguage systemLanguage
-        {
-            get { return SystemLanguage.ChineseSimplified; }
-        }
 
         public static string persistentDataPath
         {
@@ -132,19 +79,9 @@ namespace UnityEngine
             }
         }
 
-        public static string temporaryCachePath
-        {
-            get { return Path.GetTempPath(); }
-        }
-
         public static string dataPath
         {
             get { return Path.GetDirectoryName(EngineHost.ResourcesPath.TrimEnd('/', '\\')); }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(dataPath, "StreamingAssets"); }
         }
 
         public static NetworkReachability internetReachability
@@ -168,26 +105,11 @@ namespace UnityEngine
             EngineHost.QuitRequested = true;
         }
 
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL " + url);
-        }
-
         internal static void ResetState()
         {
             s_LegacyCallback = null;
             logMessageReceived = null;
             targetFrameRate = 0;
-            runInBackground = false;
         }
-    }
-
-    public enum SystemLanguage
-    {
-        Chinese = 6,
-        English = 10,
-        Unknown = 42,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41
     }
 }

@@ -122,7 +122,6 @@ namespace UnityEngine
                         Call(Loop(b).m_Update);
                     }
                 }
-                Invoker.Run();
                 Scheduler.ResumeUpdatePhase();
 
                 foreach (MonoBehaviour b in Behaviours())
@@ -149,19 +148,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Run(float seconds, float deltaTime = 1f / 30f)
-        {
-            if (deltaTime <= 0f)
-            {
-                throw new ArgumentOutOfRangeException("deltaTime");
-            }
-            int frames = Math.Max(1, (int)Math.Ceiling(seconds / deltaTime - 1e-4));
-            for (int i = 0; i < frames; i++)
-            {
-                Frame(deltaTime);
-            }
-        }
-
         // Destroys every object, unloads the scene, clears timers, input, caches and log hooks; time back to 0.
         public static void Reset()
         {
@@ -180,7 +166,6 @@ namespace UnityEngine
             s_PendingDestroy.Clear();
             Lifecycle.s_PendingStart.Clear();
             Scheduler.Clear();
-            Invoker.Clear();
             s_AssetDepth = 0;
             s_AssetBuilt = null;
             SceneManager.ResetState();
@@ -189,7 +174,6 @@ namespace UnityEngine
             Time.ResetState();
             Input.ResetState();
             Screen.ResetState();
-            QualitySettings.ResetState();
             PlayerPrefs.Unload();
             Application.ResetState();
             QuitRequested = false;

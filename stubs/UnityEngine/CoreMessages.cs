@@ -66,11 +66,6 @@ namespace UnityEngine
             return zero ?? one;
         }
 
-        internal static bool Has(Component c, string name)
-        {
-            return Find(c.GetType(), name).Length > 0;
-        }
-
         // Calls the named method on one component; exceptions are logged as Unity does.
         internal static object Call(Component target, string name, object value, bool wantResult)
         {
@@ -277,7 +272,6 @@ namespace UnityEngine
                 Messages.Lifecycle(b, "OnDisable");
             }
             Scheduler.StopAllOf(b);
-            Invoker.Cancel(b, null);
             s_PendingStart.Remove(b);
             if (b.m_Awoken)
             {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's MonoBehaviour: script lifecycle state, coroutines, Invoke/InvokeRepeating.
+// Stand-in for UnityEngine's MonoBehaviour: script lifecycle state and coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,13 +15,6 @@ namespace UnityEngine
         internal Action m_FixedUpdate;
         internal Action m_OnGUI;
         internal bool m_LoopResolved;
-
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -45,63 +38,14 @@ namespace UnityEngine
             return Scheduler.Start(this, routine, methodName);
         }
 
-        [Obsolete("use StartCoroutine")]
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
-        {
-            return StartCoroutine(routine);
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             Scheduler.Stop(this, c => c.m_Routine == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                Scheduler.Stop(this, c => c == routine);
-            }
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Scheduler.Stop(this, c => c.m_MethodName == methodName);
-        }
-
         public void StopAllCoroutines()
         {
             Scheduler.Stop(this, c => true);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            Invoker.Add(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Invoker.Add(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Invoker.Cancel(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Invoker.Cancel(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Invoker.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Invoker.IsInvoking(this, methodName);
         }
     }
 
@@ -150,11 +94,6 @@ namespace UnityEngine
     {
         private readonly float m_Until;
 
-        public WaitForSecondsRealtime(float time)
-        {
-            m_Until = Time.realtimeSinceStartup + time;
-        }
-
         public override bool keepWaiting
         {
             get { return Time.realtimeSinceStartup < m_Until; }
@@ -165,11 +104,6 @@ namespace UnityEngine
     {
         private readonly Func<bool> m_Predicate;
 
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
         public override bool keepWaiting
         {
             get { return !m_Predicate(); }
@@ -179,11 +113,6 @@ namespace UnityEngine
     public sealed class WaitWhile : CustomYieldInstruction
     {
         private readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
 
         public override bool keepWaiting
         {
@@ -204,7 +133,6 @@ namespace UnityEngine
 
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal bool m_Done;
         internal Wait m_Wait;
         internal float m_ResumeTime;
@@ -244,7 +172,6 @@ namespace UnityEngine
             Coroutine c = new Coroutine();
             c.m_Owner = owner;
             c.m_Routine = routine;
-            c.m_MethodName = methodName;
             s_Running.Add(c);
             Step(c);
             return c;
@@ -395,89 +322,6 @@ namespace UnityEngine
         internal static void ResumeEndOfFramePhase()
         {
             Resume(Coroutine.Wait.EndOfFrame);
-        }
-    }
-
-    // Pending Invoke/InvokeRepeating calls.
-    internal static class Invoker
-    {
-        private sealed class Entry
-        {
-            internal MonoBehaviour m_Owner;
-            internal string m_Method;
-            internal float m_Time;
-            internal float m_Repeat;
-            internal bool m_Cancelled;
-        }
-
-        private static readonly List<Entry> s_Entries = new List<Entry>();
-
-        internal static void Clear()
-        {
-            s_Entries.Clear();
-        }
-
-        internal static void Add(MonoBehaviour owner, string method, float delay, float repeat)
-        {
-            Entry e = new Entry();
-            e.m_Owner = owner;
-            e.m_Method = method;
-            e.m_Time = Time.time + Math.Max(0f, delay);
-            e.m_Repeat = repeat;
-            s_Entries.Add(e);
-        }
-
-        internal static void Cancel(MonoBehaviour owner, string method)
-        {
-            foreach (Entry e in s_Entries.ToArray())
-            {
-                if (e.m_Owner == (object)owner && (method == null || e.m_Method == method))
-                {
-                    e.m_Cancelled = true;
-                    s_Entries.Remove(e);
-                }
-            }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            foreach (Entry e in s_Entries)
-            {
-                if (e.m_Owner == (object)owner && (method == null || e.m_Method == method))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        internal static void Run()
-        {
-            foreach (Entry e in s_Entries.ToArray())
-            {
-                if (e.m_Cancelled || Time.time < e.m_Time)
-                {
-                    continue;
-                }
-                if (e.m_Owner.m_Destroyed)
-                {
-                    s_Entries.Remove(e);
-                    continue;
-                }
-                if (e.m_Repeat > 0f)
-                {
-                    e.m_Time += e.m_Repeat;
-                    if (e.m_Time < Time.time)
-                    {
-                        e.m_Time = Time.time + e.m_Repeat;
-                    }
-                }
-                else
-                {
-                    s_Entries.Remove(e);
-                }
-                Messages.Call(e.m_Owner, e.m_Method, null, false);
-            }
         }
     }
 }

@@ -46,16 +46,6 @@ namespace UnityEngine
         }
     }
 
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-
-        public Object asset
-        {
-            get { return m_Asset; }
-        }
-    }
-
     public static class Resources
     {
         private static readonly string[] TextExt = { ".txt", ".xml", ".bytes", ".json", ".csv", ".html", ".htm", ".yaml", ".fnt" };
@@ -73,11 +63,6 @@ namespace UnityEngine
             return Load(path, typeof(Object));
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return (T)Load(path, typeof(T));
-        }
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path))
@@ -93,64 +78,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return LoadAsync(path, typeof(Object));
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return LoadAsync(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            ResourceRequest r = new ResourceRequest();
-            r.m_Asset = Load(path, type);
-            r.Complete();
-            return r;
-        }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            return LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        }
-
-        public static Object[] LoadAll(string path)
-        {
-            return LoadAll(path, typeof(Object));
-        }
-
-        public static Object[] LoadAll(string path, Type type)
-        {
-            string dir = Resolve(EngineHost.ResourcesPath, path, true);
-            if (dir == null)
-            {
-                return new Object[0];
-            }
-            List<Object> found = new List<Object>();
-            foreach (string file in Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal))
-            {
-                Object o = LoadFile(file, type);
-                if (o != null)
-                {
-                    found.Add(o);
-                }
-            }
-            return found.ToArray();
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
 
         // Files whose name without extension matches the last part of path, best kind first.
@@ -353,11 +280,6 @@ namespace UnityEngine
             return b;
         }
 
-        public static AssetBundle[] GetAllLoadedAssetBundles()
-        {
-            return s_Loaded.ToArray();
-        }
-
         internal static void ResetState()
         {
             s_Loaded.Clear();
@@ -366,11 +288,6 @@ namespace UnityEngine
         public Object LoadAsset(string name)
         {
             return LoadAsset(name, typeof(Object));
-        }
-
-        public T LoadAsset<T>(string name) where T : Object
-        {
-            return (T)LoadAsset(name, typeof(T));
         }
 
         // Bundles are plain: an asset is looked up in the bundle's folder, then like Resources.Load, then by file name anywhere under the resources root.
@@ -419,26 +336,11 @@ namespace UnityEngine
                 .OrderBy(f => f, StringComparer.Ordinal)
                 .ToArray();
         }
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            s_Loaded.Remove(this);
-        }
     }
 
     public class AssetBundleManifest : Object
     {
-        public string[] GetAllAssetBundles()
-        {
-            return new string[0];
-        }
-
         public string[] GetAllDependencies(string assetBundleName)
-        {
-            return new string[0];
-        }
-
-        public string[] GetDirectDependencies(string assetBundleName)
         {
             return new string[0];
         }

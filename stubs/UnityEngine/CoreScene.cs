@@ -21,8 +21,6 @@ namespace UnityEngine
             get { return m_Progress; }
         }
 
-        public int priority { get; set; }
-
         public bool allowSceneActivation { get; set; } = true;
 
         public event Action<AsyncOperation> completed;
@@ -43,8 +41,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
-        Additive = 1
+        Single = 0
     }
 
     public struct Scene
@@ -55,40 +52,6 @@ namespace UnityEngine.SceneManagement
         public string name
         {
             get { return m_Name; }
-        }
-
-        public string path
-        {
-            get { return "Assets/Scenes/" + m_Name + ".unity"; }
-        }
-
-        public int buildIndex
-        {
-            get { return -1; }
-        }
-
-        public bool isLoaded
-        {
-            get { return m_Handle != 0 && m_Handle == SceneManager.s_Active.m_Handle; }
-        }
-
-        public int rootCount
-        {
-            get { return GetRootGameObjects().Length; }
-        }
-
-        public bool IsValid()
-        {
-            return m_Handle != 0;
-        }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            if (!isLoaded)
-            {
-                return new GameObject[0];
-            }
-            return EngineHost.LiveObjects().Where(go => go.transform.parent == null && !go.m_DontDestroyOnLoad).ToArray();
         }
 
         public override bool Equals(object other)
@@ -122,15 +85,9 @@ namespace UnityEngine.SceneManagement
 
         private static int s_NextHandle = 1;
         internal static Scene s_Active = NewScene("");
-        internal static float s_LoadTime;
         private static readonly List<PendingLoad> s_Pending = new List<PendingLoad>();
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
-        public static int sceneCount
-        {
-            get { return 1; }
-        }
 
         private static Scene NewScene(string name)
         {
@@ -148,11 +105,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName)
         {
             LoadSceneAsync(sceneName);
-        }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
-        {
-            LoadSceneAsync(sceneName, mode);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -190,7 +142,6 @@ namespace UnityEngine.SceneManagement
         {
             EngineHost.DestroySceneObjects();
             s_Active = NewScene(name);
-            s_LoadTime = Time.time;
             string file = SceneFile(name);
             if (file != null && EngineHost.SceneLoader != null)
             {
@@ -222,7 +173,6 @@ namespace UnityEngine.SceneManagement
         {
             s_Pending.Clear();
             s_Active = NewScene("");
-            s_LoadTime = 0f;
             sceneLoaded = null;
         }
     }

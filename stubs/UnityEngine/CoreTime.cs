@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine's Time: simulated clock advanced by EngineHost.Frame (scaled, unscaled and fixed-step time).
-using UnityEngine.SceneManagement;
-
 namespace UnityEngine
 {
     public static class Time
@@ -8,13 +6,11 @@ namespace UnityEngine
         private static float s_Time;
         private static float s_DeltaTime;
         private static float s_UnscaledTime;
-        private static float s_UnscaledDeltaTime;
         private static float s_FixedTime;
         private static float s_FixedDeltaTime = 0.02f;
         private static float s_TimeScale = 1f;
         private static int s_FrameCount;
         private static bool s_InFixedStep;
-        private static float s_MaximumDeltaTime = 1f / 3f;
 
         public static float time
         {
@@ -26,47 +22,16 @@ namespace UnityEngine
             get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; }
         }
 
-        public static float unscaledTime
-        {
-            get { return s_UnscaledTime; }
-        }
-
-        public static float unscaledDeltaTime
-        {
-            get { return s_UnscaledDeltaTime; }
-        }
-
-        public static float smoothDeltaTime
-        {
-            get { return s_DeltaTime; }
-        }
-
-        public static float fixedTime
-        {
-            get { return s_FixedTime; }
-        }
-
         public static float fixedDeltaTime
         {
             get { return s_FixedDeltaTime; }
             set { s_FixedDeltaTime = value > 0f ? value : 0.0001f; }
         }
 
-        public static float maximumDeltaTime
-        {
-            get { return s_MaximumDeltaTime; }
-            set { s_MaximumDeltaTime = value; }
-        }
-
         public static float timeScale
         {
             get { return s_TimeScale; }
             set { s_TimeScale = value < 0f ? 0f : value; }
-        }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return s_Time - SceneManager.s_LoadTime; }
         }
 
         // Unscaled simulated time, so runs are reproducible.
@@ -87,7 +52,6 @@ namespace UnityEngine
                 dt = 0f;
             }
             s_FrameCount++;
-            s_UnscaledDeltaTime = dt;
             s_UnscaledTime += dt;
             s_DeltaTime = dt * s_TimeScale;
             s_Time += s_DeltaTime;
@@ -116,13 +80,11 @@ namespace UnityEngine
             s_Time = 0f;
             s_DeltaTime = 0f;
             s_UnscaledTime = 0f;
-            s_UnscaledDeltaTime = 0f;
             s_FixedTime = 0f;
             s_FixedDeltaTime = 0.02f;
             s_TimeScale = 1f;
             s_FrameCount = 0;
             s_InFixedStep = false;
-            s_MaximumDeltaTime = 1f / 3f;
         }
     }
 }

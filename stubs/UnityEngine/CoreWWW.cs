@@ -15,7 +15,6 @@ namespace UnityEngine
         private volatile bool m_Disposed;
         private string m_Error;
         private byte[] m_Bytes = new byte[0];
-        private Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
         private HttpWebRequest m_Request;
 
         public WWW(string url)
@@ -57,16 +56,6 @@ namespace UnityEngine
             get { return !m_IsDone; }
         }
 
-        public float progress
-        {
-            get { return m_IsDone ? 1f : 0f; }
-        }
-
-        public float uploadProgress
-        {
-            get { return m_IsDone ? 1f : 0f; }
-        }
-
         // null when the request succeeded, as in Unity.
         public string error
         {
@@ -76,11 +65,6 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return m_IsDone ? m_Bytes : new byte[0]; }
-        }
-
-        public int bytesDownloaded
-        {
-            get { return bytes.Length; }
         }
 
         public string text
@@ -94,11 +78,6 @@ namespace UnityEngine
                 string s = Encoding.UTF8.GetString(m_Bytes);
                 return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
             }
-        }
-
-        public Dictionary<string, string> responseHeaders
-        {
-            get { return m_IsDone ? m_ResponseHeaders : new Dictionary<string, string>(); }
         }
 
         public void Dispose()
@@ -115,16 +94,6 @@ namespace UnityEngine
                 {
                 }
             }
-        }
-
-        public static string EscapeURL(string s)
-        {
-            return WWWForm.Encode(s);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return Uri.UnescapeDataString((s ?? "").Replace('+', ' '));
         }
 
         private void Fetch(byte[] postData, Dictionary<string, string> headers)
@@ -181,13 +150,6 @@ namespace UnityEngine
                 }
                 using (resp)
                 {
-                    Dictionary<string, string> rh = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    foreach (string key in resp.Headers.AllKeys)
-                    {
-                        rh[key.ToUpperInvariant()] = resp.Headers[key];
-                    }
-                    rh["STATUS"] = "HTTP/" + resp.ProtocolVersion + " " + (int)resp.StatusCode + " " + resp.StatusDescription;
-                    m_ResponseHeaders = rh;
                     using (Stream s = resp.GetResponseStream())
                     using (MemoryStream ms = new MemoryStream())
                     {
@@ -260,25 +222,6 @@ namespace UnityEngine
         public void AddField(string fieldName, int i)
         {
             AddField(fieldName, i.ToString());
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-        {
-            AddBinaryData(fieldName, contents, fileName, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            m_HasBinary = true;
-            m_Names.Add(fieldName);
-            m_Values.Add(contents ?? new byte[0]);
-            m_FileNames.Add(fileName ?? fieldName + ".dat");
-            m_Types.Add(mimeType ?? "application/octet-stream");
         }
 
         public Dictionary<string, string> headers

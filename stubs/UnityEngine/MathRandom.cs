@@ -61,11 +61,5 @@ namespace UnityEngine
             return Range(min, max);
         }
 
-        [Obsolete("Use Random.Range instead")]
-        public static int RandomRange(int min, int max)
-        {
-            return Range(min, max);
-        }
-
     }
 }

@@ -14,32 +14,10 @@ namespace UnityEngine
         internal int m_FullPath;
         internal int m_Name;
         internal float m_NormalizedTime;
-        internal float m_Length;
-        internal float m_Speed;
-        internal bool m_Loop;
 
         public int fullPathHash { get { return m_FullPath; } }
         public int shortNameHash { get { return m_Name; } }
-        [Obsolete("Use AnimatorStateInfo.fullPathHash instead.")]
-        public int nameHash { get { return m_FullPath; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
-        public float length { get { return m_Length; } }
-        public float speed { get { return m_Speed; } }
-        public float speedMultiplier { get { return 1f; } }
-        public int tagHash { get { return 0; } }
-        public bool loop { get { return m_Loop; } }
-
-        // Matches the state's name or its full path ("Base Layer.name").
-        public bool IsName(string name)
-        {
-            int hash = Animator.StringToHash(name);
-            return hash == m_FullPath || hash == m_Name;
-        }
-
-        public bool IsTag(string tag)
-        {
-            return false;
-        }
     }
 
     public class Animator : Behaviour
@@ -66,8 +44,6 @@ namespace UnityEngine
         class RuntimeState
         {
             public readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-            public readonly Dictionary<int, int> ints = new Dictionary<int, int>();
-            public readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
             public readonly Dictionary<int, LayerState> layers = new Dictionary<int, LayerState>();
             public float clock = float.NaN;
         }
@@ -90,8 +66,6 @@ namespace UnityEngine
         }
 
         Dictionary<int, float> m_Floats { get { return State.floats; } }
-        Dictionary<int, int> m_Ints { get { return State.ints; } }
-        Dictionary<int, bool> m_Bools { get { return State.bools; } }
         Dictionary<int, LayerState> m_Layers { get { return State.layers; } }
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
@@ -241,24 +215,9 @@ namespace UnityEngine
             Play(StringToHash(stateName), -1, float.NegativeInfinity);
         }
 
-        public void Play(string stateName, int layer)
-        {
-            Play(StringToHash(stateName), layer, float.NegativeInfinity);
-        }
-
         public void Play(string stateName, int layer, float normalizedTime)
         {
             Play(StringToHash(stateName), layer, normalizedTime);
-        }
-
-        public void Play(int stateNameHash)
-        {
-            Play(stateNameHash, -1, float.NegativeInfinity);
-        }
-
-        public void Play(int stateNameHash, int layer)
-        {
-            Play(stateNameHash, layer, float.NegativeInfinity);
         }
 
         // Without a normalizedTime a state already playing goes on; otherwise it starts there.
@@ -288,11 +247,6 @@ namespace UnityEngine
             s.fullPath = fullHash;
         }
 
-        public void CrossFade(string stateName, float normalizedTransitionDuration)
-        {
-            CrossFade(StringToHash(stateName), normalizedTransitionDuration, -1, float.NegativeInfinity);
-        }
-
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer)
         {
             CrossFade(StringToHash(stateName), normalizedTransitionDuration, layer, float.NegativeInfinity);
@@ -301,11 +255,6 @@ namespace UnityEngine
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer, float normalizedTimeOffset)
         {
             CrossFade(StringToHash(stateName), normalizedTransitionDuration, layer, normalizedTimeOffset);
-        }
-
-        public void CrossFade(int stateNameHash, float normalizedTransitionDuration, int layer)
-        {
-            CrossFade(stateNameHash, normalizedTransitionDuration, layer, float.NegativeInfinity);
         }
 
         // The transition lasts normalizedTransitionDuration of the current state's length; until it ends the
@@ -340,10 +289,7 @@ namespace UnityEngine
             AnimatorStateInfo info = new AnimatorStateInfo();
             info.m_Name = shortHash;
             info.m_FullPath = fullHash;
-            info.m_Length = StateLength;
             info.m_NormalizedTime = time / StateLength;
-            info.m_Speed = speed;
-            info.m_Loop = true;
             return info;
         }
 
@@ -366,13 +312,7 @@ namespace UnityEngine
             Layer(layerIndex).weight = weight;
         }
 
-        public float GetLayerWeight(int layerIndex)
-        {
-            return Layer(layerIndex).weight;
-        }
-
         public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { m_Floats[id] = value; }
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 
         public float GetFloat(int id)
@@ -380,31 +320,5 @@ namespace UnityEngine
             float v;
             return m_Floats.TryGetValue(id, out v) ? v : 0f;
         }
-
-        public void SetInteger(string name, int value) { m_Ints[StringToHash(name)] = value; }
-        public void SetInteger(int id, int value) { m_Ints[id] = value; }
-        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-
-        public int GetInteger(int id)
-        {
-            int v;
-            return m_Ints.TryGetValue(id, out v) ? v : 0;
-        }
-
-        public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
-        public void SetBool(int id, bool value) { m_Bools[id] = value; }
-        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-
-        public bool GetBool(int id)
-        {
-            bool v;
-            return m_Bools.TryGetValue(id, out v) && v;
-        }
-
-        // A trigger stays set until consumed; with no state machine to consume it, until reset.
-        public void SetTrigger(string name) { m_Bools[StringToHash(name)] = true; }
-        public void SetTrigger(int id) { m_Bools[id] = true; }
-        public void ResetTrigger(string name) { m_Bools[StringToHash(name)] = false; }
-        public void ResetTrigger(int id) { m_Bools[id] = false; }
     }
 }

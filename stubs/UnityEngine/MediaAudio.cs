@@ -1,17 +1,9 @@
-// Stand-in for UnityEngine's audio (AudioClip holding real samples, AudioSource playing by the game clock, AudioListener, Microphone with one silent device); nothing is heard.
+// Stand-in for UnityEngine's audio (AudioClip holding real samples, AudioSource playing by the game clock, Microphone with one silent device); nothing is heard.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AudioDataLoadState
-    {
-        Unloaded = 0,
-        Loading = 1,
-        Loaded = 2,
-        Failed = 3
-    }
-
     public sealed class AudioClip : Object
     {
         float[] m_SampleData = new float[0];
@@ -69,13 +61,6 @@ namespace UnityEngine
         public int channels { get { return m_Channels; } }
         public int frequency { get { return m_Frequency; } }
         public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
-        public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
-        public bool isReadyToPlay { get { return true; } }
-
-        public bool LoadAudioData()
-        {
-            return true;
-        }
 
         // Reads data.Length values from frame offsetSamples on, wrapping round the end of the clip.
         public bool GetData(float[] data, int offsetSamples)
@@ -156,9 +141,7 @@ namespace UnityEngine
 
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public int priority { get; set; } = 128;
-        public bool playOnAwake { get; set; } = true;
 
         public float pitch
         {
@@ -247,11 +230,6 @@ namespace UnityEngine
             m_Paused = false;
         }
 
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
-        }
-
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip == null || m_Pitch <= 0f)
@@ -268,31 +246,6 @@ namespace UnityEngine
             m_StartPosition = 0f;
             m_OneShotEnd = float.NegativeInfinity;
         }
-
-        public void Pause()
-        {
-            Refresh();
-            if (m_Playing && !m_Paused)
-            {
-                m_StartPosition = Position;
-                m_Paused = true;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (m_Paused)
-            {
-                m_StartClock = Now;
-                m_Paused = false;
-            }
-        }
-    }
-
-    public sealed class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     // One input device, "Microphone", that records silence: the clip's frames are zeroed as game time passes.
@@ -389,13 +342,6 @@ namespace UnityEngine
                 return 0;
             }
             return s_Written % s_Clip.samples;
-        }
-
-        // Zero for both means any frequency is supported.
-        public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq)
-        {
-            minFreq = 0;
-            maxFreq = 0;
         }
     }
 }

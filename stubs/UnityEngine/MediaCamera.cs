@@ -6,23 +6,19 @@ namespace UnityEngine
     public enum CameraClearFlags
     {
         Skybox = 1,
-        Color = 2,
         SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
+        Depth = 3
     }
 
     public class Camera : Behaviour
     {
         float m_FieldOfView = 60f;
         float m_NearClipPlane = 0.3f;
-        float m_FarClipPlane = 1000f;
         float m_Aspect = -1f;
         Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-        public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
@@ -30,13 +26,6 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         public RenderTexture targetTexture { get; set; }
-
-        // Normalised viewport rectangle on the screen (or target texture).
-        public Rect rect
-        {
-            get { return m_Rect; }
-            set { m_Rect = value; }
-        }
 
         public Rect pixelRect
         {
@@ -54,9 +43,6 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
-
         // Width over height of the viewport unless set explicitly.
         public float aspect
         {
@@ -70,11 +56,6 @@ namespace UnityEngine
                 return r.height > 0f ? r.width / r.height : 1f;
             }
             set { m_Aspect = value; }
-        }
-
-        public void ResetAspect()
-        {
-            m_Aspect = -1f;
         }
 
         // The first enabled, active camera tagged "MainCamera"; failing that, one named so, then the first enabled camera.

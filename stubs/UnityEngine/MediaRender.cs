@@ -103,11 +103,6 @@ namespace UnityEngine
         public void SetColor(string propertyName, Color value) { m_Properties[propertyName] = value; }
         public Color GetColor(string propertyName) { return Get<Color>(propertyName); }
         public void SetFloat(string propertyName, float value) { m_Properties[propertyName] = value; }
-        public float GetFloat(string propertyName) { return Get<float>(propertyName); }
-        public void SetInt(string propertyName, int value) { m_Properties[propertyName] = (float)value; }
-        public int GetInt(string propertyName) { return (int)Get<float>(propertyName); }
-        public void SetVector(string propertyName, Vector4 value) { m_Properties[propertyName] = value; }
-        public Vector4 GetVector(string propertyName) { return Get<Vector4>(propertyName); }
         public void SetTexture(string propertyName, Texture value) { m_Properties[propertyName] = value; }
         public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName); }
     }
@@ -118,7 +113,6 @@ namespace UnityEngine
         int m_InstancedFor;     // instance id of the renderer that made its own copies (a clone must make its own)
 
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         public Material sharedMaterial
         {
@@ -131,12 +125,6 @@ namespace UnityEngine
                 }
                 m_SharedMaterials[0] = value;
             }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_SharedMaterials.Clone(); }
-            set { m_SharedMaterials = value != null ? (Material[])value.Clone() : new Material[0]; m_InstancedFor = 0; }
         }
 
         // The renderer's own copies of its materials, made on first use as Unity does (one default material if none).
@@ -189,7 +177,6 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh { get; set; }
     }
 
     public sealed class Mesh : Object
@@ -197,7 +184,6 @@ namespace UnityEngine
         Vector3[] m_Vertices = new Vector3[0];
         Vector3[] m_Normals = new Vector3[0];
         Vector2[] m_Uv = new Vector2[0];
-        Color[] m_Colors = new Color[0];
         int[] m_Triangles = new int[0];
 
         public Mesh()
@@ -210,24 +196,10 @@ namespace UnityEngine
             set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
         }
 
-        public int vertexCount { get { return m_Vertices.Length; } }
-
-        public Vector3[] normals
-        {
-            get { return (Vector3[])m_Normals.Clone(); }
-            set { m_Normals = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
-        }
-
         public Vector2[] uv
         {
             get { return (Vector2[])m_Uv.Clone(); }
             set { m_Uv = value != null ? (Vector2[])value.Clone() : new Vector2[0]; }
-        }
-
-        public Color[] colors
-        {
-            get { return (Color[])m_Colors.Clone(); }
-            set { m_Colors = value != null ? (Color[])value.Clone() : new Color[0]; }
         }
 
         public int[] triangles
@@ -246,15 +218,6 @@ namespace UnityEngine
                 }
                 m_Triangles = (int[])t.Clone();
             }
-        }
-
-        public void Clear()
-        {
-            m_Vertices = new Vector3[0];
-            m_Normals = new Vector3[0];
-            m_Uv = new Vector2[0];
-            m_Colors = new Color[0];
-            m_Triangles = new int[0];
         }
 
         // Each vertex gets the normalised sum of the (area-weighted) normals of the triangles using it.
@@ -276,10 +239,6 @@ namespace UnityEngine
                 n[i] = n[i].normalized;
             }
             m_Normals = n;
-        }
-
-        public void RecalculateBounds()
-        {
         }
     }
 
@@ -303,39 +262,17 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5,
-        RGB565 = 7
-    }
-
-    public enum FilterMode
-    {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat = 0,
-        Clamp = 1
+        RGBA32 = 4
     }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public sealed class Texture2D : Texture
     {
-        Color32[] m_PixelData;
-        int m_PixelsOwner;
         int m_Width;
         int m_Height;
 
@@ -347,102 +284,10 @@ namespace UnityEngine
         {
             m_Width = width;
             m_Height = height;
-            this.format = format;
-            m_Pixels = new Color32[Math.Max(0, width * height)];
         }
-
-        // A copy made by Instantiate gets its own pixels.
-        Color32[] m_Pixels
-        {
-            get
-            {
-                if (m_PixelsOwner != GetInstanceID())
-                {
-                    m_PixelData = (Color32[])m_PixelData.Clone();
-                    m_PixelsOwner = GetInstanceID();
-                }
-                return m_PixelData;
-            }
-            set
-            {
-                m_PixelData = value;
-                m_PixelsOwner = GetInstanceID();
-            }
-        }
-
-        public TextureFormat format { get; private set; }
 
         public override int width { get { return m_Width; } set { throw new Exception("not implemented"); } }
         public override int height { get { return m_Height; } set { throw new Exception("not implemented"); } }
-
-        // Pixels are stored row by row from the bottom-left; coordinates outside are clamped.
-        int Index(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, m_Width - 1);
-            y = Mathf.Clamp(y, 0, m_Height - 1);
-            return y * m_Width + x;
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (m_Pixels.Length > 0)
-            {
-                m_Pixels[Index(x, y)] = color;
-            }
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return m_Pixels.Length > 0 ? (Color)m_Pixels[Index(x, y)] : Color.clear;
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            for (int i = 0; i < m_Pixels.Length && i < colors.Length; i++)
-            {
-                m_Pixels[i] = colors[i];
-            }
-        }
-
-        public Color[] GetPixels()
-        {
-            Color[] result = new Color[m_Pixels.Length];
-            for (int i = 0; i < result.Length; i++)
-            {
-                result[i] = m_Pixels[i];
-            }
-            return result;
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length));
-        }
-
-        public Color32[] GetPixels32()
-        {
-            return (Color32[])m_Pixels.Clone();
-        }
-
-        public bool Resize(int width, int height)
-        {
-            m_Width = width;
-            m_Height = height;
-            m_Pixels = new Color32[Math.Max(0, width * height)];
-            return true;
-        }
-
-        public void Apply()
-        {
-        }
-
-        public void Apply(bool updateMipmaps)
-        {
-        }
-
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
-        {
-        }
     }
 
     public class RenderTexture : Texture
@@ -455,126 +300,24 @@ namespace UnityEngine
         }
 
         public int depth { get; set; }
-        public bool IsCreated() { return m_Created; }
-        bool m_Created;
-
-        public bool Create()
-        {
-            m_Created = true;
-            return true;
-        }
-
-        public void Release()
-        {
-            m_Created = false;
-        }
-
-        public static RenderTexture active { get; set; }
     }
 
-    // Particles are never simulated: the system only keeps its settings and its play state.
+    // Particles are never simulated: the system only keeps its settings.
     public sealed class ParticleSystem : Component
     {
-        bool m_Playing;
-        bool m_Paused;
-        bool m_PlayedOnAwake;
-
         public float time { get; set; }
         public bool playOnAwake { get; set; } = true;
         public int maxParticles { get; set; } = 1000;
-        public bool loop { get; set; } = true;
         public float duration { get; set; } = 5f;
-        public int particleCount { get { return 0; } }
-
-        void AwakeCheck()
-        {
-            if (!m_PlayedOnAwake)
-            {
-                m_PlayedOnAwake = true;
-                if (playOnAwake && gameObject.activeInHierarchy)
-                {
-                    m_Playing = true;
-                }
-            }
-        }
-
-        public bool isPlaying
-        {
-            get
-            {
-                AwakeCheck();
-                return m_Playing && !m_Paused && gameObject.activeInHierarchy;
-            }
-        }
-
-        public bool isStopped { get { AwakeCheck(); return !m_Playing; } }
-        public bool isPaused { get { AwakeCheck(); return m_Playing && m_Paused; } }
-
-        public void Play()
-        {
-            Play(true);
-        }
-
-        public void Play(bool withChildren)
-        {
-            m_PlayedOnAwake = true;
-            m_Playing = true;
-            m_Paused = false;
-            if (withChildren)
-            {
-                foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>())
-                {
-                    if (ps != this)
-                    {
-                        ps.Play(false);
-                    }
-                }
-            }
-        }
-
-        public void Stop()
-        {
-            Stop(true);
-        }
-
-        public void Stop(bool withChildren)
-        {
-            m_PlayedOnAwake = true;
-            m_Playing = false;
-            m_Paused = false;
-            time = 0f;
-            if (withChildren)
-            {
-                foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>())
-                {
-                    if (ps != this)
-                    {
-                        ps.Stop(false);
-                    }
-                }
-            }
-        }
-
-        public void Pause()
-        {
-            m_PlayedOnAwake = true;
-            m_Paused = true;
-        }
-
-        public void Clear()
-        {
-        }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
     }
 }

@@ -26,12 +26,6 @@ namespace UnityStandardAssets.CrossPlatformInput
             return s_axes.TryGetValue(name, out axis) ? axis.GetValue : 0f;
         }
 
-        public static float GetAxisRaw(string name)
-        {
-            VirtualAxis axis;
-            return s_axes.TryGetValue(name, out axis) ? axis.GetValueRaw : 0f;
-        }
-
         public static void SetAxis(string name, float value)
         {
             GetOrAddAxis(name).Update(value);
@@ -99,11 +93,6 @@ namespace UnityStandardAssets.CrossPlatformInput
             public string name { get; private set; }
 
             public float GetValue
-            {
-                get { return m_Value; }
-            }
-
-            public float GetValueRaw
             {
                 get { return m_Value; }
             }

@@ -44,15 +44,5 @@ namespace TsiU
         {
             Instance.Log(msg, LOGGER_CHANNEL.INFO);
         }
-
-        public static void WARNING(string msg)
-        {
-            Instance.Log(msg, LOGGER_CHANNEL.WARNING);
-        }
-
-        public static void ERROR(string msg)
-        {
-            Instance.Log(msg, LOGGER_CHANNEL.ERROR);
-        }
     }
 }
