@@ -9,8 +9,6 @@ using UnityEngine;
 
 public class GlobalCfg
 {
-    public const string AssetName = "globalcfg";
-
     /// <summary>
     /// The whole settings element, for callers that read further children by tag.
     /// </summary>
@@ -24,25 +22,13 @@ public class GlobalCfg
     public static bool useBundle;
     public static bool useSendSever;
 
+    /// <summary>
+    /// Reads the settings: one child element per setting, named in lower case.
+    /// </summary>
     static GlobalCfg()
     {
-        TextAsset asset = Resources.Load(AssetName) as TextAsset;
-        if (asset == null)
-        {
-            Debug.LogError("GlobalCfg: text asset '" + AssetName + "' not found");
-            globalcfg = new SecurityElement(AssetName);
-            return;
-        }
-        Load(asset.text);
-    }
-
-    /// <summary>
-    /// Reads the settings from XML text: one child element per setting, named in lower case.
-    /// </summary>
-    public static void Load(string xml)
-    {
         SecurityParser parser = new SecurityParser();
-        parser.LoadXml(xml);
+        parser.LoadXml((Resources.Load("globalcfg") as TextAsset).text);
         globalcfg = parser.ToXml();
 
         ServerIP = Text("serverip");

@@ -34,17 +34,11 @@ public class LocalVersion
         }
 
         /// <summary>
-        /// Reads the file and passes its bytes and name to complete; a missing file is logged
-        /// and complete is not called.
+        /// Reads the file and passes its bytes and name to complete.
         /// </summary>
         public void BeginLoadBytes(Action<byte[], string> complete)
         {
             string path = File.Exists(LocalPath) ? LocalPath : Path.Combine(ShippedRoot, FileName);
-            if (!File.Exists(path))
-            {
-                Debuger.LogError("LocalVersion: missing " + path);
-                return;
-            }
             complete(File.ReadAllBytes(path), FileName);
         }
     }

@@ -87,11 +87,6 @@ public class UIMatchEnd : BaseUI
         }
         rows.Clear();
         GameObject prefab = Singleton<ResMgr>.Instance.GetObj(ItemPrefab, true) as GameObject;
-        if (prefab == null)
-        {
-            Debuger.LogError("UIMatchEnd: no prefab " + ItemPrefab);
-            return;
-        }
         for (int i = 0; i < md.playerStatistic.Count; i++)
         {
             GameObject row = Instantiate(prefab) as GameObject;

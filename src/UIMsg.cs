@@ -18,10 +18,7 @@ public class UIMsg : BaseUI
         base.OnAwake();
         node = new MsgUINode();
         node.InitListen(transform);
-        if (node.Label_ClientVersionTxt != null)
-        {
-            node.Label_ClientVersionTxt.text = GlobalCfg.Version + GameCfg.GameConfig.Version;
-        }
+        node.Label_ClientVersionTxt.text = GlobalCfg.Version + GameCfg.GameConfig.Version;
         HideLoading();
     }
 

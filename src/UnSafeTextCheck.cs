@@ -1,7 +1,7 @@
 /*
  * Screens player-entered text (nicknames) against a list of banned words. LoadTextRes reads the
- * list from the text asset config/unsafetext, one word per line; with no asset every text
- * passes. IsUnSafe is true when the text contains any listed word, ignoring case.
+ * list from the text asset config/unsafetext, one word per line. IsUnSafe is true when the
+ * text contains any listed word, ignoring case.
  */
 using System;
 using System.Collections.Generic;
@@ -9,19 +9,12 @@ using UnityEngine;
 
 public class UnSafeTextCheck
 {
-    public const string ResName = "config/unsafetext";
-
     private static readonly List<string> words = new List<string>();
 
     public static void LoadTextRes()
     {
         words.Clear();
-        TextAsset asset = Singleton<ResMgr>.Instance.GetObj(ResName, true) as TextAsset;
-        if (asset == null)
-        {
-            Debuger.LogWarning("UnSafeTextCheck: no word list at " + ResName);
-            return;
-        }
+        TextAsset asset = Singleton<ResMgr>.Instance.GetObj("config/unsafetext", true) as TextAsset;
         foreach (string line in asset.text.Split('\n'))
         {
             string word = line.Trim();
@@ -34,10 +27,6 @@ public class UnSafeTextCheck
 
     public static bool IsUnSafe(string text)
     {
-        if (string.IsNullOrEmpty(text))
-        {
-            return false;
-        }
         foreach (string word in words)
         {
             if (text.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0)

@@ -97,7 +97,9 @@ public sealed class GameRun : IDisposable
     {
         string[] dumps = output.Split(new[] { "> dump" }, StringSplitOptions.None).Skip(1)
             .Select(d => d.Substring(0, Math.Max(0, d.IndexOf("\n--", StringComparison.Ordinal)))).ToArray();
-        string dump = which < 0 ? dumps[dumps.Length + which] : dumps[which];
+        int index = which < 0 ? dumps.Length + which : which;
+        Assert.True(index >= 0 && index < dumps.Length, "no dump " + which + " in the player's output:\n" + output.Substring(Math.Max(0, output.Length - 3000)));
+        string dump = dumps[index];
         return dump.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("UI Root")).ToArray();
     }
 

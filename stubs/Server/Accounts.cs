@@ -1,9 +1,12 @@
 // Stand-in for the game's servers: the accounts, their roles and the roles' match records, kept in memory for the run.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Security;
 using System.Security.Cryptography;
 using message;
+using Mono.Xml;
 
 namespace StandIn.Server
 {
@@ -18,8 +21,6 @@ namespace StandIn.Server
         public string Password;
         public string Nickname = "";
         public int GuideIndex;
-        public DateTime Created;
-        public DateTime LastLogin;
         public readonly List<Role> Roles = new List<Role>();
 
         public bool TutorialDone
@@ -45,6 +46,45 @@ namespace StandIn.Server
         public ulong Exp;
         public int LastReward;
         public readonly List<MatchRecord> Records = new List<MatchRecord>();
+
+        // Experience onto the role, levelling it up while it holds a level's experience
+        // (config/PlayerLevelConfig.xml).
+        public void AddExp(int exp)
+        {
+            Exp += (ulong)exp;
+            for (int need = LevelExp(Level); need > 0 && Exp >= (ulong)need; need = LevelExp(Level))
+            {
+                Exp -= (ulong)need;
+                Level++;
+            }
+        }
+
+        private static Dictionary<int, int> _levels;
+
+        // The experience level needs to reach the next; 0 when the config has no such level.
+        public static int LevelExp(int level)
+        {
+            if (_levels == null)
+            {
+                _levels = new Dictionary<int, int>();
+                string path = Program.ResourceFile(Path.Combine("config", "PlayerLevelConfig.xml"));
+                SecurityParser parser = new SecurityParser();
+                parser.LoadXml(path != null ? File.ReadAllText(path) : "<Config/>");
+                foreach (SecurityElement lv in parser.ToXml().Children ?? new System.Collections.ArrayList())
+                {
+                    foreach (SecurityElement item in lv.Children ?? new System.Collections.ArrayList())
+                    {
+                        int l, e;
+                        if (int.TryParse(item.Attribute("LV"), out l) && int.TryParse(item.Attribute("EXP"), out e))
+                        {
+                            _levels[l] = e;
+                        }
+                    }
+                }
+            }
+            int exp;
+            return _levels.TryGetValue(level, out exp) ? exp : 0;
+        }
 
         // Statistics over the records played at or after since (all of them when null).
         public m_match_statistic_data Statistic(DateTime? since)
@@ -119,18 +159,12 @@ namespace StandIn.Server
             a.Uid = uid;
             a.Name = string.IsNullOrEmpty(name) ? "u" + uid : name;
             a.Password = string.IsNullOrEmpty(password) ? RandomHex(16) : password;
-            a.Created = DateTime.Now;
             for (int pos = 1; pos <= 3; pos++)
             {
                 a.Roles.Add(new Role { Id = uid * 10 + (ulong)pos, Pos = pos });
             }
             _byName[a.Name] = a;
             return a;
-        }
-
-        public Role FindRole(ulong roleId)
-        {
-            return _byName.Values.SelectMany(a => a.Roles).FirstOrDefault(r => r.Id == roleId);
         }
 
         private static string RandomHex(int bytes)

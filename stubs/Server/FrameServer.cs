@@ -136,6 +136,37 @@ namespace StandIn.Server
         }
     }
 
+    public static class Loopback
+    {
+        // A listener on 127.0.0.1 (port 0: any free port) that hands each accepted client to
+        // accepted, on an accept thread of its own, until the listener is stopped.
+        public static TcpListener Listen(int port, string name, Action<TcpClient> accepted)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            Thread t = new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient tcp;
+                    try
+                    {
+                        tcp = listener.AcceptTcpClient();
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                    accepted(tcp);
+                }
+            });
+            t.IsBackground = true;
+            t.Name = name + " accept";
+            t.Start();
+            return listener;
+        }
+    }
+
     public class FrameServer
     {
         private class Registration
@@ -150,7 +181,6 @@ namespace StandIn.Server
         private readonly Dictionary<int, Registration> _handlers = new Dictionary<int, Registration>();
         private readonly List<FrameConnection> _connections = new List<FrameConnection>();
         private TcpListener _listener;
-        private Thread _acceptThread;
 
         // Called under the server lock when a client goes away.
         public Action<FrameConnection> Closed;
@@ -186,13 +216,8 @@ namespace StandIn.Server
 
         public void Start(int port)
         {
-            _listener = new TcpListener(IPAddress.Loopback, port);
-            _listener.Start();
+            _listener = Loopback.Listen(port, _name, Accepted);
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
-            _acceptThread = new Thread(AcceptLoop);
-            _acceptThread.IsBackground = true;
-            _acceptThread.Name = _name + " accept";
-            _acceptThread.Start();
         }
 
         public void Stop()
@@ -208,31 +233,18 @@ namespace StandIn.Server
             }
         }
 
-        private void AcceptLoop()
+        private void Accepted(TcpClient tcp)
         {
-            TcpListener listener = _listener;
-            while (true)
+            FrameConnection conn = new FrameConnection(tcp);
+            lock (_connections)
             {
-                TcpClient tcp;
-                try
-                {
-                    tcp = listener.AcceptTcpClient();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                FrameConnection conn = new FrameConnection(tcp);
-                lock (_connections)
-                {
-                    _connections.Add(conn);
-                }
-                _log(_name + " #" + conn.Id + " connected from " + conn.Remote);
-                Thread t = new Thread(() => Serve(conn));
-                t.IsBackground = true;
-                t.Name = _name + " #" + conn.Id;
-                t.Start();
+                _connections.Add(conn);
             }
+            _log(_name + " #" + conn.Id + " connected from " + conn.Remote);
+            Thread t = new Thread(() => Serve(conn));
+            t.IsBackground = true;
+            t.Name = _name + " #" + conn.Id;
+            t.Start();
         }
 
         private void Serve(FrameConnection conn)

@@ -1,22 +1,18 @@
 // Stand-in for the game's match server: TCP login (1 m_login_tos -> m_login_toc), ping (6), the match input (4, 10, 22, 23, 25) played in the rooms at the sync interval, and the pushes typed on the console.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Security;
 using System.Threading;
 using message;
-using Mono.Xml;
 using UnityEngine;
 
 namespace StandIn.Server
 {
     public class GameServer
     {
-        // m_login_toc.reason values; 58 is the client's "match over" (GameModule.onLoginToc).
+        // m_login_toc.reason values.
         public const int ReasonBadKey = 1;
         public const int ReasonNoSeat = 2;
-        public const int ReasonMatchOver = 58;
 
         private readonly StandInServer _server;
         private int _lastRoomId;
@@ -85,8 +81,7 @@ namespace StandIn.Server
             }
         }
 
-        // The finished match on every person's role: its record and the experience (a level's
-        // experience from config/PlayerLevelConfig.xml).
+        // The finished match on every person's role: its record and the experience.
         private void Record(Room room)
         {
             foreach (Seat s in room.People.Where(x => x.Role != null))
@@ -96,41 +91,10 @@ namespace StandIn.Server
                 rec.Mvp = room.Seats.OrderByDescending(x => x.Score).First() == s;
                 s.Role.Records.Add(rec);
                 s.Role.LastReward = rec.Score;
-                s.Role.Exp += (ulong)rec.Score;
-                for (int need = LevelExp(s.Role.Level); need > 0 && s.Role.Exp >= (ulong)need; need = LevelExp(s.Role.Level))
-                {
-                    s.Role.Exp -= (ulong)need;
-                    s.Role.Level++;
-                }
+                s.Role.AddExp(rec.Score);
                 _server.Log("room " + room.Id + " recorded for " + s.Account.Name + " role " + s.Role.Id + ": result " + rec.Result
                     + ", score " + rec.Score + ", level " + s.Role.Level + " exp " + s.Role.Exp);
             }
-        }
-
-        private static Dictionary<int, int> _levels;
-
-        private static int LevelExp(int level)
-        {
-            if (_levels == null)
-            {
-                _levels = new Dictionary<int, int>();
-                string path = Program.ResourceFile(Path.Combine("config", "PlayerLevelConfig.xml"));
-                SecurityParser parser = new SecurityParser();
-                parser.LoadXml(path != null ? File.ReadAllText(path) : "<Config/>");
-                foreach (SecurityElement lv in parser.ToXml().Children ?? new System.Collections.ArrayList())
-                {
-                    foreach (SecurityElement item in lv.Children ?? new System.Collections.ArrayList())
-                    {
-                        int l, e;
-                        if (int.TryParse(item.Attribute("LV"), out l) && int.TryParse(item.Attribute("EXP"), out e))
-                        {
-                            _levels[l] = e;
-                        }
-                    }
-                }
-            }
-            int exp;
-            return _levels.TryGetValue(level, out exp) ? exp : 0;
         }
 
         // The seat of a match still running that the account has left, so it can come back

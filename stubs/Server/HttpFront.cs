@@ -49,14 +49,8 @@ namespace StandIn.Server
 
         public void Start(int port)
         {
-            _listener = new TcpListener(IPAddress.Loopback, port);
-            _listener.Start();
+            _listener = Loopback.Listen(port, "http", tcp => ThreadPool.QueueUserWorkItem(_ => Serve(tcp)));
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
-            TcpListener listener = _listener;
-            Thread t = new Thread(() => AcceptLoop(listener));
-            t.IsBackground = true;
-            t.Name = "http accept";
-            t.Start();
         }
 
         public void Stop()
@@ -65,23 +59,6 @@ namespace StandIn.Server
             {
                 _listener.Stop();
                 _listener = null;
-            }
-        }
-
-        private void AcceptLoop(TcpListener listener)
-        {
-            while (true)
-            {
-                TcpClient tcp;
-                try
-                {
-                    tcp = listener.AcceptTcpClient();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                ThreadPool.QueueUserWorkItem(_ => Serve(tcp));
             }
         }
 

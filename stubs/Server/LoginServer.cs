@@ -93,7 +93,6 @@ namespace StandIn.Server
             {
                 return Error("/msg c=1 login", a, ErrWrongPassword);
             }
-            acc.LastLogin = DateTime.Now;
             RetLoginMsg m = new RetLoginMsg();
             m.Account = acc.Name;
             m.Password = acc.Password;

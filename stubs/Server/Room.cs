@@ -57,6 +57,39 @@ namespace StandIn.Server
             get { return Goals * 10 + Assists * 5 + (Steals + Intercepts) * 3; }
         }
 
+        // The person takes the seat with the role and skills it logged in with.
+        public Seat Sit(Account acc, Role role, IEnumerable<int> skills)
+        {
+            Account = acc;
+            Role = role;
+            UserId = acc.Uid;
+            Name = string.IsNullOrEmpty(acc.Nickname) ? acc.Name : acc.Nickname;
+            Skills.Clear();
+            Skills.AddRange(skills);
+            return this;
+        }
+
+        // A server player again, named and numbered by the seat.
+        public void BecomeNpc()
+        {
+            Account = null;
+            Guest = null;
+            UserId = (ulong)(PlayerId + 1);
+            Name = "NPC " + UserId;
+        }
+
+        // Standing still at pos, facing the opponents' goal, with no action, run or charge going.
+        public void Stand(Vector3 pos)
+        {
+            Pos = pos;
+            Facing = IsHome ? Vector3.forward : Vector3.back;
+            Vel = Input = Vector3.zero;
+            Target = null;
+            ActionUntil = SprintUntil = 0;
+            Charging = false;
+            ChargeReleased = -1;
+        }
+
         public p_user_info Info()
         {
             p_user_info u = new p_user_info();
@@ -112,7 +145,6 @@ namespace StandIn.Server
         public DateTime PhaseUntil;
         public double ClockMs;
         public bool SecondHalf;
-        public bool Ended;
         public Action<string> Log = s => { };
         // Called once when the match has ended, to record it.
         public Action<Room> Finished;
@@ -133,7 +165,8 @@ namespace StandIn.Server
             Detail = detail;
             for (int i = 0; i < Seats.Length; i++)
             {
-                Seats[i] = new Seat { PlayerId = i, UserId = (ulong)(i + 1), Name = "NPC " + (i + 1) };
+                Seats[i] = new Seat { PlayerId = i };
+                Seats[i].BecomeNpc();
             }
             PhaseUntil = DateTime.Now.AddSeconds(CountDown);
             // Away kicks off the first half, home the second, the team scored on after a goal.
@@ -167,7 +200,7 @@ namespace StandIn.Server
 
         public bool Over
         {
-            get { return Ended; }
+            get { return Phase == Phase.Ended; }
         }
 
         public IEnumerable<Seat> People
@@ -194,17 +227,7 @@ namespace StandIn.Server
             {
                 s = Seats.Take(TeamSize).FirstOrDefault(x => x.IsNpc);
             }
-            if (s == null)
-            {
-                return null;
-            }
-            s.Account = acc;
-            s.Role = role;
-            s.UserId = acc.Uid;
-            s.Name = string.IsNullOrEmpty(acc.Nickname) ? acc.Name : acc.Nickname;
-            s.Skills.Clear();
-            s.Skills.AddRange(skills);
-            return s;
+            return s == null ? null : s.Sit(acc, role, skills);
         }
 
         // What m_login_toc tells the seat's client: the room, the count-down left, the clock.
@@ -432,9 +455,7 @@ namespace StandIn.Server
                 Vector3 d = MathUnity.Vector3ZeroY(BallPos - s.Pos);
                 return d.magnitude > 0.5f ? d.normalized : Vector3.zero;
             }
-            Vector2 f = Formation[s.PlayerId % TeamSize];
-            Vector3 home = s.IsHome ? new Vector3(f.x, 0, f.y) : new Vector3(W - f.x, 0, L - f.y);
-            Vector3 to = home + (MathUnity.Vector3ZeroY(BallPos) - Centre) * 0.3f - s.Pos;
+            Vector3 to = FormationPlace(s) + (MathUnity.Vector3ZeroY(BallPos) - Centre) * 0.3f - s.Pos;
             return to.magnitude > 0.5f ? to.normalized : Vector3.zero;
         }
 
@@ -659,19 +680,18 @@ namespace StandIn.Server
             }
         }
 
+        private static Vector3 FormationPlace(Seat s)
+        {
+            Vector2 f = Formation[s.PlayerId % TeamSize];
+            return s.IsHome ? new Vector3(f.x, 0, f.y) : new Vector3(W - f.x, 0, L - f.y);
+        }
+
         // Every seat to its kick-off place; the kicking team's forward on the spot with the ball.
         private void KickOffPlaces(int kickingTeam)
         {
             foreach (Seat s in Seats)
             {
-                Vector2 f = Formation[s.PlayerId % TeamSize];
-                s.Pos = s.IsHome ? new Vector3(f.x, 0, f.y) : new Vector3(W - f.x, 0, L - f.y);
-                s.Facing = s.IsHome ? Vector3.forward : Vector3.back;
-                s.Vel = s.Input = Vector3.zero;
-                s.Target = null;
-                s.ActionUntil = s.SprintUntil = 0;
-                s.Charging = false;
-                s.ChargeReleased = -1;
+                s.Stand(FormationPlace(s));
             }
             Seat k = Seats[kickingTeam * TeamSize];
             k.Pos = Centre + (kickingTeam == 0 ? Vector3.back : Vector3.forward) * 0.6f;
@@ -744,7 +764,6 @@ namespace StandIn.Server
                 return;
             }
             Phase = Phase.Ended;
-            Ended = true;
             ClockMs = TotalMatchTime * 1000.0;
             int[] sc = Score;
             double all = Math.Max(0.001, _possession[0] + _possession[1]);

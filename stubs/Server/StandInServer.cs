@@ -202,9 +202,7 @@ namespace StandIn.Server
                     {
                         return "no guest '" + arg + "' in room " + r.Id;
                     }
-                    g.Guest = null;
-                    g.Name = "NPC " + (g.PlayerId + 1);
-                    g.UserId = (ulong)(g.PlayerId + 1);
+                    g.BecomeNpc();
                     r.Push(3, new m_removeuser_toc { user_info = g.Info() });
                     return "room " + r.Id + ": player " + g.PlayerId + " left, an NPC again";
             }
@@ -228,9 +226,7 @@ namespace StandIn.Server
                     {
                         s.Conn.Send(17, new m_kicked_out_toc());
                     }
-                    s.Account = null;
-                    s.Name = "NPC " + (s.PlayerId + 1);
-                    s.UserId = (ulong)(s.PlayerId + 1);
+                    s.BecomeNpc();
                     s.Conn = null;
                     r.Push(3, new m_removeuser_toc { user_info = s.Info() });
                     return acc.Name + " kicked out of room " + r.Id + " (17), player " + s.PlayerId + " an NPC again";

@@ -74,13 +74,7 @@ namespace StandIn.Server
         {
             foreach (Seat s in Seats)
             {
-                s.Pos = s.IsHome ? new Vector3(1.5f + 2 * s.PlayerId, 0, 1.5f) : new Vector3(W - 1.5f - 2 * (s.PlayerId - TeamSize), 0, L - 1.5f);
-                s.Facing = s.IsHome ? Vector3.forward : Vector3.back;
-                s.Vel = s.Input = Vector3.zero;
-                s.Target = null;
-                s.ActionUntil = s.SprintUntil = 0;
-                s.Charging = false;
-                s.ChargeReleased = -1;
+                s.Stand(s.IsHome ? new Vector3(1.5f + 2 * s.PlayerId, 0, 1.5f) : new Vector3(W - 1.5f - 2 * (s.PlayerId - TeamSize), 0, L - 1.5f));
             }
             Seat t = Seats[_trainee];
             t.Pos = _start;
@@ -106,17 +100,11 @@ namespace StandIn.Server
             {
                 return null;
             }
-            s.Account = acc;
-            s.Role = role;
-            s.UserId = acc.Uid;
-            s.Name = string.IsNullOrEmpty(acc.Nickname) ? acc.Name : acc.Nickname;
-            s.Skills.Clear();
-            s.Skills.AddRange(skills);
             if (!acc.TutorialDone)
             {
                 acc.GuideIndex = (int)Detail;
             }
-            return s;
+            return s.Sit(acc, role, skills);
         }
 
         // Everyone but the person stands still: the mate keeps the ball until asked for it.
@@ -131,7 +119,6 @@ namespace StandIn.Server
             if (t.Account != null && !t.Connected && !Over)
             {
                 Phase = Phase.Ended;
-                Ended = true;
                 Log("room " + Id + " tutorial " + (int)Detail + " left by " + t.Account.Name + " at step " + _step);
             }
             if (Paused && Phase == Phase.Playing)
@@ -204,7 +191,6 @@ namespace StandIn.Server
                 return;
             }
             Phase = Phase.Ended;
-            Ended = true;
             foreach (Seat s in People)
             {
                 s.Account.GuideIndex = Detail == GameModeDetail.TutorialPassBase ? Account.GuideFinished : (int)GameModeDetail.TutorialPassBase;
@@ -220,24 +206,16 @@ namespace StandIn.Server
             Place();
         }
 
-        // The experience that takes the role to its next level (config/PlayerLevelConfig.xml); the
-        // client shows level 2 after the tutorial.
+        // The experience that takes the role to its next level; the client shows level 2 after the
+        // tutorial.
         private static int Reward(Role role)
         {
-            if (role == null)
+            int need = role == null ? 0 : Role.LevelExp(role.Level) - (int)role.Exp;
+            if (need <= 0)
             {
                 return 0;
             }
-            XmlDocument doc = new XmlDocument();
-            string path = Program.ResourceFile(Path.Combine("config", "PlayerLevelConfig.xml"));
-            doc.LoadXml(path != null ? File.ReadAllText(path) : "<Config/>");
-            XmlElement lv = doc.SelectSingleNode("//Item[@LV='" + role.Level + "']") as XmlElement;
-            int need = lv == null ? 0 : int.Parse(lv.GetAttribute("EXP")) - (int)role.Exp;
-            if (need > 0)
-            {
-                role.Level++;
-                role.Exp = 0;
-            }
+            role.AddExp(need);
             return need;
         }
     }

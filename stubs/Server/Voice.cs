@@ -40,9 +40,9 @@ namespace StandIn.Server
 
         public int Port { get; private set; }
 
-        public void Start(int port = 0)
+        public void Start()
         {
-            _udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+            _udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
             Port = ((IPEndPoint)_udp.Client.LocalEndPoint).Port;
             Thread t = new Thread(() => Receive(_udp));
             t.IsBackground = true;
