@@ -3,7 +3,7 @@ namespace TsiU
 {
     public class TBTActionPrioritizedSelector : TBTAction
     {
-        private class SelectorContext
+        protected class SelectorContext
         {
             internal int Selected = -1;
             internal int Running = -1;
