@@ -40,7 +40,7 @@ public class UINumber : MonoBehaviour
 			else
 			{
 				gameObject.SetActive(true);
-				gameObject.GetComponent<UISprite>().spriteName = this.getSprite(num3);
+				gameObject.GetComponent<UISprite>().spriteName = this.getSprite(num3 % 10);
 				num++;
 			}
 		}
@@ -48,11 +48,11 @@ public class UINumber : MonoBehaviour
 		int num4 = this._Number % 10;
 		gameObject2.GetComponent<UISprite>().spriteName = this.getSprite(num4);
 		float num5 = ((float)num - 1f) * this.NumberSpriteWidth * -0.5f;
-		for (int j = num - 1; j <= 0; j++)
+		for (int j = num - 1; j >= 0; j--)
 		{
 			GameObject gameObject3 = base.transform.Find("SpriteNum" + j).gameObject;
 			Vector3 localPosition = gameObject3.transform.localPosition;
-			gameObject3.transform.localPosition = new Vector3(num5 + (float)j * this.NumberSpriteWidth, localPosition.y, localPosition.z);
+			gameObject3.transform.localPosition = new Vector3(num5 + (float)(num - 1 - j) * this.NumberSpriteWidth, localPosition.y, localPosition.z);
 		}
 	}
 

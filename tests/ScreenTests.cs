@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
+
+// The screens' own parts run in-process: numbers, tips, joysticks, camera views, action queues, skill items.
+public class ScreenTests
+{
+    static void Run(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds * 30); i++)
+        {
+            EngineHost.Frame(1f / 30);
+        }
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    [Fact]
+    public void NumberShowsEachDigitCentred()
+    {
+        EngineHost.Reset();
+        GameObject root = new GameObject("GameObj_CountDown");
+        for (int i = 0; i < 3; i++)
+        {
+            Child(root, "SpriteNum" + i).AddComponent<UISprite>();
+        }
+        UINumber number = root.AddComponent<UINumber>();
+        Func<int, UISprite> digit = i => root.transform.Find("SpriteNum" + i).GetComponent<UISprite>();
+
+        number.Number = 105;
+        Assert.Equal(new[] { "Num1", "Num0", "Num5" }, new[] { digit(2).spriteName, digit(1).spriteName, digit(0).spriteName });
+        Assert.Equal(new[] { -99f, 0f, 99f }, new[] { digit(2).transform.localPosition.x, digit(1).transform.localPosition.x, digit(0).transform.localPosition.x });
+
+        number.Number = 12;
+        Assert.False(digit(2).gameObject.activeSelf);
+        Assert.Equal(new[] { "Num1", "Num2" }, new[] { digit(1).spriteName, digit(0).spriteName });
+        Assert.Equal(new[] { -49.5f, 49.5f }, new[] { digit(1).transform.localPosition.x, digit(0).transform.localPosition.x });
+        EngineHost.Reset();
+    }
+}
