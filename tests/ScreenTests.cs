@@ -44,4 +44,39 @@ public class ScreenTests
         Assert.Equal(new[] { -49.5f, 49.5f }, new[] { digit(1).transform.localPosition.x, digit(0).transform.localPosition.x });
         EngineHost.Reset();
     }
+
+    [Fact]
+    public void SingleAxisJoysticksFollowTheKeys()
+    {
+        EngineHost.Reset();
+        List<string> errors = new List<string>();
+        Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception) errors.Add(text); };
+        GameObject free = new GameObject("GameObj_JoyStick");
+        free.SetActive(false);
+        Child(free, "Stick");
+        Child(free, "JoyStickBg");
+        free.AddComponent<UIWidget>();
+        NGUIJoystick stick = free.AddComponent<NGUIJoystick>();
+        stick.axesToUse = Joystick.AxisOption.OnlyHorizontal;
+        stick.horizontalAxisName = "FreeHorizontal";
+        GameObject fix = new GameObject("GameObj_JoyStickFix");
+        fix.SetActive(false);
+        Child(fix, "StickFix");
+        Child(fix, "JoyStickFixBg");
+        Child(fix, "JoyStickFixArrow");
+        fix.AddComponent<UIWidget>();
+        NGUIJoystickFix fixStick = fix.AddComponent<NGUIJoystickFix>();
+        fixStick.axesToUse = Joystick.AxisOption.OnlyVertical;
+        fixStick.verticalAxisName = "FixVertical";
+        free.SetActive(true);
+        fix.SetActive(true);
+
+        Input.SetKey(KeyCode.D, true);
+        Input.SetKey(KeyCode.W, true);
+        Run(0.1f);
+        Assert.Equal(1f, CrossPlatformInputManager.GetAxis("FreeHorizontal"));
+        Assert.Equal(1f, CrossPlatformInputManager.GetAxis("FixVertical"));
+        Assert.Empty(errors);
+        EngineHost.Reset();
+    }
 }

@@ -89,29 +89,35 @@ namespace UnityStandardAssets.CrossPlatformInput
 			{
 				return;
 			}
-			if (Input.GetKey(KeyCode.W))
+			if (this.m_UseY)
 			{
-				this.m_VerticalVirtualAxis.Update(1f);
+				if (Input.GetKey(KeyCode.W))
+				{
+					this.m_VerticalVirtualAxis.Update(1f);
+				}
+				else if (Input.GetKey(KeyCode.S))
+				{
+					this.m_VerticalVirtualAxis.Update(-1f);
+				}
+				else
+				{
+					this.m_VerticalVirtualAxis.Update(0f);
+				}
 			}
-			else if (Input.GetKey(KeyCode.S))
+			if (this.m_UseX)
 			{
-				this.m_VerticalVirtualAxis.Update(-1f);
-			}
-			else
-			{
-				this.m_VerticalVirtualAxis.Update(0f);
-			}
-			if (Input.GetKey(KeyCode.A))
-			{
-				this.m_HorizontalVirtualAxis.Update(-1f);
-			}
-			else if (Input.GetKey(KeyCode.D))
-			{
-				this.m_HorizontalVirtualAxis.Update(1f);
-			}
-			else
-			{
-				this.m_HorizontalVirtualAxis.Update(0f);
+				if (Input.GetKey(KeyCode.A))
+				{
+					this.m_HorizontalVirtualAxis.Update(-1f);
+				}
+				else if (Input.GetKey(KeyCode.D))
+				{
+					this.m_HorizontalVirtualAxis.Update(1f);
+				}
+				else
+				{
+					this.m_HorizontalVirtualAxis.Update(0f);
+				}
 			}
 		}
 
