@@ -390,6 +390,8 @@ public class UIActTip
 
 	private BaseUI mainui;
 
+	private IEnumerator showtip;
+
 	public UIActTip(MatchUINode node, BaseUI mainui)
 	{
 		this.node = node;
@@ -429,7 +431,9 @@ public class UIActTip
 		if (mainui == null) return;
 
 		node.Sprite_ActTip.gameObject.SetActive(true);
-		mainui.StartCoroutine(_showtip());
+		if (showtip != null) mainui.StopCoroutine(showtip);
+		showtip = _showtip();
+		mainui.StartCoroutine(showtip);
 	}
 
 	IEnumerator _showtip()

@@ -79,4 +79,24 @@ public class ScreenTests
         Assert.Empty(errors);
         EngineHost.Reset();
     }
+
+    [Fact]
+    public void ActionTipStaysItsFullTimeWhenItFollowsAnEarlierOne()
+    {
+        EngineHost.Reset();
+        BaseUI match = new GameObject("uimatch").AddComponent<BaseUI>();
+        UISprite sprite = Child(match.gameObject, "Sprite_ActTip").AddComponent<UISprite>();
+        sprite.gameObject.AddComponent<UIPlayTween>();
+        UIActTip tip = new UIActTip(new MatchUINode { GameObj_ActTip = match.gameObject, Sprite_ActTip = sprite }, match);
+
+        tip.ShowTip(1);
+        Run(0.4f);
+        tip.ShowTip(2);
+        Run(0.3f);
+        Assert.True(sprite.gameObject.activeSelf);
+        Assert.Equal("text_2", sprite.spriteName);
+        Run(0.4f);
+        Assert.False(sprite.gameObject.activeSelf);
+        EngineHost.Reset();
+    }
 }
