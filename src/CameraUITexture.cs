@@ -6,6 +6,7 @@ public class CameraUITexture : MonoBehaviour {
     public Camera mCamera = null;                       // 摄像机
 
     private UITexture texture;
+    private RenderTexture render;                       // 摄像机当前的渲染纹理
 
     void Start () 
     {
@@ -16,7 +17,8 @@ public class CameraUITexture : MonoBehaviour {
         mCamera.clearFlags = CameraClearFlags.SolidColor;
         mCamera.backgroundColor = BackColor;
 
-        RenderTexture render = new RenderTexture(Screen.width, Screen.height, 24);
+        Destroy(render);
+        render = new RenderTexture(Screen.width, Screen.height, 24);
         mCamera.targetTexture = render;
 
         texture.mainTexture = render;
@@ -26,5 +28,10 @@ public class CameraUITexture : MonoBehaviour {
     {
         this.mCamera = camera;
         this.Start();
+    }
+
+    void OnDestroy()
+    {
+        Destroy(render);
     }
 }

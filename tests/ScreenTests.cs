@@ -99,4 +99,23 @@ public class ScreenTests
         Assert.False(sprite.gameObject.activeSelf);
         EngineHost.Reset();
     }
+
+    [Fact]
+    public void CameraViewReleasesItsRenderTextureWhenSetAgainAndWhenDestroyed()
+    {
+        EngineHost.Reset();
+        Camera camera = new GameObject("Camera").AddComponent<Camera>();
+        CameraUITexture view = new GameObject("Texture_Preview").AddComponent<CameraUITexture>();
+        view.mCamera = camera;
+        Run(0.1f);
+        RenderTexture first = camera.targetTexture;
+        view.SetCamera(camera);
+        RenderTexture second = camera.targetTexture;
+        Run(0.1f);
+        Assert.True(first == null && second != null);
+        UnityEngine.Object.Destroy(view.gameObject);
+        Run(0.1f);
+        Assert.True(second == null);
+        EngineHost.Reset();
+    }
 }
