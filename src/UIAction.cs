@@ -35,6 +35,7 @@ public class UIActionManager {
 		//协程中断
 		_ui.StopCoroutine(coroutine);
 		actqueue.Clear();
+		Playing = false;
 	}
 
 	IEnumerator DoAction() {

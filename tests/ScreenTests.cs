@@ -118,4 +118,20 @@ public class ScreenTests
         Assert.True(second == null);
         EngineHost.Reset();
     }
+
+    [Fact]
+    public void StoppedActionQueueIsNoLongerPlaying()
+    {
+        EngineHost.Reset();
+        UIActionManager actions = new UIActionManager(new GameObject("ui").AddComponent<BaseUI>());
+        int ran = 0;
+        actions.AddAction(() => ran++, 1f);
+        actions.AddAction(() => ran++, 1f);
+        actions.Play();
+        actions.Stop();
+        Assert.False(actions.Playing);
+        Run(1.5f);
+        Assert.Equal(1, ran);
+        EngineHost.Reset();
+    }
 }
