@@ -14,6 +14,7 @@ public class RoleCenterSkillItem : BaseUIItem
 		if (skillConfigById == null)
 		{
 			this.ui.Sprite_SkillIcon.spriteName = string.Empty;
+			this.ui.m_Button_OnClick.Val = string.Empty;
 			return;
 		}
 		this.ui.Sprite_SkillIcon.spriteName = skillConfigById.Icon;

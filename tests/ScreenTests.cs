@@ -134,4 +134,23 @@ public class ScreenTests
         Assert.Equal(1, ran);
         EngineHost.Reset();
     }
+
+    [Fact]
+    public void SkillItemWithoutAConfigNoLongerOpensTheSkillItShowedBefore()
+    {
+        EngineHost.Reset();
+        GameCfg.GameConfig.Load();
+        GameObject item = new GameObject("Item_RoleCenterSkillItem");
+        item.AddComponent<UIRefrence>();
+        GameObject button = Child(item, "Button_OnClick");
+        Child(button, "Sprite_SkillIcon").AddComponent<UISprite>();
+        Child(button, "Sprite_OnDoom").AddComponent<UISprite>();
+        RoleCenterSkillItem skill = item.AddComponent<RoleCenterSkillItem>();
+
+        skill.SetItemInfo(101);
+        Assert.Equal("101", button.GetComponent<GiantUIButton>().Val);
+        skill.SetItemInfo(999);
+        Assert.Equal("", button.GetComponent<GiantUIButton>().Val);
+        EngineHost.Reset();
+    }
 }
