@@ -34,6 +34,10 @@ public class UISystemNotice : BaseUI
         base.OnDestroy();
         TSingleton<NetManager>.Instance.UnRegHandler<m_system_broadcast_toc>(301, onBroadcast);
     }
+    void OnDisable()
+    {
+        inplay = false;
+    }
     void showNotice()
     {
         StopCoroutine(CloseNotice());

@@ -46,6 +46,26 @@ public class ScreenTests
     }
 
     [Fact]
+    public void ActionTipStaysItsFullTimeWhenItFollowsAnEarlierOne()
+    {
+        EngineHost.Reset();
+        BaseUI match = new GameObject("uimatch").AddComponent<BaseUI>();
+        UISprite sprite = Child(match.gameObject, "Sprite_ActTip").AddComponent<UISprite>();
+        sprite.gameObject.AddComponent<UIPlayTween>();
+        UIActTip tip = new UIActTip(new MatchUINode { GameObj_ActTip = match.gameObject, Sprite_ActTip = sprite }, match);
+
+        tip.ShowTip(1);
+        Run(0.4f);
+        tip.ShowTip(2);
+        Run(0.3f);
+        Assert.True(sprite.gameObject.activeSelf);
+        Assert.Equal("text_2", sprite.spriteName);
+        Run(0.4f);
+        Assert.False(sprite.gameObject.activeSelf);
+        EngineHost.Reset();
+    }
+
+    [Fact]
     public void SingleAxisJoysticksFollowTheKeys()
     {
         EngineHost.Reset();
@@ -77,26 +97,6 @@ public class ScreenTests
         Assert.Equal(1f, CrossPlatformInputManager.GetAxis("FreeHorizontal"));
         Assert.Equal(1f, CrossPlatformInputManager.GetAxis("FixVertical"));
         Assert.Empty(errors);
-        EngineHost.Reset();
-    }
-
-    [Fact]
-    public void ActionTipStaysItsFullTimeWhenItFollowsAnEarlierOne()
-    {
-        EngineHost.Reset();
-        BaseUI match = new GameObject("uimatch").AddComponent<BaseUI>();
-        UISprite sprite = Child(match.gameObject, "Sprite_ActTip").AddComponent<UISprite>();
-        sprite.gameObject.AddComponent<UIPlayTween>();
-        UIActTip tip = new UIActTip(new MatchUINode { GameObj_ActTip = match.gameObject, Sprite_ActTip = sprite }, match);
-
-        tip.ShowTip(1);
-        Run(0.4f);
-        tip.ShowTip(2);
-        Run(0.3f);
-        Assert.True(sprite.gameObject.activeSelf);
-        Assert.Equal("text_2", sprite.spriteName);
-        Run(0.4f);
-        Assert.False(sprite.gameObject.activeSelf);
         EngineHost.Reset();
     }
 
@@ -151,6 +151,27 @@ public class ScreenTests
         Assert.Equal("101", button.GetComponent<GiantUIButton>().Val);
         skill.SetItemInfo(999);
         Assert.Equal("", button.GetComponent<GiantUIButton>().Val);
+        EngineHost.Reset();
+    }
+
+    [Fact]
+    public void SystemNoticeHiddenWhilePlayingShowsTheNextBroadcastWhenOpenedAgain()
+    {
+        EngineHost.Reset();
+        List<string> broadcasts = Singleton<MatchData>.Instance.broadcastList;
+        broadcasts.Clear();
+        GameObject window = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("ui/uisystemnotice"));
+        UISystemNotice notice = window.AddComponent<UISystemNotice>();
+        UILabel label = window.transform.Find("GameObj_Notice/GameObj_NoticeTween/Label_Notice").GetComponent<UILabel>();
+        broadcasts.Add("first");
+        notice.Open();
+        Run(1f);
+        window.SetActive(false); // UIManager.HideAllPop when another main screen opens
+        broadcasts.Add("second");
+        window.SetActive(true);
+        notice.Open();
+        Run(0.1f);
+        Assert.Equal("second", label.text);
         EngineHost.Reset();
     }
 }
