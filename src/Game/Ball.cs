@@ -58,11 +58,11 @@ namespace Game
 			_cachedMovementEvent = new Queue<BallMovementEvent>();
 			_nextRetrieveEventTimestamp = 0f;
 			_lastMovementTimestamp = 0;
-			_shadowTF = transform.Find("shadow");
 			
 		}
 
 		void Awake(){
+			_shadowTF = transform.Find("shadow");
 			GameObject go=Object.Instantiate(ResMgr.Instance.GetObj(SMOKENAME,true)) as GameObject;
 			BallSmoke=go.GetComponentInChildren<ParticleSystem>();
 			

@@ -112,13 +112,11 @@ namespace UnityEngine
             return m_Tag == tag;
         }
 
-        // Attaches the component before its constructor runs, so a constructor may already use
-        // gameObject and transform, as scripts do in the engine.
+        // Attaches the component once its constructor has run: as in the engine, a constructor can't
+        // use gameObject or transform (Awake can).
         internal Component NewComponent(Type componentType)
         {
-            Component c = (Component)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(componentType);
-            c.m_GameObject = this;
-            componentType.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(c, null);
+            Component c = (Component)Activator.CreateInstance(componentType, true);
             AttachComponent(c);
             return c;
         }
