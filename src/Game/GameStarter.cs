@@ -27,7 +27,7 @@ namespace Game
 			gameObject.AddComponent<GameUpdater>();
 		}
 
-		void Destroy()
+		void OnDestroy()
 		{
 			// 卸载AI
 			UnityAITookit.Uninit();
