@@ -311,8 +311,9 @@ namespace Game
                     _animator.CrossFade(_pendingUpperAnimationRequest.ToString(), 0.15f, UPPER_LAYER);
                 }
                 _animator.SetLayerWeight(UPPER_LAYER, 1.0f);
+                _pendingUpperAnimationRequest = 0;
             }
-            else
+            else if (_pendingUpperAnimationRequest < 0)
             {
                 bool isCrossFade = false;
 
