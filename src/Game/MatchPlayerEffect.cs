@@ -98,6 +98,8 @@ namespace Game
 			if(!isSelf)
 				return;
 			
+			if(PlayerSign_Arrow!=null)
+				PlayerSign_Arrow.forward = player.transform.forward;
 			var PlayerList = TSingleton<MatchPlayerManager>.Instance.Players;
 			foreach(var p in PlayerList)
 			{
@@ -111,8 +113,6 @@ namespace Game
 				}
 			}
 			SetMatColor(NORMAL);
-			if(PlayerSign_Arrow!=null)
-				PlayerSign_Arrow.forward = player.transform.forward;
 		}
 
 		void UpdateStrength()
