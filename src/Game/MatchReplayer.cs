@@ -181,6 +181,7 @@ namespace Game
             }
             isFirstFrame = true;
             onReplayEnd = end;
+            this.replayTime = replayTime;
             status = ReplayStatus.Playing;
             frame = frameDataList.Count - 2;
             while (frame > 1)
@@ -200,6 +201,8 @@ namespace Game
             startTime = matchTime = frameDataList[frame].time;
             foreach (var obj in recordPlayers)
             {
+                if (obj == null)
+                    continue;
                 Animator animator = obj.GetComponent<Animator>();
                 animator.speed = 0f;
             }
