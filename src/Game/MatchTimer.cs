@@ -30,7 +30,7 @@ namespace Game
         /// </summary>
         public void UpdateTime()
         {
-            DeltaTime = Time.deltaTime * Time.timeScale;
+            DeltaTime = Time.deltaTime;
             LastGameTime = GameTime;
             GameTime += DeltaTime;
         }

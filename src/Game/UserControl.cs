@@ -93,7 +93,7 @@ namespace Game
 
 		public void UpdateNextSampleTime(float gameTime)
 		{
-			_nextSampleTime += 1.0f / _inputDirectionSampleRate;
+			_nextSampleTime = Mathf.Max(_nextSampleTime + 1.0f / _inputDirectionSampleRate, gameTime);
 		}
 
 
