@@ -91,6 +91,7 @@ namespace Game
         public void QuitMatch(bool return2login = true)
         {
             SwitchStatus(MatchStatus.Stop);
+            MatchEventDispatcher.Instance.DetachEvent(MatchEventKey.StartMatch, OnStartMatch);
             CutManager.Instance.Skip();
             MatchReplayer.Instance.Skip();
             MatchCameraManager.Instance.Disable();
