@@ -294,18 +294,19 @@ namespace Game
         IEnumerator HideAttackArrow()
         {
             yield return new WaitForSeconds(2.5f);
-            AttackArrowObj.SetActive(false);
+            if (AttackArrowObj != null)
+                AttackArrowObj.SetActive(false);
         }
         public void Clear()
         {
             HomeObj = null;
             AwayObj = null;
-            Object.Destroy(PlayerSectorObj);
+            Object.Destroy(PlayerSectorObj.gameObject);
             Object.Destroy(DefendArrowObj);
             Object.Destroy(AttackArrowObj);
             Object.Destroy(ThroughPassObj);
             Object.Destroy(LongPassObj);
-            Object.Destroy(SelectedObj);
+            Object.Destroy(SelectedObj.gameObject);
         }
 
     }
