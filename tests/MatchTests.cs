@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Game;
+using UnityEngine;
 using Xunit;
 
 public class MatchTests
@@ -174,5 +176,130 @@ public class MatchTests
             Assert.Contains("GameObj_PlayMic/Label_PlayMicName", Line(GameRun.Dumped(output), "Label_PlayMicName"));
             Assert.Contains("speaks for 5 s (503)", run.ServerLog.ToString());
         }
+    }
+
+    // In-process: the game's match classes on the stand-in engine.
+
+    sealed class LogCount : TsiU.TILoggerListener
+    {
+        public int Count;
+        public void log(string msg, TsiU.TLogger.LOGGER_CHANNEL channel) { Count++; }
+    }
+
+    static MatchPlayer Player(ulong id, int playerId, Vector3 position)
+    {
+        MatchPlayer player = MatchPlayer.CreatePlayer(id, playerId, "p" + id, false);
+        player.transform.position = position;
+        TsiU.TSingleton<MatchPlayerManager>.Instance.AddPlayer(player);
+        return player;
+    }
+
+    [Fact]
+    public void PlayersAnimateAndShowTheirArrowAndTheSceneAndStarterReleaseWhatTheyMade()
+    {
+        EngineHost.Reset();
+        TsiU.TSingleton<MatchPlayerManager>.Instance.Reset();
+        message.m_login_toc login = new message.m_login_toc { user_id = 1 };
+        for (int i = 0; i < 6; i++)
+            login.user_list.Add(new message.p_user_info { id = (ulong)i + 1, player_id = i, name = "p" + i });
+        MatchData.Instance.InitData(login);
+        TsiU.TSingleton<MatchTimer>.Instance.ServerSyncInterval = 100;
+        GameObject game = new GameObject("GameCenter");
+        game.AddComponent(typeof(MatchPlayer).Assembly.GetType("Game.GameStarter"));
+        game.SendMessage("InitMatch");
+        LogCount logs = new LogCount();
+        TsiU.TSingleton<TsiU.TLogger>.Instance.AddLogListener(logs);
+        MatchPlayer self = Player(1, 0, Vector3.zero);
+        Player(4, 3, new Vector3(1, 0, 0));
+        EngineHost.Frame(1f / 30);
+
+        self.SetMovementEvent(new MovementEvent(new message.p_movement_event { motion_type = message.MotionType.LinearMove, upper_motion_type = 5 }, 100));
+        self.UpdateEvent(0f, 0f);
+        for (int i = 0; i < 10; i++)
+        {
+            EngineHost.Frame(1f / 30);
+            self.UpdateAnimation(0f, 1f / 30);
+        }
+        Animator animator = self.GetComponent<Animator>();
+        Assert.False(animator.IsInTransition(MatchPlayer.UPPER_LAYER));
+        Assert.Equal(Animator.StringToHash("5"), animator.GetCurrentAnimatorStateInfo(MatchPlayer.UPPER_LAYER).shortNameHash);
+
+        Transform arrow = GameObject.Find("Arrow").transform;
+        arrow.forward = Vector3.back; // turned away, the opponent 1 m off: the arrow is set to the player's facing again
+        EngineHost.Frame(1f / 30);
+        Assert.True(Vector3.Distance(self.transform.forward, arrow.forward) < 1e-4f);
+
+        GameObject host = new GameObject("host");
+        host.SetActive(false); // holds the scene's coroutines without starting the game
+        GameCenter.instance = host.AddComponent<GameCenter>();
+        TsiU.TSingleton<MatchPlayerManager>.Instance.SelfPlayer = self;
+        MatchScene scene = new MatchScene();
+        scene.Init();
+        GameObject sector = GameObject.Find("playersector(Clone)"), mark = GameObject.Find("ftboll_xuanzhong2(Clone)");
+        Assert.NotNull(sector);
+        Assert.NotNull(mark);
+        scene.Clear();
+        UnityEngine.Object.Destroy(game);
+        EngineHost.Frame(1f / 30);
+        Assert.True(sector == null && mark == null);
+        GameCenter.instance = null;
+        logs.Count = 0;
+        TsiU.TLogger.INFO("after the starter is gone");
+        Assert.Equal(0, logs.Count);
+        TsiU.TSingleton<MatchPlayerManager>.Instance.Reset();
+        EngineHost.Reset();
+    }
+
+    [Fact]
+    public void TheBallsShadowFollowsItAndAReplayWithAnEmptySeatRunsForItsDuration()
+    {
+        EngineHost.Reset();
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(ResMgr.Instance.GetObj("Match/Ball"));
+        Ball ball = go.AddComponent<Ball>();
+        ball.transform.position = new Vector3(1, 2, 3);
+        ball.UpdateShadow();
+        Assert.True(Vector3.Distance(new Vector3(1, 0.05f, 3), go.transform.Find("shadow").position) < 1e-4f);
+
+        GameObject player = new GameObject("player");
+        player.AddComponent<Animator>();
+        MatchReplayer replayer = new MatchReplayer();
+        replayer.StartRecord(new[] { player.transform, null }, ball);
+        for (int i = 0; i < 200; i++)
+            replayer.AddInfo(i * 0.1f, 0.1f);
+        bool ended = false;
+        replayer.Replay(() => ended = true, 8f);
+        for (int i = 0; i < 140; i++) // 7 s of the recording at half speed
+        {
+            EngineHost.Frame(0.1f);
+            replayer.Update();
+        }
+        Assert.False(ended);
+        for (int i = 0; i < 30; i++)
+        {
+            EngineHost.Frame(0.1f);
+            replayer.Update();
+        }
+        Assert.True(ended);
+        EngineHost.Reset();
+    }
+
+    [Fact]
+    public void GameTimeRunsWithTheScaledClockAndInputIsSampledAtItsRateAfterAHitch()
+    {
+        EngineHost.Reset();
+        Time.timeScale = 0.5f;
+        EngineHost.Frame(0.1f);
+        MatchTimer timer = new MatchTimer();
+        timer.Init();
+        timer.UpdateTime();
+        Assert.Equal(0.05f, timer.DeltaTime, 5);
+
+        object control = Activator.CreateInstance(typeof(MatchPlayer).Assembly.GetType("Game.UserControl"), true);
+        Func<string, float, object> call = (method, gameTime) => control.GetType().GetMethod(method).Invoke(control, new object[] { gameTime });
+        call("UpdateNextSampleTime", 10f); // sampled first at game time 10 s
+        call("UpdateNextSampleTime", 10.02f);
+        Assert.False((bool)call("IsSampleTimeExpired", 10.04f));
+        Assert.True((bool)call("IsSampleTimeExpired", 10.07f));
+        EngineHost.Reset();
     }
 }
