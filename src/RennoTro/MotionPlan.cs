@@ -106,9 +106,8 @@ namespace RennoTro
                 motion = _motionStates[_motionStates.Count- 1];
             }
 
-            // Each model measures elapsed time from the plan's start time, which is what is passed
-            // here, not from the motionStartTime found above.
-            return motion.GetPredictedSpatialAttributes(out futureAttr, _player, _startGameTime, futureTime);
+            // Each model measures elapsed time from its own start, the motionStartTime found above.
+            return motion.GetPredictedSpatialAttributes(out futureAttr, _player, motionStartTime, futureTime);
         }
 
         public MotionState findMotionAt(TimeAbs futureTime, ref TimeAbs motionStartTime)
@@ -590,11 +589,12 @@ namespace RennoTro
             // compute how long to deaccelerate below 0 (in facing's negative direction)
             float tm_ptg_target_vel = 0.0f;
 
-            // Projection of the start velocity onto the travel direction; preTargetVel below is
-            // its length laid along desiredDirection.
+            // Projection of the start velocity onto the travel direction and its signed speed; a
+            // start velocity against the travel direction is first slowed to zero (stage 1), and
+            // preTargetVel below is the speed left after that laid along desiredDirection.
             Vector3 targetForwardVel = desiredDirection * Vector3.Dot(startVel, desiredDirection);
-            float targetForwardSpeed = targetForwardVel.magnitude;
-            float maxBackwardDeacc = player.GetMaxDeacceleration(targetForwardSpeed);
+            float targetForwardSpeed = Vector3.Dot(startVel, desiredDirection);
+            float maxBackwardDeacc = player.GetMaxDeacceleration(Mathf.Abs(targetForwardSpeed));
             if (targetForwardSpeed < 0)
             {
                 tm_ptg_target_vel = targetForwardSpeed / maxBackwardDeacc;
@@ -640,7 +640,7 @@ namespace RennoTro
 
             // stage 1:
             // -Deacceleration (negtive value could use sqrt)
-            Vector3 stage1_aggre = (targetForwardVel + desiredDirection * (maxBackwardDeacc * 0.5f * tstageA_de)) * tstageA_de;
+            Vector3 stage1_aggre = (targetForwardVel - desiredDirection * (maxBackwardDeacc * 0.5f * tstageA_de)) * tstageA_de;
 
             // stage 2:
             // -Acceleration
@@ -664,7 +664,7 @@ namespace RennoTro
                 resultVelocity = preTargetVel + desiredDirection * (maxAcceleration * tstageB_acc);
             } else if (tstageA_de > 0)
             {
-                resultVelocity = targetForwardVel + desiredDirection * (maxBackwardDeacc * tstageA_de);
+                resultVelocity = targetForwardVel - desiredDirection * (maxBackwardDeacc * tstageA_de);
             } else
             {
                 resultVelocity = startVel;
