@@ -62,7 +62,7 @@ public class testCamera1 : MonoBehaviour {
 		camera0.Init(Target, Ball);
 		
 		camera0.xspeed = xspeed;
-		camera0.xspeed = yspeed;
+		camera0.yspeed = yspeed;
 		
 		camera0.side = AttackSide.Right;
 		

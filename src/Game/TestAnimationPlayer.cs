@@ -1,7 +1,7 @@
 /*
  * Test component that moves the object by the Animator's root motion. In each LateUpdate it
- * rewrites two child bones into coordinates relative to the object. When the current state is
- * flagged as mirrored, it mirrors them across x.
+ * reads two child bones in coordinates relative to the object and writes them back as their local
+ * pose. When the current state is flagged as mirrored, it mirrors them across x.
  */
 using UnityEngine;
 
@@ -46,7 +46,7 @@ namespace Game {
 				if (AnimationHelper.IsMirror(animationIndex) == true) {	// if mirror
 					relativePosition.x *= -1;
 				}
-				_ballJoint.position = relativePosition;
+				_ballJoint.localPosition = relativePosition;
 			}
 			
 			
@@ -65,8 +65,8 @@ namespace Game {
 					movementRotation.eulerAngles = eulerAngles;
 				}
 				
-				_movementJoint.position = movementPosition;
-				_movementJoint.rotation = movementRotation;
+				_movementJoint.localPosition = movementPosition;
+				_movementJoint.localRotation = movementRotation;
 			}
 		}
 	}
