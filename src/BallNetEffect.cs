@@ -42,4 +42,12 @@ public class BallNetEffect : MonoBehaviour {
         depthCamera.RenderWithShader(depthShader, "RenderType");
         
     }
+
+    void OnDestroy () {
+        Destroy(depthTexture);
+        foreach (Material mat in mesh.materials)
+        {
+            Destroy(mat);
+        }
+    }
 }

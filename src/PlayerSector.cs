@@ -89,6 +89,7 @@ public class PlayerSector : MonoBehaviour
 			}
 		}
 		protector.Update();
-		sectorRender.enabled = false;
+		if(!protector.InProtect)
+			sectorRender.enabled = false;
 	}
 }

@@ -152,7 +152,7 @@ namespace Game.Cameras
             {
                 if (_camera.transform.forward.z < 0)
                 {
-                    pos.z = player.position.z - 0.1f;
+                    pos.z = player.position.z + 0.1f;
                 }
             }
             else if (player.position.z < pos.z)
