@@ -25,6 +25,15 @@ public class AudioTests
         string second = conditions.getAudio(AudioEvent.KICKOFF, ref next, ref priority);
         Assert.NotNull(Data_Audio.getCommentary(first));
         Assert.NotEqual(first, second); // a line just said is not repeated
+        Assert.Contains("GOOD", CommentaryData.actionNames);
+        Assert.Equal(CommentaryData.passtivePos.Count, CommentaryData.passtivePosNames.Count);
+
+        // A table item without attributes leaves an empty slot that lookups pass over.
+        Data_Audio.LoadSound("<sounds><item/><item id=\"S1\" f=\"a\"/></sounds>");
+        Data_Audio.LoadCommentary("<commentary><item/><item id=\"C1\" f=\"b\"/></commentary>");
+        Assert.Equal("a", Data_Audio.getSound("S1").File);
+        Assert.Equal("b", Data_Audio.getCommentary("C1").File);
+        Assert.Null(Data_Audio.getSound("S2"));
         EngineHost.Reset();
     }
 }

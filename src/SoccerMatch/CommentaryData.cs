@@ -2,8 +2,9 @@
  * Builds, once per run, static lists of the numeric condition codes declared as public static
  * fields on the nested types of AudioCondition, one list per condition: action, weather,
  * competition, distance, goal, kick way, score, shot result, shot way, strength, time, player
- * position and attendance. The static constructor fills every id list by reflection before any
- * member of the class can be read, so callers only ever see populated lists.
+ * position and attendance, each beside a list of the fields' names. The static constructor fills
+ * every list by reflection before any member of the class can be read, so callers only ever see
+ * populated lists.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -64,7 +65,7 @@ namespace SoccerMatch
             initFields(typeof(AudioCondition.Shoot_Way), shotway, shotwayNames);
             initFields(typeof(AudioCondition.Strength), strength, strengthNames);
             initFields(typeof(AudioCondition.Time), matchtime, matchtimeNames);
-            initFields(typeof(AudioCondition.PasstivePosition), activePos, activePosNames);
+            initFields(typeof(AudioCondition.ActivePostion), activePos, activePosNames);
             initFields(typeof(AudioCondition.PasstivePosition), passtivePos, passtivePosNames);
             initFields(typeof(AudioCondition.Attendance), attendance, attendanceNames);
         }
@@ -80,6 +81,7 @@ namespace SoccerMatch
                 // other type throws InvalidCastException here, which fails the static constructor
                 // and leaves the whole class unusable.
                 idlist.Add((uint)info.GetValue(null));
+                namelist.Add(info.Name);
             }
         }
 

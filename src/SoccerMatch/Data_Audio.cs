@@ -55,11 +55,11 @@ namespace SoccerMatch
         public static AudioItem getCommentary(string id)
         {
             // Returns the first entry whose Id equals id by ordinal comparison, or null when none
-            // does.
+            // does. The null slots of items without attributes are passed over.
             for (int i = 0; i < commentaryList.Length; i++)
             {
                 AudioItem item = commentaryList[i];
-                if (string.Equals(item.Id, id))
+                if (item != null && string.Equals(item.Id, id))
                 {
                     return item;
                 }
@@ -72,7 +72,7 @@ namespace SoccerMatch
             for (int i = 0; i < soundList.Length; i++)
             {
                 AudioItem item = soundList[i];
-                if (string.Equals(item.Id, id))
+                if (item != null && string.Equals(item.Id, id))
                 {
                     return item; 
                 } 
