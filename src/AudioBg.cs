@@ -1,7 +1,8 @@
 /*
  * Cross-fades looping music between two sources: PlayClip starts the clip on the idle source at
  * zero volume, and Update moves each playing source by a fixed step toward its target, stopping it
- * and clearing its clip once it reaches a zero target.
+ * and clearing its clip once it reaches a zero target, unless it is the current source (muted by
+ * Volume 0, it keeps playing).
  */
 using UnityEngine;
 
@@ -22,10 +23,10 @@ public class AudioBg : MonoBehaviour
 	{
 		get{ return currentVolume;}
 		set{
-			// Retargets whichever source currently has a nonzero target.
-			if(targetVolume1 != 0){
+			// Retargets the source that PlayClip started last, even when its target is zero.
+			if(current == bgSource1){
 				targetVolume1 = value;
-			}else if(targetVolume2 != 0){
+			}else if(current == bgSource2){
 				targetVolume2 = value;
 			}
 			currentVolume = value;
@@ -77,7 +78,7 @@ public class AudioBg : MonoBehaviour
 				bgSource1.volume -= step;
 			}else if(diff <= -step){
 				bgSource1.volume += step;
-			}else if(targetVolume1 <= 0){
+			}else if(targetVolume1 <= 0 && current != bgSource1){
 				bgSource1.Stop();
 				bgSource1.clip = null;
 			}
@@ -88,7 +89,7 @@ public class AudioBg : MonoBehaviour
 				bgSource2.volume -= step;
 			}else if(diff <= -step){
 				bgSource2.volume += step;
-			}else if(targetVolume2 <= 0){
+			}else if(targetVolume2 <= 0 && current != bgSource2){
 				bgSource2.Stop();
 				bgSource2.clip = null;
 			}

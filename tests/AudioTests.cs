@@ -36,4 +36,35 @@ public class AudioTests
         Assert.Null(Data_Audio.getSound("S2"));
         EngineHost.Reset();
     }
+
+    [Fact]
+    public void MatchMusicComesBackAfterAMuteAndAfterAStop()
+    {
+        EngineHost.Reset();
+        GameObject holder = new GameObject("GameCenter");
+        holder.AddComponent<AudioManager>();
+        Singleton<GameData>.Instance.CurrentState = GameState.Match;
+        Singleton<MatchAudio>.Instance.Start();
+        System.Func<bool> music = () =>
+        {
+            for (int i = 0; i < 40; i++) EngineHost.Frame(1f / 30);
+            return holder.GetComponents<AudioSource>().Any(s => s.isPlaying && s.loop && s.volume > 0.25f);
+        };
+        Assert.True(music());
+
+        Singleton<MatchAudio>.Instance.Dribble();
+        Assert.Contains(holder.GetComponents<AudioSourceExt>(), s => s.IsPlaying);
+
+        MatchAudioSource source = holder.GetComponent<MatchAudioSource>();
+        source.Pause(0);
+        Assert.False(music());
+        source.Resume();
+        Assert.True(music(), "no music after a mute");
+
+        Singleton<MatchAudio>.Instance.Stop();
+        Assert.False(music());
+        Singleton<MatchAudio>.Instance.Start();
+        Assert.True(music(), "no music after a stop");
+        EngineHost.Reset();
+    }
 }

@@ -53,6 +53,7 @@ namespace SoccerMatch
 
         public void StopBG()
         {
+            playingbg = null;
             matchbg.StopClip();
         }
 
