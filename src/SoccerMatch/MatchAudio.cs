@@ -60,7 +60,7 @@ namespace SoccerMatch
             // Sounds from these calls play only while the game is in the Match state.
             if (Singleton<GameData>.Instance.CurrentState != GameState.Match)
                 return;
-            PlayMatchSound(SoundEvent.PASS);
+            PlayMatchSound(SoundEvent.DRIBBLE);
         }
 
         public void NoBall(NoBallSubType type)
