@@ -632,7 +632,7 @@ public class MicPhoneCenter : MonoBehaviour
         {
             Debuger.Log("收到语音");
             decomplength = 0;
-
+            StartCoroutine(liveDelayPlay(info.Offset));
             isLivePlayingStart = false;
         }
         decomplength += info.Datas.Length;

@@ -56,6 +56,12 @@ public class VoiceTests
             FramesUntil(() => !mic.isTalking, 30);
             Assert.False(mic.isTalking);
             Assert.Equal(0.7f, SoundManager.Instance.ASBackGround.volume, 3);
+
+            // A live voice packet (7) is played on the live player after its half-second buffer.
+            AudioSource live = center.GetComponents<AudioSource>().First(s => s.clip != null && s.clip.name == "Live");
+            mic.ReceiveLiveMic(new P2PMicInfo { PlayerID = 778, Datas = mic.Sample2Byte(Enumerable.Repeat(0.5f, 800).ToArray()) }, 8000);
+            FramesUntil(() => live.isPlaying, 3);
+            Assert.True(live.isPlaying, "the live voice is never played");
         }
         finally
         {
