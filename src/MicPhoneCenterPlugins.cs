@@ -18,6 +18,7 @@ using MoPhoGames.USpeak.Codec;
 public class MicPhoneCenterPlugins : MonoBehaviour
 {
     private bool isFadeMusic = false;
+    private float fadeTime;
     private bool isBeginDelay;
     private float serverRecordVolume;
     public float duatTime = 0.2f;
@@ -151,16 +152,19 @@ public class MicPhoneCenterPlugins : MonoBehaviour
         }
         if (isFadeMusic)
         {
-            if (leftTime < 0)
+            if (fadeTime < 0)
             {
                 isFadeMusic = false;
-                SoundManager.Instance.setAllVol(1);
+                if (!isRecord)
+                {
+                    SoundManager.Instance.setAllVol(1);
+                }
                 NoticeStopSpeak();
                 return;
             }
             else
             {
-                leftTime -= Time.deltaTime;
+                fadeTime -= Time.deltaTime;
             }
         }
         if (isBeginDelay)
@@ -413,7 +417,7 @@ public class MicPhoneCenterPlugins : MonoBehaviour
         isReciveSoundBuffer = false;
 
         //加入淡入
-        leftTime = _leftTime;
+        fadeTime = _leftTime;
         isFadeMusic = true;
         SoundManager.Instance.setAllVol(0.1f);
         NoticeStartSpeak();

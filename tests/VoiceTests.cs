@@ -70,4 +70,28 @@ public class VoiceTests
             EngineHost.Reset();
         }
     }
+
+    // The plugin path: another player's speech heard during a timed recording neither ends the
+    // recording early nor brings the game sound back before the recording ends.
+    [Fact]
+    public void SpeechHeardWhileRecordingLeavesTheRecordingItsTimeAndTheSoundLow()
+    {
+        EngineHost.Reset();
+        GameObject center = new GameObject("GameCenter");
+        center.AddComponent<AudioManager>();
+        center.AddComponent<SoundManager>();
+        MicPhoneCenterPlugins plugins = center.AddComponent<MicPhoneCenterPlugins>();
+        EngineHost.Frame(1f / 30);
+        plugins.StartRecordMic(4);
+        for (int i = 0; i < 30; i++) EngineHost.Frame(1f / 30);
+        plugins.StartReciveNetSpeak(2);
+        for (int i = 0; i < 75; i++) EngineHost.Frame(1f / 30);
+        Assert.True(plugins.isRecording, "the recording ended early");
+        Assert.InRange(plugins.leftTime, 0.2f, 0.8f);
+        Assert.Equal(0.1f, SoundManager.Instance.ASEvent.volume);
+        for (int i = 0; i < 30; i++) EngineHost.Frame(1f / 30);
+        Assert.False(plugins.isRecording);
+        Assert.Equal(1f, SoundManager.Instance.ASEvent.volume);
+        EngineHost.Reset();
+    }
 }
