@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class MicData :Singleton<MicData> {
 	public const string TalkKey = "TalkON";
-	public bool IsTalkON{get{return true;}
+	public bool IsTalkON{get{return istalkon;}
 		set{ this.istalkon = value;}
 	}
 	public ulong MicRoomID;
