@@ -56,6 +56,12 @@ public class VoiceTests
             FramesUntil(() => !mic.isTalking, 30);
             Assert.False(mic.isTalking);
             Assert.Equal(0.7f, SoundManager.Instance.ASBackGround.volume, 3);
+
+            // A live voice packet (7) is played on the live player after its half-second buffer.
+            AudioSource live = center.GetComponents<AudioSource>().First(s => s.clip != null && s.clip.name == "Live");
+            mic.ReceiveLiveMic(new P2PMicInfo { PlayerID = 778, Datas = mic.Sample2Byte(Enumerable.Repeat(0.5f, 800).ToArray()) }, 8000);
+            FramesUntil(() => live.isPlaying, 3);
+            Assert.True(live.isPlaying, "the live voice is never played");
         }
         finally
         {
@@ -63,5 +69,29 @@ public class VoiceTests
             MicPhoneCenterPlugins.isUsePluginsAudio = true;
             EngineHost.Reset();
         }
+    }
+
+    // The plugin path: another player's speech heard during a timed recording neither ends the
+    // recording early nor brings the game sound back before the recording ends.
+    [Fact]
+    public void SpeechHeardWhileRecordingLeavesTheRecordingItsTimeAndTheSoundLow()
+    {
+        EngineHost.Reset();
+        GameObject center = new GameObject("GameCenter");
+        center.AddComponent<AudioManager>();
+        center.AddComponent<SoundManager>();
+        MicPhoneCenterPlugins plugins = center.AddComponent<MicPhoneCenterPlugins>();
+        EngineHost.Frame(1f / 30);
+        plugins.StartRecordMic(4);
+        for (int i = 0; i < 30; i++) EngineHost.Frame(1f / 30);
+        plugins.StartReciveNetSpeak(2);
+        for (int i = 0; i < 75; i++) EngineHost.Frame(1f / 30);
+        Assert.True(plugins.isRecording, "the recording ended early");
+        Assert.InRange(plugins.leftTime, 0.2f, 0.8f);
+        Assert.Equal(0.1f, SoundManager.Instance.ASEvent.volume);
+        for (int i = 0; i < 30; i++) EngineHost.Frame(1f / 30);
+        Assert.False(plugins.isRecording);
+        Assert.Equal(1f, SoundManager.Instance.ASEvent.volume);
+        EngineHost.Reset();
     }
 }
