@@ -107,35 +107,29 @@ namespace UnityStandardAssets.CrossPlatformInput
 			{
 				return;
 			}
-			if (this.m_UseY)
+			if (Input.GetKey(KeyCode.W))
 			{
-				if (Input.GetKey(KeyCode.W))
-				{
-					this.m_VerticalVirtualAxis.Update(1f);
-				}
-				else if (Input.GetKey(KeyCode.S))
-				{
-					this.m_VerticalVirtualAxis.Update(-1f);
-				}
-				else
-				{
-					this.m_VerticalVirtualAxis.Update(0f);
-				}
+				this.m_VerticalVirtualAxis?.Update(1f);
 			}
-			if (this.m_UseX)
+			else if (Input.GetKey(KeyCode.S))
 			{
-				if (Input.GetKey(KeyCode.A))
-				{
-					this.m_HorizontalVirtualAxis.Update(-1f);
-				}
-				else if (Input.GetKey(KeyCode.D))
-				{
-					this.m_HorizontalVirtualAxis.Update(1f);
-				}
-				else
-				{
-					this.m_HorizontalVirtualAxis.Update(0f);
-				}
+				this.m_VerticalVirtualAxis?.Update(-1f);
+			}
+			else
+			{
+				this.m_VerticalVirtualAxis?.Update(0f);
+			}
+			if (Input.GetKey(KeyCode.A))
+			{
+				this.m_HorizontalVirtualAxis?.Update(-1f);
+			}
+			else if (Input.GetKey(KeyCode.D))
+			{
+				this.m_HorizontalVirtualAxis?.Update(1f);
+			}
+			else
+			{
+				this.m_HorizontalVirtualAxis?.Update(0f);
 			}
 		}
 
