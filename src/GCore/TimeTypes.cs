@@ -145,22 +145,22 @@ namespace GCore
 		
 		public static bool operator >(long b, TimeAbs a)
 		{
-			return a._time > b;
+			return b > a._time;
 		}
 		
 		public static bool operator <(long b, TimeAbs a)
 		{
-			return a._time < b;
+			return b < a._time;
 		}
 		
 		public static bool operator >=(long b, TimeAbs a)
 		{
-			return a._time >= b;
+			return b >= a._time;
 		}
 		
 		public static bool operator <=(long b, TimeAbs a)
 		{
-			return a._time <= b;
+			return b <= a._time;
 		}
 		// abs time
 
@@ -206,22 +206,22 @@ namespace GCore
 		
 		public static bool operator >(float b, TimeAbs a)
 		{
-			return a.ToSeconds() > b;
+			return b > a.ToSeconds();
 		}
 		
 		public static bool operator <(float b, TimeAbs a)
 		{
-			return a.ToSeconds() < b;
+			return b < a.ToSeconds();
 		}
 		
 		public static bool operator >=(float b, TimeAbs a)
 		{
-			return a.ToSeconds() >= b;
+			return b >= a.ToSeconds();
 		}
 		
 		public static bool operator <=(float b, TimeAbs a)
 		{
-			return a.ToSeconds() <= b;
+			return b <= a.ToSeconds();
 		}
 
         #endregion
@@ -388,22 +388,22 @@ namespace GCore
 		
 		public static bool operator >(long b, TimeRel a)
 		{
-			return a._time > b;
+			return b > a._time;
 		}
 		
 		public static bool operator <(long b, TimeRel a)
 		{
-			return a._time < b;
+			return b < a._time;
 		}
 		
 		public static bool operator >=(long b, TimeRel a)
 		{
-			return a._time >= b;
+			return b >= a._time;
 		}
 		
 		public static bool operator <=(long b, TimeRel a)
 		{
-			return a._time <= b;
+			return b <= a._time;
 		}
 		// rel time
 
@@ -449,22 +449,22 @@ namespace GCore
 		
 		public static bool operator >(float b, TimeRel a)
 		{
-			return a.ToSeconds() > b;
+			return b > a.ToSeconds();
 		}
 		
 		public static bool operator <(float b, TimeRel a)
 		{
-			return a.ToSeconds() < b;
+			return b < a.ToSeconds();
 		}
 		
 		public static bool operator >=(float b, TimeRel a)
 		{
-			return a.ToSeconds() >= b;
+			return b >= a.ToSeconds();
 		}
 		
 		public static bool operator <=(float b, TimeRel a)
 		{
-			return a.ToSeconds() <= b;
+			return b <= a.ToSeconds();
 		}
 
         #endregion
