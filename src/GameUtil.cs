@@ -101,7 +101,7 @@ public class GameUtil
         string s = number.ToString();
         if (s.Length > 3)
         {
-            int count = (s.Length - 1) / 3;
+            int count = (s.TrimStart('-').Length - 1) / 3;
             for (int i = 1; i <= count; i++)
             {
                 // The (i - 1) term skips the separators already inserted to the right. For

@@ -17,4 +17,13 @@ public class CoreTests
         Assert.True(3f > abs && 3f >= abs && !(3f < abs) && !(3f <= abs));
         Assert.True(3f > rel && 3f >= rel && !(3f < rel) && !(3f <= rel));
     }
+
+    [Fact]
+    public void NegativeNumbersGetSeparatorsBetweenDigitsOnly()
+    {
+        Assert.Equal("-123", GameUtil.NumberProcess(-123));
+        Assert.Equal("-123,456", GameUtil.NumberProcess(-123456));
+        Assert.Equal("-1,234", GameUtil.NumberProcess(-1234));
+        Assert.Equal("1,234,567", GameUtil.NumberProcess(1234567));
+    }
 }
