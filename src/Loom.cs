@@ -36,6 +36,7 @@ public class Loom : MonoBehaviour
     {
         _current = this;
         initialized = true;
+        frameTime = Time.time;
     }
 
     static bool initialized;
@@ -66,8 +67,12 @@ public class Loom : MonoBehaviour
 
     private int count;
     /// <summary>
-    /// Delayed items hold an absolute due time, Time.time plus the requested delay.
+    /// Delayed items hold an absolute due time, the frame's Time.time plus the requested delay.
+    /// The engine's clock can be read only on the main thread, so Awake and Update keep the
+    /// frame's time in frameTime for callers on other threads.
     /// </summary>
+    static float frameTime;
+
     private List<DelayedQueueItem> _delayed = new List<DelayedQueueItem>();
 
     private List<DelayedQueueItem> _currentDelayed = new List<DelayedQueueItem>();
@@ -88,7 +93,7 @@ public class Loom : MonoBehaviour
         {
             lock (Current._delayed)
             {
-                Current._delayed.Add(new DelayedQueueItem { time = Time.time + time, action = action });
+                Current._delayed.Add(new DelayedQueueItem { time = frameTime + time, action = action });
             }
             return;
         }
@@ -102,7 +107,10 @@ public class Loom : MonoBehaviour
     public static void RunAsync(Action a)
     {
         Initialize();
-        Current.AsyncActions.Enqueue(a);
+        lock (Current.AsyncActions)
+        {
+            Current.AsyncActions.Enqueue(a);
+        }
     }
 
     /// <summary>
@@ -132,8 +140,14 @@ public class Loom : MonoBehaviour
     {
         if (_current != null)
         {
-            _current._actions.Clear();
-            _current._delayed.Clear();
+            lock (_current._actions)
+            {
+                _current._actions.Clear();
+            }
+            lock (_current._delayed)
+            {
+                _current._delayed.Clear();
+            }
         }
     }
 
@@ -141,7 +155,7 @@ public class Loom : MonoBehaviour
     {
         if (_current == this)
         {
-
+            initialized = false;
             _current = null;
         }
     }
@@ -151,12 +165,16 @@ public class Loom : MonoBehaviour
         Initialize();
         if (Current != null)
         {
-            Current.OneActionQueue.Enqueue(ac);
+            lock (Current.OneActionQueue)
+            {
+                Current.OneActionQueue.Enqueue(ac);
+            }
         }
     }
 
     void Update()
     {
+        frameTime = Time.time;
         if (_actions.Count > 0)
         {
             // The lock is held while the actions run, and count is fixed first, so anything they
@@ -199,11 +217,19 @@ public class Loom : MonoBehaviour
         if (AsyncActions.Count > 0 && numThreads < maxThreads)
         {
             Interlocked.Increment(ref numThreads);
-            ThreadPool.QueueUserWorkItem(RunAction, AsyncActions.Dequeue());
+            lock (AsyncActions)
+            {
+                ThreadPool.QueueUserWorkItem(RunAction, AsyncActions.Dequeue());
+            }
         }
         if (OneActionQueue.Count > 0)
         {
-            OneActionQueue.Dequeue()();
+            Action one;
+            lock (OneActionQueue)
+            {
+                one = OneActionQueue.Dequeue();
+            }
+            one();
         }
     }
 }

@@ -26,4 +26,61 @@ public class CoreTests
         Assert.Equal("-1,234", GameUtil.NumberProcess(-1234));
         Assert.Equal("1,234,567", GameUtil.NumberProcess(1234567));
     }
+
+    // Loom runs what other threads queue on the main thread; its object can go with a scene.
+    [Fact]
+    public void LoomTakesWorkFromOtherThreadsAndComesBackAfterItsObjectIsDestroyed()
+    {
+        EngineHost.Reset();
+        int ran = 0;
+        Loom.QueueOnMainThread(() => ran++);
+        EngineHost.Frame(0.1f);
+        UnityEngine.Object.Destroy(Loom.Current.gameObject);
+        EngineHost.Frame(0.1f);
+        Loom.QueueOnMainThread(() => ran++);
+        EngineHost.Frame(0.1f);
+        Assert.Equal(2, ran);
+
+        const int each = 100000;
+        int oneShots = 0, jobs = 0;
+        Thread[] workers = new Thread[2];
+        ManualResetEvent start = new ManualResetEvent(false);
+        for (int w = 0; w < workers.Length; w++)
+        {
+            workers[w] = new Thread(() =>
+            {
+                start.WaitOne();
+                try
+                {
+                    for (int i = 0; i < each; i++)
+                    {
+                        Loom.QueueOnOneAction(() => oneShots++);
+                        Loom.RunAsync(() => Interlocked.Increment(ref jobs));
+                    }
+                }
+                catch (Exception)
+                {
+                    // a queue broken by the race throws here; the counts below show it
+                }
+            });
+            workers[w].Start();
+        }
+        start.Set();
+        int maxThreads = Loom.maxThreads;
+        Loom.maxThreads = 1000;
+        try
+        {
+            for (int frame = 0; frame < 4 * each && (oneShots < 2 * each || jobs < 2 * each); frame++)
+            {
+                EngineHost.Frame(0.001f);
+            }
+        }
+        finally
+        {
+            Loom.maxThreads = maxThreads;
+            EngineHost.Reset();
+        }
+        Assert.Equal(2 * each, oneShots);
+        Assert.Equal(2 * each, jobs);
+    }
 }
