@@ -289,7 +289,7 @@ public class ConfigManager
         string ret = string.Empty;
         if (randomNameConfig.GetNickNameList() != null)
         {
-            ret = randomNameConfig.GetNickNameList()[UnityEngine.Random.Range(0, randomNameConfig.GetNickNameList().Count - 1)].Name;
+            ret = randomNameConfig.GetNickNameList()[UnityEngine.Random.Range(0, randomNameConfig.GetNickNameList().Count)].Name;
         }
 
 
@@ -444,6 +444,10 @@ public class ConfigManager
                 };
                 info.BeginLoadBytes(complete);
             }
+        }
+        if (onFinishLoad != null)
+        {
+            onFinishLoad();
         }
     }
 

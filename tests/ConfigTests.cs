@@ -11,6 +11,8 @@ public class ConfigTests
         Assert.False(string.IsNullOrEmpty(ConfigManager.noticeConfig.GetByID(1).fontDesc));
         string name = ConfigManager.GetRandomNickName();
         Assert.Contains(name, ConfigManager.randomNameConfig.GetNickNameList().Select(n => n.Name));
+        UnityEngine.Random.InitState(1);
+        Assert.Contains(ConfigManager.randomNameConfig.GetNickNameList().Last().Name, Enumerable.Range(0, 3000).Select(i => ConfigManager.GetRandomNickName()));
         SkillConfig[] skills = ConfigManager.GetPlayerSkill(1, 1);
         Assert.All(skills, s => Assert.NotNull(s));
         UnityEngine.Vector2 size = GameCfg.GameConfig.camera.GetSceneCfg(SceneMgr.MATCH1).GetSceneF2("size", "mode0");

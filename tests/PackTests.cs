@@ -7,7 +7,9 @@ public class PackTests
     public void ConfigPacksListedByTheLocalVersionAreUnpackedAndParsed()
     {
         ConfigManager.currCount = 0;
-        ConfigManager.Load(null);
+        bool finished = false;
+        ConfigManager.Load(() => finished = ConfigManager.currCount == ConfigManager.allCount);
+        Assert.True(finished);
         Assert.True(ConfigManager.allCount > 0);
         Assert.Equal(ConfigManager.allCount, ConfigManager.currCount);
         Assert.NotNull(ConfigManager.noticeConfig.GetByID(1));
