@@ -31,6 +31,7 @@ public class NoticeConfig : BaseConfig
                     NoticeInfo tempInfo = new NoticeInfo();
                     tempInfo.id = int.Parse(itemEle.GetAttribute("id"));
                     tempInfo.buttonName = itemEle.GetAttribute("buttonName");
+                    tempInfo.picDesc = itemEle.GetAttribute("picDesc");
                     tempInfo.fontDesc = itemEle.GetAttribute("fontDesc");
                     noticeList.Add(tempInfo);
                     noticeDic[tempInfo.id] = tempInfo ;

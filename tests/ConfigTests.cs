@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Xml;
 using Xunit;
 
 public class ConfigTests
@@ -17,5 +18,11 @@ public class ConfigTests
         Assert.All(skills, s => Assert.NotNull(s));
         UnityEngine.Vector2 size = GameCfg.GameConfig.camera.GetSceneCfg(SceneMgr.MATCH1).GetSceneF2("size", "mode0");
         Assert.True(size.x > 0 && size.y > 0);
+
+        XmlDocument doc = new XmlDocument();
+        doc.LoadXml("<Config><notice id=\"9\" buttonName=\"OK\" picDesc=\"banner\" fontDesc=\"text\"/></Config>");
+        NoticeConfig notice = new NoticeConfig();
+        notice.Parse(doc.DocumentElement);
+        Assert.Equal("banner", notice.GetByID(9).picDesc);
     }
 }
