@@ -3,6 +3,7 @@ using System.Xml;
 
 using System.Collections.Generic;
 using ProtoBuf;
+using System.Globalization;
 
 [ProtoContract]
 public class RoleBigAttrConfig : BaseConfig
@@ -69,12 +70,12 @@ public class RoleBigAttrConfig : BaseConfig
 
 			xxRoleBigAttrConfig.pos = int.Parse(xxeRoot.GetAttribute("pos"));
 			xxRoleBigAttrConfig.level = int.Parse(xxeRoot.GetAttribute("level"));
-			xxRoleBigAttrConfig.dribbling = float.Parse(xxeRoot.GetAttribute("dribbling"));
-			xxRoleBigAttrConfig.attack = float.Parse(xxeRoot.GetAttribute("attack"));
-			xxRoleBigAttrConfig.defend = float.Parse(xxeRoot.GetAttribute("defend"));
-			xxRoleBigAttrConfig.power = float.Parse(xxeRoot.GetAttribute("power"));
-			xxRoleBigAttrConfig.speed = float.Parse(xxeRoot.GetAttribute("speed"));
-			xxRoleBigAttrConfig.pass = float.Parse(xxeRoot.GetAttribute("pass"));
+			xxRoleBigAttrConfig.dribbling = float.Parse(xxeRoot.GetAttribute("dribbling"), CultureInfo.InvariantCulture);
+			xxRoleBigAttrConfig.attack = float.Parse(xxeRoot.GetAttribute("attack"), CultureInfo.InvariantCulture);
+			xxRoleBigAttrConfig.defend = float.Parse(xxeRoot.GetAttribute("defend"), CultureInfo.InvariantCulture);
+			xxRoleBigAttrConfig.power = float.Parse(xxeRoot.GetAttribute("power"), CultureInfo.InvariantCulture);
+			xxRoleBigAttrConfig.speed = float.Parse(xxeRoot.GetAttribute("speed"), CultureInfo.InvariantCulture);
+			xxRoleBigAttrConfig.pass = float.Parse(xxeRoot.GetAttribute("pass"), CultureInfo.InvariantCulture);
 
 			list.Add(xxRoleBigAttrConfig);
 		}

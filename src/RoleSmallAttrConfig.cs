@@ -3,6 +3,7 @@ using System.Xml;
 
 using System.Collections.Generic;
 using ProtoBuf;
+using System.Globalization;
 
 [ProtoContract]
 public class RoleSmallAttrConfig : BaseConfig
@@ -93,20 +94,20 @@ public class RoleSmallAttrConfig : BaseConfig
 
 			xxRoleSmallAttrConfig.pos = int.Parse(xxeRoot.GetAttribute("pos"));
 			xxRoleSmallAttrConfig.level = int.Parse(xxeRoot.GetAttribute("level"));
-			xxRoleSmallAttrConfig.endurance = float.Parse(xxeRoot.GetAttribute("endurance"));
-			xxRoleSmallAttrConfig.speed = float.Parse(xxeRoot.GetAttribute("speed"));
-			xxRoleSmallAttrConfig.power = float.Parse(xxeRoot.GetAttribute("power"));
-			xxRoleSmallAttrConfig.boundce = float.Parse(xxeRoot.GetAttribute("boundce"));
-			xxRoleSmallAttrConfig.agile = float.Parse(xxeRoot.GetAttribute("agile"));
-			xxRoleSmallAttrConfig.dribbleSpeed = float.Parse(xxeRoot.GetAttribute("dribbleSpeed"));
-			xxRoleSmallAttrConfig.dribbleTec = float.Parse(xxeRoot.GetAttribute("dribbleTec"));
-			xxRoleSmallAttrConfig.ShootPower = float.Parse(xxeRoot.GetAttribute("ShootPower"));
+			xxRoleSmallAttrConfig.endurance = float.Parse(xxeRoot.GetAttribute("endurance"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.speed = float.Parse(xxeRoot.GetAttribute("speed"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.power = float.Parse(xxeRoot.GetAttribute("power"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.boundce = float.Parse(xxeRoot.GetAttribute("boundce"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.agile = float.Parse(xxeRoot.GetAttribute("agile"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.dribbleSpeed = float.Parse(xxeRoot.GetAttribute("dribbleSpeed"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.dribbleTec = float.Parse(xxeRoot.GetAttribute("dribbleTec"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.ShootPower = float.Parse(xxeRoot.GetAttribute("ShootPower"), CultureInfo.InvariantCulture);
 			xxRoleSmallAttrConfig.shootTec = int.Parse(xxeRoot.GetAttribute("shootTec"));
 			xxRoleSmallAttrConfig.pass = int.Parse(xxeRoot.GetAttribute("pass"));
 			xxRoleSmallAttrConfig.steals = int.Parse(xxeRoot.GetAttribute("steals"));
-			xxRoleSmallAttrConfig.slidingTackle = float.Parse(xxeRoot.GetAttribute("slidingTackle"));
-			xxRoleSmallAttrConfig.marker = float.Parse(xxeRoot.GetAttribute("marker"));
-			xxRoleSmallAttrConfig.intercept = float.Parse(xxeRoot.GetAttribute("intercept"));
+			xxRoleSmallAttrConfig.slidingTackle = float.Parse(xxeRoot.GetAttribute("slidingTackle"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.marker = float.Parse(xxeRoot.GetAttribute("marker"), CultureInfo.InvariantCulture);
+			xxRoleSmallAttrConfig.intercept = float.Parse(xxeRoot.GetAttribute("intercept"), CultureInfo.InvariantCulture);
 
 			list.Add(xxRoleSmallAttrConfig);
 		}

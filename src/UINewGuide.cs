@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Game;
 using TsiU;
 using UnityEngine;
+using System.Globalization;
 
 public class UINewGuide : BaseUI
 {
@@ -482,9 +483,9 @@ public class UINewGuide : BaseUI
         if (!string.IsNullOrEmpty(str))
         {
             string[] sourceStrArray = str.Split(',');
-            vec.x = float.Parse(sourceStrArray[0]);
-            vec.y = float.Parse(sourceStrArray[1]);
-            vec.z = float.Parse(sourceStrArray[2]);
+            vec.x = float.Parse(sourceStrArray[0], CultureInfo.InvariantCulture);
+            vec.y = float.Parse(sourceStrArray[1], CultureInfo.InvariantCulture);
+            vec.z = float.Parse(sourceStrArray[2], CultureInfo.InvariantCulture);
         }
         return vec;
     }

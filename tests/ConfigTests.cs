@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Xml;
 using Xunit;
 
@@ -24,5 +26,23 @@ public class ConfigTests
         NoticeConfig notice = new NoticeConfig();
         notice.Parse(doc.DocumentElement);
         Assert.Equal("banner", notice.GetByID(9).picDesc);
+    }
+
+    [Fact]
+    public void ConfigNumbersReadTheSameUnderACommaDecimalLocale()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            GameCfg.GameConfig.Load();
+            Assert.Contains(ConfigManager.roleBigAttrConfig.GetList(), c => c.pos == 1 && c.level == 2 && c.attack == 79.2f);
+            UnityEngine.Vector2 size = GameCfg.GameConfig.camera.GetSceneCfg(SceneMgr.MATCH1).GetSceneF2("size", "mode0");
+            Assert.Equal(33.2f, size.x);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 }

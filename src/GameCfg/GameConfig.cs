@@ -4,6 +4,7 @@ using System.Security;
 using Mono.Xml;
 
 using UnityEngine;
+using System.Globalization;
 
 namespace GameCfg
 {
@@ -39,7 +40,7 @@ namespace GameCfg
 		{
 			string str = cfg.SearchForChildByTag(mode).SearchForChildByTag(param).Text;
 			string[] strs = str.Split(',');
-			return new Vector2(float.Parse(strs[0]), float.Parse(strs[1]));
+			return new Vector2(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture));
 		}
 		
 		
@@ -47,21 +48,21 @@ namespace GameCfg
 		{
 			string str = cfg.SearchForChildByTag(mode).SearchForChildByTag(param).Text;
 			string[] strs = str.Split(',');
-			return new Vector3(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2]));
+			return new Vector3(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture), float.Parse(strs[2], CultureInfo.InvariantCulture));
 		}
 		
 		public Rect GetSceneF4(string param, string mode)
 		{
 			string str = cfg.SearchForChildByTag(mode).SearchForChildByTag(param).Text;
 			string[] strs = str.Split(',');
-			return new Rect(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2]), float.Parse(strs[3]));
+			return new Rect(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture), float.Parse(strs[2], CultureInfo.InvariantCulture), float.Parse(strs[3], CultureInfo.InvariantCulture));
 		}
 		
 		public float GetSceneF1(string param, string mode)
 		{
 			string str = cfg.SearchForChildByTag(mode).SearchForChildByTag(param).Text;
 			
-			return float.Parse(str);
+			return float.Parse(str, CultureInfo.InvariantCulture);
 		}
 
 	}

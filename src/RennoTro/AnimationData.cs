@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using GCore;
 using UnityEngine;
 using Mono.Xml;
+using System.Globalization;
 
 namespace RennoTro
 {
@@ -94,9 +95,9 @@ namespace RennoTro
                 // The value is divided by 24, scaled to milliseconds, and rounded to a whole
                 // millisecond by adding 0.5 before the int cast; it becomes seconds again below.
                 // For example, 10 gives 416.67 + 0.5, which is cast to 417 and stored as 0.417.
-                float keytime = (int)(float.Parse(e.Attributes["KeyTime1"].ToString()) / 24f * 1000f + 0.5f);
-                float keytime2 = (int)(float.Parse(e.Attributes["KeyTime2"].ToString()) / 24f * 1000f + 0.5f);
-                float overtime = (int)(float.Parse(e.Attributes["OverTime"].ToString()) / 24f * 1000f + 0.5f);
+                float keytime = (int)(float.Parse(e.Attributes["KeyTime1"].ToString(), CultureInfo.InvariantCulture) / 24f * 1000f + 0.5f);
+                float keytime2 = (int)(float.Parse(e.Attributes["KeyTime2"].ToString(), CultureInfo.InvariantCulture) / 24f * 1000f + 0.5f);
+                float overtime = (int)(float.Parse(e.Attributes["OverTime"].ToString(), CultureInfo.InvariantCulture) / 24f * 1000f + 0.5f);
                 AnimationUserDefinedInfo info = new AnimationUserDefinedInfo(id, name, keytime / 1000f, keytime2 / 1000f, overtime / 1000f);
                 _actionDict.Add(id, info);
             }
