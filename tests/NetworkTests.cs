@@ -55,6 +55,13 @@ public class NetworkTests
                     WaitFor(() => client.NetPool.GetRecvPacket()).exce();
                 }
                 Assert.Equal(new[] { "hello", large }, got);
+
+                byte[] broken = (byte[])big.Clone();
+                broken[10] ^= 0xFF; // its compressed body no longer unpacks
+                server.Send(broken);
+                server.Send(small);
+                Thread.Sleep(500);
+                Assert.NotNull(client.NetPool.GetRecvPacket());
             }
         }
         finally
@@ -101,6 +108,42 @@ public class NetworkTests
                 NetPacketRecv packet = MessageParser.Read(msgNo, holder, stream.ReadBytes(len - 3), compressed);
                 Assert.Equal(301, packet.msgNo);
                 Assert.Equal("ping", ((m_system_broadcast_toc)packet.obj).content);
+            }
+        }
+        finally
+        {
+            client.Free();
+            listener.Stop();
+        }
+    }
+
+    // Free ends the client's threads; a later Connect starts them again.
+    [Fact]
+    public void ClientConnectsAndSendsAgainAfterFree()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        NetTCPClient client = new NetTCPClient();
+        try
+        {
+            bool connected = false;
+            client.Connect("127.0.0.1", port, new Action<bool>(ok => connected = ok));
+            using (Socket server = listener.AcceptSocket())
+            {
+                WaitFor(() => connected ? "" : null);
+            }
+            client.Free();
+            connected = false;
+            client.Connect("127.0.0.1", port, new Action<bool>(ok => connected = ok));
+            using (Socket server = listener.AcceptSocket())
+            {
+                WaitFor(() => connected ? "" : null);
+                client.NetPool.AddSendPacket(403, new GWHeartBeat());
+                server.ReceiveTimeout = 5000;
+                byte[] buf = new byte[5];
+                Assert.Equal(5, server.Receive(buf));
+                Assert.Equal(403, buf[3] | buf[4] << 8);
             }
         }
         finally

@@ -165,10 +165,11 @@ namespace GNetwork
             {
 				_connectionState = CONNECT_NONE;
 
-				if (_socket != null && _socket.Connected)
+				Socket socket = _socket;
+				if (socket != null)
                 {
 					Debuger.Log("---->>>************** close net tcp client ******* _socket.Close() ~~~~~~~~~");
-					_socket.Close(); // close()不会立即关闭该连接，而是要等该socket所有未发送完的数据发送完毕后，试图关闭连接的那一方才会真正关闭该连接
+					socket.Close(); // close()不会立即关闭该连接，而是要等该socket所有未发送完的数据发送完毕后，试图关闭连接的那一方才会真正关闭该连接
 				}
 				
 				_socket = null;
@@ -210,22 +211,22 @@ namespace GNetwork
 					// 连接成功
 					_connectionState = CONNECT_OK;
 					
+					// 创建缓冲区
+					_recvBuf = new BytesStream(_socket.ReceiveBufferSize);
+					_recvStream = new BytesStream(_socket.ReceiveBufferSize);
+
 					// 重新创建线程
-					if (_recvThread.ThreadState == ThreadState.Aborted)
+					if (!_recvThread.IsAlive)
                     {
 						_recvThread.Abort();
 						CreateRecvThread();
 					}
 
-					if (_sendThread.ThreadState == ThreadState.Aborted)
+					if (!_sendThread.IsAlive)
                     {
 						_sendThread.Abort();
 						CreateSendThread();
 					}
-
-					// 创建缓冲区
-					_recvBuf = new BytesStream(_socket.ReceiveBufferSize);
-					_recvStream = new BytesStream(_socket.ReceiveBufferSize);
 
 					// 激发网络处理线程
 					_recvEvent.Set();
@@ -270,7 +271,8 @@ namespace GNetwork
 		// 接收数据
 		private void recvNetData()
         {
-			if (!_socket.Connected)
+			Socket socket = _socket;
+			if (socket == null || !socket.Connected)
             {
 				Debuger.Log("与服务器断开连接跳出循环 Failed to clientSocket server.", LogColor.RED);
 				
@@ -278,7 +280,6 @@ namespace GNetwork
 				return;
 			}
 
-			Socket socket = _socket;
 			try
             {
 				_recvStream.Clear();
@@ -319,7 +320,8 @@ namespace GNetwork
 							NetPacketRecv msg = MessageParser.Read(msgNo, handlerHolder, _recvBuf.ReadBytes(msgBodyLen - 3), isCompress);
 							
 							// 放入消息缓冲区
-							_netPool.AddRecvPacket(msg);
+							if (msg != null)
+								_netPool.AddRecvPacket(msg);
 							count++;
 						}
                         else
@@ -360,7 +362,8 @@ namespace GNetwork
                 {
                     _netPool.SendEventWaitOne();
 
-                    if (_socket != null && _socket.Connected)
+                    Socket socket = _socket;
+                    if (socket != null && socket.Connected)
                     {
                         NetPacketSend packet;
                         while ((packet = _netPool.GetSendPacket()) != null)
@@ -369,7 +372,16 @@ namespace GNetwork
 
                             if (msgBody != null)
                             {                                
-                                _socket.Send(msgBody);
+                                try
+                                {
+                                    socket.Send(msgBody);
+                                }
+                                catch (Exception)
+                                {
+                                    if (socket == _socket)
+                                        Close();
+                                    break;
+                                }
 
                                 if (packet.msgNo == 1)
                                 {
