@@ -199,7 +199,7 @@ public class GameModule : Singleton<GameModule>
     private void SendHeartPack()
     {
         float diff = Time.realtimeSinceStartup - NetReqGWLoginManager.Instance.ReviceHeartTime;
-        if (NetReqGWLoginManager.CurrentGWState >= GWLoginState.LOGIN_OK)
+        if (NetReqGWLoginManager.CurrentGWState >= GWLoginState.LOGIN_OK && diff <= NetReqGWLoginManager.HeartPackTime * 5)
         {
 
             if (NetReqGWLoginManager.Instance.IsConnected && Time.realtimeSinceStartup >= NetReqGWLoginManager.Instance.SendHeartTime)

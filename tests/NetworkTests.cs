@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using GNetwork;
 using message;
+using UnityEngine;
 using Xunit;
 
 public class NetworkTests
@@ -150,6 +151,44 @@ public class NetworkTests
         {
             client.Free();
             listener.Stop();
+        }
+    }
+
+    // Logged in to a gateway that stops answering heartbeats: after five heartbeat periods the
+    // client drops the connection.
+    [Fact]
+    public void GatewaySilentForFiveHeartbeatPeriodsIsDisconnected()
+    {
+        EngineHost.Reset();
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        NetReqGWLoginManager gateway = NetReqGWLoginManager.Instance;
+        try
+        {
+            bool connected = false;
+            gateway.SetIp("127.0.0.1");
+            gateway.SetPort(((IPEndPoint)listener.LocalEndpoint).Port);
+            gateway.Connect(ok => connected = ok);
+            using (Socket server = listener.AcceptSocket())
+            {
+                WaitFor(() => connected ? "" : null);
+                gateway.SetGWState(GWLoginState.LOGIN_OK);
+                gateway.ReviceHeartTime = Time.realtimeSinceStartup;
+                for (int second = 0; second < 70 && gateway.IsConnected; second++)
+                {
+                    EngineHost.Frame(1f);
+                    Singleton<GameModule>.Instance.Update();
+                    Thread.Sleep(20);
+                }
+                Assert.False(gateway.IsConnected);
+                Assert.True(server.Available > 0); // the heartbeats went out meanwhile
+            }
+        }
+        finally
+        {
+            gateway.Disconnect();
+            listener.Stop();
+            EngineHost.Reset();
         }
     }
 }
