@@ -48,6 +48,7 @@ public class HttpManager : MonoBehaviour, IDisposable {
         StopAllCoroutines();
         isHttping = false;
         if (_www != null) {
+            _www.Dispose();
             _www = null;
             Debuger.Log("---->>> 连接超时 ********  Dispose  ", Debuger.kLogLine);
         }
@@ -106,6 +107,7 @@ public class HttpManager : MonoBehaviour, IDisposable {
 
 				req.del(_www);
 			}
+			_www.Dispose();
 		}
 		//加载结束
 		Singleton<UIManager>.Instance.MsgUI.HideLoading();

@@ -191,4 +191,42 @@ public class NetworkTests
             EngineHost.Reset();
         }
     }
+
+    // A login request that the server never answers times out after five seconds, and the request
+    // is given up, so its connection closes.
+    [Fact]
+    public void HttpRequestPastItsTimeoutIsClosed()
+    {
+        EngineHost.Reset();
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            Singleton<UIManager>.Instance.UIRoot = new GameObject("UI Root");
+            Singleton<UIManager>.Instance.Init();
+            string error = null;
+            HttpManager.Instance.Push(new HttpManager.Request("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/msg", www => { }, e => error = e, new byte[] { 1 }));
+            HttpManager.Instance.Excute();
+            using (Socket server = listener.AcceptSocket())
+            {
+                System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+                while (error == null && clock.Elapsed.TotalSeconds < 10)
+                {
+                    EngineHost.Frame(0.1f);
+                    Thread.Sleep(100);
+                }
+                Assert.Equal("time out", error);
+                server.ReceiveTimeout = 3000; // a request left open makes Receive time out and throw
+                byte[] buf = new byte[4096];
+                while (server.Receive(buf) > 0)
+                {
+                }
+            }
+        }
+        finally
+        {
+            listener.Stop();
+            EngineHost.Reset();
+        }
+    }
 }
