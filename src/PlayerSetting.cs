@@ -1,3 +1,6 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
 using UnityEngine;
 
 public class PlayerSetting : Singleton<PlayerSetting> {
@@ -55,13 +58,21 @@ public class PlayerSetting : Singleton<PlayerSetting> {
 		{
 			if(_pwd == string.Empty && PlayerPrefs.HasKey(PWD)){
 				_pwd = PlayerPrefs.GetString(PWD);
+				try
+				{
+					_pwd = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(_pwd), null, DataProtectionScope.CurrentUser));
+				}
+				catch (Exception)
+				{
+					// kept in plain text by an earlier version: used as it is and kept protected from the next login on
+				}
 			}
 			return _pwd;
 		}
 		
 		set
 		{
-			PlayerPrefs.SetString(PWD, value);
+			PlayerPrefs.SetString(PWD, Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser)));
 			PlayerPrefs.Save();
 			_pwd = value;
 		}

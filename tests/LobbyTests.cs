@@ -102,4 +102,27 @@ public class LobbyTests
             Assert.Contains("c=15 role statistics u10001", run.ServerLog.ToString());
         }
     }
+
+    // The password the login server hands out is kept for the next start, not in plain text; one
+    // kept in plain text by an earlier version is still read.
+    [Fact]
+    public void SavedPasswordIsKeptProtectedAndReadBack()
+    {
+        string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid().ToString("N"));
+        UnityEngine.EngineHost.PersistentDataPath = prefs;
+        try
+        {
+            new PlayerSetting().Pwd = "bc27caddd37aa7fe";
+            Assert.DoesNotContain("bc27caddd37aa7fe", File.ReadAllText(Path.Combine(prefs, "playerprefs.txt")));
+            UnityEngine.EngineHost.PersistentDataPath = prefs;
+            Assert.Equal("bc27caddd37aa7fe", new PlayerSetting().Pwd);
+            UnityEngine.PlayerPrefs.SetString("pdw", "plainpassword");
+            Assert.Equal("plainpassword", new PlayerSetting().Pwd);
+        }
+        finally
+        {
+            UnityEngine.EngineHost.PersistentDataPath = null;
+            Directory.Delete(prefs, true);
+        }
+    }
 }
