@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Xml;
 using UnityEngine;
 using Xunit;
 
@@ -15,10 +16,18 @@ public class ConfigTests
         Assert.False(string.IsNullOrEmpty(ConfigManager.noticeConfig.GetByID(1).fontDesc));
         string name = ConfigManager.GetRandomNickName();
         Assert.Contains(name, ConfigManager.randomNameConfig.GetNickNameList().Select(n => n.Name));
+        UnityEngine.Random.InitState(1);
+        Assert.Contains(ConfigManager.randomNameConfig.GetNickNameList().Last().Name, Enumerable.Range(0, 3000).Select(i => ConfigManager.GetRandomNickName()));
         SkillConfig[] skills = ConfigManager.GetPlayerSkill(1, 1);
         Assert.All(skills, s => Assert.NotNull(s));
         UnityEngine.Vector2 size = GameCfg.GameConfig.camera.GetSceneCfg(SceneMgr.MATCH1).GetSceneF2("size", "mode0");
         Assert.True(size.x > 0 && size.y > 0);
+
+        XmlDocument doc = new XmlDocument();
+        doc.LoadXml("<Config><notice id=\"9\" buttonName=\"OK\" picDesc=\"banner\" fontDesc=\"text\"/></Config>");
+        NoticeConfig notice = new NoticeConfig();
+        notice.Parse(doc.DocumentElement);
+        Assert.Equal("banner", notice.GetByID(9).picDesc);
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using GNetwork;
 using message;
+using UnityEngine;
 using Xunit;
 
 public class NetworkTests
@@ -55,6 +56,13 @@ public class NetworkTests
                     WaitFor(() => client.NetPool.GetRecvPacket()).exce();
                 }
                 Assert.Equal(new[] { "hello", large }, got);
+
+                byte[] broken = (byte[])big.Clone();
+                broken[10] ^= 0xFF; // its compressed body no longer unpacks
+                server.Send(broken);
+                server.Send(small);
+                Thread.Sleep(500);
+                Assert.NotNull(client.NetPool.GetRecvPacket());
             }
         }
         finally
@@ -107,6 +115,118 @@ public class NetworkTests
         {
             client.Free();
             listener.Stop();
+        }
+    }
+
+    // Free ends the client's threads; a later Connect starts them again.
+    [Fact]
+    public void ClientConnectsAndSendsAgainAfterFree()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        NetTCPClient client = new NetTCPClient();
+        try
+        {
+            bool connected = false;
+            client.Connect("127.0.0.1", port, new Action<bool>(ok => connected = ok));
+            using (Socket server = listener.AcceptSocket())
+            {
+                WaitFor(() => connected ? "" : null);
+            }
+            client.Free();
+            connected = false;
+            client.Connect("127.0.0.1", port, new Action<bool>(ok => connected = ok));
+            using (Socket server = listener.AcceptSocket())
+            {
+                WaitFor(() => connected ? "" : null);
+                client.NetPool.AddSendPacket(403, new GWHeartBeat());
+                server.ReceiveTimeout = 5000;
+                byte[] buf = new byte[5];
+                Assert.Equal(5, server.Receive(buf));
+                Assert.Equal(403, buf[3] | buf[4] << 8);
+            }
+        }
+        finally
+        {
+            client.Free();
+            listener.Stop();
+        }
+    }
+
+    // Logged in to a gateway that stops answering heartbeats: after five heartbeat periods the
+    // client drops the connection.
+    [Fact]
+    public void GatewaySilentForFiveHeartbeatPeriodsIsDisconnected()
+    {
+        EngineHost.Reset();
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        NetReqGWLoginManager gateway = NetReqGWLoginManager.Instance;
+        try
+        {
+            bool connected = false;
+            gateway.SetIp("127.0.0.1");
+            gateway.SetPort(((IPEndPoint)listener.LocalEndpoint).Port);
+            gateway.Connect(ok => connected = ok);
+            using (Socket server = listener.AcceptSocket())
+            {
+                WaitFor(() => connected ? "" : null);
+                gateway.SetGWState(GWLoginState.LOGIN_OK);
+                gateway.ReviceHeartTime = Time.realtimeSinceStartup;
+                for (int second = 0; second < 70 && gateway.IsConnected; second++)
+                {
+                    EngineHost.Frame(1f);
+                    Singleton<GameModule>.Instance.Update();
+                    Thread.Sleep(20);
+                }
+                Assert.False(gateway.IsConnected);
+                Assert.True(server.Available > 0); // the heartbeats went out meanwhile
+            }
+        }
+        finally
+        {
+            gateway.Disconnect();
+            listener.Stop();
+            EngineHost.Reset();
+        }
+    }
+
+    // A login request that the server never answers times out after five seconds, and the request
+    // is given up, so its connection closes.
+    [Fact]
+    public void HttpRequestPastItsTimeoutIsClosed()
+    {
+        EngineHost.Reset();
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            Singleton<UIManager>.Instance.UIRoot = new GameObject("UI Root");
+            Singleton<UIManager>.Instance.Init();
+            string error = null;
+            HttpManager.Instance.Push(new HttpManager.Request("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/msg", www => { }, e => error = e, new byte[] { 1 }));
+            HttpManager.Instance.Excute();
+            using (Socket server = listener.AcceptSocket())
+            {
+                System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+                while (error == null && clock.Elapsed.TotalSeconds < 10)
+                {
+                    EngineHost.Frame(0.1f);
+                    Thread.Sleep(100);
+                }
+                Assert.Equal("time out", error);
+                server.ReceiveTimeout = 3000; // a request left open makes Receive time out and throw
+                byte[] buf = new byte[4096];
+                while (server.Receive(buf) > 0)
+                {
+                }
+            }
+        }
+        finally
+        {
+            listener.Stop();
+            EngineHost.Reset();
         }
     }
 }
