@@ -8,7 +8,7 @@ public class BallPhysicsTests
         Singleton<BallPhysics>.Instance.PredictBallState(pos, vel, time, out futurePos, out futureVel);
     }
 
-    static void Near(Vector3 expected, Vector3 actual)
+    internal static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True((expected - actual).magnitude < 1e-3f, "expected " + expected + ", got " + actual);
     }

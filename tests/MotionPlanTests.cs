@@ -17,11 +17,6 @@ public class MotionPlanTests
         public float GetMaxDeacceleration(float speed) { return -2f; }
     }
 
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True((expected - actual).magnitude < 1e-3f, "expected " + expected + ", got " + actual);
-    }
-
     static MotionPlan Plan(MotionTypeConst.MotionType type, Vector3 startVelocity, Vector3 endPosition, Vector3 endVelocity)
     {
         MotionPlan plan = new MotionPlanner().GetLocomotionPlan(new TimeAbs(10f), new Walker(), type, endPosition, Vector3.forward, endVelocity);
@@ -41,9 +36,9 @@ public class MotionPlanTests
 
         SpatialAttributes attr;
         Assert.True(plan.PredictMotion(out attr, new TimeAbs(11f)));
-        Near(new Vector3(1, 0, 0), attr.position);
+        BallPhysicsTests.Near(new Vector3(1, 0, 0), attr.position);
         Assert.True(plan.PredictMotion(out attr, new TimeAbs(13f)));
-        Near(new Vector3(2, 0, 2), attr.position); // halfway through the second motion
+        BallPhysicsTests.Near(new Vector3(2, 0, 2), attr.position); // halfway through the second motion
     }
 
     [Fact]
@@ -54,13 +49,13 @@ public class MotionPlanTests
 
         SpatialAttributes attr;
         plan.PredictMotion(out attr, new TimeAbs(10.5f));
-        Near(new Vector3(0, 0, -0.75f), attr.position);
-        Near(new Vector3(0, 0, -1), attr.velocity);
+        BallPhysicsTests.Near(new Vector3(0, 0, -0.75f), attr.position);
+        BallPhysicsTests.Near(new Vector3(0, 0, -1), attr.velocity);
         plan.PredictMotion(out attr, new TimeAbs(12f));
-        Near(Vector3.zero, attr.position);
-        Near(new Vector3(0, 0, 2), attr.velocity);
+        BallPhysicsTests.Near(Vector3.zero, attr.position);
+        BallPhysicsTests.Near(new Vector3(0, 0, 2), attr.velocity);
         plan.PredictMotion(out attr, new TimeAbs(14f));
-        Near(new Vector3(0, 0, 7), attr.position);
-        Near(new Vector3(0, 0, 4), attr.velocity);
+        BallPhysicsTests.Near(new Vector3(0, 0, 7), attr.position);
+        BallPhysicsTests.Near(new Vector3(0, 0, 4), attr.velocity);
     }
 }
