@@ -201,10 +201,6 @@ namespace UnityEngine
     {
         private readonly List<string> m_Names = new List<string>();
         private readonly List<byte[]> m_Values = new List<byte[]>();
-        private readonly List<string> m_FileNames = new List<string>();
-        private readonly List<string> m_Types = new List<string>();
-        private bool m_HasBinary;
-        private readonly string m_Boundary = "----UnityStandIn" + Guid.NewGuid().ToString("N").Substring(0, 16);
 
         public void AddField(string fieldName, string value)
         {
@@ -215,8 +211,6 @@ namespace UnityEngine
         {
             m_Names.Add(fieldName);
             m_Values.Add(e.GetBytes(value ?? ""));
-            m_FileNames.Add(null);
-            m_Types.Add("text/plain; charset=\"" + e.WebName + "\"");
         }
 
         public void AddField(string fieldName, int i)
@@ -229,7 +223,7 @@ namespace UnityEngine
             get
             {
                 Dictionary<string, string> h = new Dictionary<string, string>();
-                h["Content-Type"] = m_HasBinary ? "multipart/form-data; boundary=\"" + m_Boundary + "\"" : "application/x-www-form-urlencoded";
+                h["Content-Type"] = "application/x-www-form-urlencoded";
                 return h;
             }
         }
@@ -238,39 +232,16 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_HasBinary)
-                {
-                    StringBuilder sb = new StringBuilder();
-                    for (int i = 0; i < m_Names.Count; i++)
-                    {
-                        if (i > 0)
-                        {
-                            sb.Append('&');
-                        }
-                        sb.Append(Encode(m_Names[i])).Append('=').Append(Encode(Encoding.UTF8.GetString(m_Values[i])));
-                    }
-                    return Encoding.UTF8.GetBytes(sb.ToString());
-                }
-                MemoryStream ms = new MemoryStream();
+                StringBuilder sb = new StringBuilder();
                 for (int i = 0; i < m_Names.Count; i++)
                 {
-                    StringBuilder head = new StringBuilder();
-                    head.Append("--").Append(m_Boundary).Append("\r\n");
-                    head.Append("Content-Type: ").Append(m_Types[i]).Append("\r\n");
-                    head.Append("Content-disposition: form-data; name=\"").Append(m_Names[i]).Append('"');
-                    if (m_FileNames[i] != null)
+                    if (i > 0)
                     {
-                        head.Append("; filename=\"").Append(m_FileNames[i]).Append('"');
+                        sb.Append('&');
                     }
-                    head.Append("\r\n\r\n");
-                    byte[] hb = Encoding.UTF8.GetBytes(head.ToString());
-                    ms.Write(hb, 0, hb.Length);
-                    ms.Write(m_Values[i], 0, m_Values[i].Length);
-                    ms.Write(new byte[] { 13, 10 }, 0, 2);
+                    sb.Append(Encode(m_Names[i])).Append('=').Append(Encode(Encoding.UTF8.GetString(m_Values[i])));
                 }
-                byte[] tail = Encoding.UTF8.GetBytes("--" + m_Boundary + "--\r\n");
-                ms.Write(tail, 0, tail.Length);
-                return ms.ToArray();
+                return Encoding.UTF8.GetBytes(sb.ToString());
             }
         }
 
