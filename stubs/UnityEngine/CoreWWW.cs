@@ -262,7 +262,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    sb.Append('%').Append(((int)b).ToString("X2"));
+                    sb.Append('%').Append(b.ToString("X2"));
                 }
             }
             return sb.ToString();
