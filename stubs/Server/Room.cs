@@ -384,7 +384,7 @@ namespace StandIn.Server
             {
                 Seat o = Seats[Owner];
                 _possession[o.IsHome ? 0 : 1] += dt;
-                BallPos = o.Pos + o.Facing * 0.6f + Vector3.up * 0.15f;
+                BallPos = o.Pos + o.Facing * 0.6f + Vector3.up * Game.Ball.defaultRadius;
                 BallVel = o.Vel;
                 return;
             }
@@ -488,7 +488,7 @@ namespace StandIn.Server
         {
             Owner = -1;
             Kicker = s.PlayerId;
-            KickPos = new Vector3(BallPos.x, 0.15f, BallPos.z);
+            KickPos = new Vector3(BallPos.x, Game.Ball.defaultRadius, BallPos.z);
             KickVel = velocity;
             KickAt = Now;
             s.Charging = false;
@@ -697,7 +697,7 @@ namespace StandIn.Server
             k.Pos = Centre + (kickingTeam == 0 ? Vector3.back : Vector3.forward) * 0.6f;
             Owner = Kicker = k.PlayerId;
             Passer = Receiver = -1;
-            BallPos = Centre + Vector3.up * 0.15f;
+            BallPos = Centre + Vector3.up * Game.Ball.defaultRadius;
             BallVel = Vector3.zero;
             KickAt = Now;
         }

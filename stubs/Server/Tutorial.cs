@@ -85,7 +85,7 @@ namespace StandIn.Server
             }
             Owner = Kicker = _trainee;
             Passer = Receiver = -1;
-            BallPos = t.Pos + t.Facing * 0.6f + Vector3.up * 0.15f;
+            BallPos = t.Pos + t.Facing * 0.6f + Vector3.up * Game.Ball.defaultRadius;
             BallVel = Vector3.zero;
             KickAt = Now;
             _step = 1;
