@@ -173,7 +173,6 @@ namespace UnityEngine
             AssetBundle.ResetState();
             Time.ResetState();
             Input.ResetState();
-            Screen.ResetState();
             PlayerPrefs.Unload();
             Application.ResetState();
             QuitRequested = false;

@@ -7,23 +7,14 @@ namespace UnityEngine
 {
     public static class Screen
     {
-        private static int s_Width = 1280;
-        private static int s_Height = 720;
-
         public static int width
         {
-            get { return s_Width; }
+            get { return 1280; }
         }
 
         public static int height
         {
-            get { return s_Height; }
-        }
-
-        internal static void ResetState()
-        {
-            s_Width = 1280;
-            s_Height = 720;
+            get { return 720; }
         }
     }
 
