@@ -68,7 +68,6 @@ namespace UnityEngine
         private static readonly HashSet<string> s_ButtonsReleasedSince = new HashSet<string>();
         private static List<Touch> s_Touches = new List<Touch>();
         private static bool s_TouchesFresh;
-        private static Vector3 s_MousePosition;
 
         // ---- the player program's side ----
 
@@ -156,14 +155,13 @@ namespace UnityEngine
             s_ButtonsReleasedSince.Clear();
             s_Touches = new List<Touch>();
             s_TouchesFresh = false;
-            s_MousePosition = Vector3.zero;
         }
 
         // ---- the game's side (Unity API) ----
 
         public static Vector3 mousePosition
         {
-            get { return s_MousePosition; }
+            get { return Vector3.zero; }
         }
 
         public static int touchCount
