@@ -17,7 +17,7 @@ namespace UnityEngine
         }
 
         // A copy made by Instantiate gets its own samples.
-        float[] m_Data
+        float[] Data
         {
             get
             {
@@ -47,7 +47,7 @@ namespace UnityEngine
             clip.m_Samples = lengthSamples;
             clip.m_Channels = channels;
             clip.m_Frequency = frequency;
-            clip.m_Data = new float[lengthSamples * channels];
+            clip.Data = new float[lengthSamples * channels];
             return clip;
         }
 
@@ -65,14 +65,14 @@ namespace UnityEngine
         // Reads data.Length values from frame offsetSamples on, wrapping round the end of the clip.
         public bool GetData(float[] data, int offsetSamples)
         {
-            if (m_Data.Length == 0)
+            if (Data.Length == 0)
             {
                 return false;
             }
             int start = Wrap(offsetSamples * m_Channels);
             for (int i = 0; i < data.Length; i++)
             {
-                data[i] = m_Data[(start + i) % m_Data.Length];
+                data[i] = Data[(start + i) % Data.Length];
             }
             return true;
         }
@@ -80,23 +80,23 @@ namespace UnityEngine
         // Writes data from frame offsetSamples on, wrapping round the end of the clip.
         public bool SetData(float[] data, int offsetSamples)
         {
-            if (m_Data.Length == 0)
+            if (Data.Length == 0)
             {
                 return false;
             }
             int start = Wrap(offsetSamples * m_Channels);
-            int count = Math.Min(data.Length, m_Data.Length);
+            int count = Math.Min(data.Length, Data.Length);
             for (int i = 0; i < count; i++)
             {
-                m_Data[(start + i) % m_Data.Length] = data[i];
+                Data[(start + i) % Data.Length] = data[i];
             }
             return true;
         }
 
         int Wrap(int index)
         {
-            index %= m_Data.Length;
-            return index < 0 ? index + m_Data.Length : index;
+            index %= Data.Length;
+            return index < 0 ? index + Data.Length : index;
         }
 
         internal void Silence(int fromFrame, int toFrame)
@@ -106,7 +106,7 @@ namespace UnityEngine
                 int frame = f % m_Samples;
                 for (int c = 0; c < m_Channels; c++)
                 {
-                    m_Data[frame * m_Channels + c] = 0f;
+                    Data[frame * m_Channels + c] = 0f;
                 }
             }
         }
