@@ -65,8 +65,8 @@ namespace UnityEngine
             }
         }
 
-        Dictionary<int, float> m_Floats { get { return State.floats; } }
-        Dictionary<int, LayerState> m_Layers { get { return State.layers; } }
+        Dictionary<int, float> Floats { get { return State.floats; } }
+        Dictionary<int, LayerState> Layers { get { return State.layers; } }
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public bool applyRootMotion { get; set; }
@@ -127,11 +127,11 @@ namespace UnityEngine
                 layer = 0;
             }
             LayerState s;
-            if (!m_Layers.TryGetValue(layer, out s))
+            if (!Layers.TryGetValue(layer, out s))
             {
                 s = new LayerState();
                 s.weight = layer == 0 ? 1f : 0f;
-                m_Layers[layer] = s;
+                Layers[layer] = s;
             }
             return s;
         }
@@ -158,7 +158,7 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (LayerState s in m_Layers.Values)
+            foreach (LayerState s in Layers.Values)
             {
                 s.time += step;
                 if (s.nextName != 0)
@@ -312,13 +312,13 @@ namespace UnityEngine
             Layer(layerIndex).weight = weight;
         }
 
-        public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
+        public void SetFloat(string name, float value) { Floats[StringToHash(name)] = value; }
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 
         public float GetFloat(int id)
         {
             float v;
-            return m_Floats.TryGetValue(id, out v) ? v : 0f;
+            return Floats.TryGetValue(id, out v) ? v : 0f;
         }
     }
 }
