@@ -92,7 +92,7 @@ public sealed class GameRun : IDisposable
         return output.ToString();
     }
 
-    // The lines of the last `dump` before the given marker line of a run's output.
+    // The UI lines of a run's `dump` number which (counted from the end when negative: -1 is the last).
     public static string[] Dumped(string output, int which = -1)
     {
         string[] dumps = output.Split(new[] { "> dump" }, StringSplitOptions.None).Skip(1)

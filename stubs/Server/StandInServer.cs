@@ -1,4 +1,4 @@
-// Stand-in for the game's three servers (login HTTP server, gateway, game server) in one process on 127.0.0.1, with the commands typed on its console.
+// Stand-in for the game's servers (login HTTP server, gateway, game server, voice relay) in one process on 127.0.0.1, with the commands typed on its console.
 using System;
 using System.Linq;
 using System.Text;

@@ -71,7 +71,7 @@ namespace UnityEngine
 
         // ---- the player program's side ----
 
-        // Presses or releases a key (mouse buttons are KeyCode.Mouse0..2 or SetMouseButton).
+        // Presses or releases a key (mouse buttons are KeyCode.Mouse0..2).
         public static void SetKey(KeyCode key, bool pressed)
         {
             if (pressed)
