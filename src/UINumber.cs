@@ -26,33 +26,32 @@ public class UINumber : MonoBehaviour
 
 	private void UpdateNum()
 	{
-		int num = 1;
+		int digits = 1;
 		for (int i = 1; i < this.maxCnt; i++)
 		{
-			float num2 = Mathf.Pow(10f, (float)i);
-			int num3 = (int)((float)this._Number / num2);
-			Debuger.Log("diff=" + num3);
-			GameObject gameObject = base.transform.Find("SpriteNum" + i).gameObject;
-			if (num3 == 0)
+			float place = Mathf.Pow(10f, i);
+			int above = (int)(this._Number / place);
+			Debuger.Log("diff=" + above);
+			GameObject digit = base.transform.Find("SpriteNum" + i).gameObject;
+			if (above == 0)
 			{
-				gameObject.SetActive(false);
+				digit.SetActive(false);
 			}
 			else
 			{
-				gameObject.SetActive(true);
-				gameObject.GetComponent<UISprite>().spriteName = this.getSprite(num3 % 10);
-				num++;
+				digit.SetActive(true);
+				digit.GetComponent<UISprite>().spriteName = this.getSprite(above % 10);
+				digits++;
 			}
 		}
-		GameObject gameObject2 = base.transform.Find("SpriteNum0").gameObject;
-		int num4 = this._Number % 10;
-		gameObject2.GetComponent<UISprite>().spriteName = this.getSprite(num4);
-		float num5 = ((float)num - 1f) * this.NumberSpriteWidth * -0.5f;
-		for (int j = num - 1; j >= 0; j--)
+		GameObject ones = base.transform.Find("SpriteNum0").gameObject;
+		ones.GetComponent<UISprite>().spriteName = this.getSprite(this._Number % 10);
+		float left = (digits - 1f) * this.NumberSpriteWidth * -0.5f;
+		for (int j = digits - 1; j >= 0; j--)
 		{
-			GameObject gameObject3 = base.transform.Find("SpriteNum" + j).gameObject;
-			Vector3 localPosition = gameObject3.transform.localPosition;
-			gameObject3.transform.localPosition = new Vector3(num5 + (float)(num - 1 - j) * this.NumberSpriteWidth, localPosition.y, localPosition.z);
+			GameObject digit = base.transform.Find("SpriteNum" + j).gameObject;
+			Vector3 localPosition = digit.transform.localPosition;
+			digit.transform.localPosition = new Vector3(left + (digits - 1 - j) * this.NumberSpriteWidth, localPosition.y, localPosition.z);
 		}
 	}
 
