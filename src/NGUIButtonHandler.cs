@@ -13,21 +13,21 @@ public class NGUIButtonHandler : ButtonHandler
 	{
 		get
 		{
-			float num = Time.time - NGUIButtonHandler.BtnDownTime;
-			if (num <= 0f)
+			float heldFor = Time.time - NGUIButtonHandler.BtnDownTime;
+			if (heldFor <= 0f)
 			{
 				return -1f;
 			}
-			return num / NGUIButtonHandler.STRENGTH_MAX;
+			return heldFor / NGUIButtonHandler.STRENGTH_MAX;
 		}
 	}
 
 	private void Awake()
 	{
 		base.gameObject.AddComponent<UIButton>();
-		UIEventTrigger uieventTrigger = base.gameObject.AddComponent<UIEventTrigger>();
-		uieventTrigger.onPress.Add(new EventDelegate(new EventDelegate.Callback(this.OnDown)));
-		uieventTrigger.onRelease.Add(new EventDelegate(new EventDelegate.Callback(this.OnUp)));
+		UIEventTrigger trigger = base.gameObject.AddComponent<UIEventTrigger>();
+		trigger.onPress.Add(new EventDelegate(this.OnDown));
+		trigger.onRelease.Add(new EventDelegate(this.OnUp));
 		NGUIButtonHandler.BtnDownTime = float.PositiveInfinity;
 	}
 
