@@ -22,16 +22,16 @@ namespace UnityStandardAssets.CrossPlatformInput
 
 		private void UpdateVirtualAxes(Vector3 value)
 		{
-			Vector3 vector = this.m_StartPos - value;
-			vector.y = -vector.y;
-			vector /= (float)this.MovementRange;
+			Vector3 delta = this.m_StartPos - value;
+			delta.y = -delta.y;
+			delta /= this.MovementRange;
 			if (this.m_UseX)
 			{
-				this.m_HorizontalVirtualAxis.Update(-vector.x);
+				this.m_HorizontalVirtualAxis.Update(-delta.x);
 			}
 			if (this.m_UseY)
 			{
-				this.m_VerticalVirtualAxis.Update(vector.y);
+				this.m_VerticalVirtualAxis.Update(delta.y);
 			}
 		}
 

@@ -24,24 +24,24 @@ namespace UnityStandardAssets.CrossPlatformInput
 
 		private void UpdateVirtualAxes(Vector3 value)
 		{
-			Vector3 vector = Vector3.zero - value;
-			vector.y = -vector.y;
-			vector /= (float)this.MovementRange;
+			Vector3 delta = Vector3.zero - value;
+			delta.y = -delta.y;
+			delta /= this.MovementRange;
 			if (this.m_UseX)
 			{
-				this.m_HorizontalVirtualAxis.Update(-vector.x);
+				this.m_HorizontalVirtualAxis.Update(-delta.x);
 			}
 			if (this.m_UseY)
 			{
-				this.m_VerticalVirtualAxis.Update(vector.y);
+				this.m_VerticalVirtualAxis.Update(delta.y);
 			}
 			Vector3 from = new Vector3(value.x, value.y, 0f);
-			float num = Vector3.Angle(new Vector3(1f, 0f, 0f), from);
+			float angle = Vector3.Angle(new Vector3(1f, 0f, 0f), from);
 			if (from.y < 0f)
 			{
-				num = 180f + (180f - num);
+				angle = 180f + (180f - angle);
 			}
-			this.StickArrow.localRotation = Quaternion.Euler(0f, 0f, num - 90f);
+			this.StickArrow.localRotation = Quaternion.Euler(0f, 0f, angle - 90f);
 		}
 
 		private void CreateVirtualAxes()
@@ -78,8 +78,8 @@ namespace UnityStandardAssets.CrossPlatformInput
 		{
 			if (state)
 			{
-				float num = Vector3.Distance(UICamera.lastWorldPosition, this.StickBG.position);
-				if (num <= this.VoidRange)
+				float distance = Vector3.Distance(UICamera.lastWorldPosition, this.StickBG.position);
+				if (distance <= this.VoidRange)
 				{
 					return;
 				}
