@@ -7,11 +7,11 @@ public class MatchEndPlayerItem : MonoBehaviour
 	{
 		this.ui = new MatchEndPlayerItemUINode();
 		this.ui.InitListen(base.transform);
-		base.transform.localPosition = new Vector3(200f, (float)(i * -45), 0f);
-		base.transform.GetComponent<TweenPosition>().from = new Vector3(200f, (float)(i * -45), 0f);
-		base.transform.GetComponent<TweenPosition>().to = new Vector3(0f, (float)(i * -45), 0f);
-		base.transform.GetComponent<TweenPosition>().delay = (float)i * 0.2f;
-		base.transform.GetComponent<TweenAlpha>().delay = 0.1f + (float)i * 0.2f;
+		base.transform.localPosition = new Vector3(200f, i * -45, 0f);
+		base.transform.GetComponent<TweenPosition>().from = new Vector3(200f, i * -45, 0f);
+		base.transform.GetComponent<TweenPosition>().to = new Vector3(0f, i * -45, 0f);
+		base.transform.GetComponent<TweenPosition>().delay = i * 0.2f;
+		base.transform.GetComponent<TweenAlpha>().delay = 0.1f + i * 0.2f;
 		if (Singleton<MatchData>.Instance.IsSelfTeam(item.player_id))
 		{
 			Color color = new Color32(242, byte.MaxValue, 153, byte.MaxValue);
@@ -48,7 +48,7 @@ public class MatchEndPlayerItem : MonoBehaviour
 		this.ui.Label_ZhuGong.text = item.assists.ToString();
 		this.ui.Label_LanJie.text = item.intercept.ToString();
 		this.ui.Label_QiangDuan.text = item.steals.ToString();
-		this.ui.Label_PingFen.text = ((float)item.scores / 100f).ToString("F1");
+		this.ui.Label_PingFen.text = (item.scores / 100f).ToString("F1");
 		if (Singleton<MatchData>.Instance.mvpPlayerID == item.player_id)
 		{
 			this.ui.GameObj_mvp.SetActive(true);

@@ -32,7 +32,7 @@ public class ScrollBarBind
 		}
 		set
 		{
-			if ((double)this._data == (double)value)
+			if (this._data == value)
 			{
 				return;
 			}

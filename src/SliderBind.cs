@@ -32,7 +32,7 @@ public class SliderBind
 		}
 		set
 		{
-			if ((double)this._data == (double)value)
+			if (this._data == value)
 			{
 				return;
 			}

@@ -87,7 +87,7 @@ public class UIPlayerTitle : MonoBehaviour
         enegyTA = transform.Find("Enegy").gameObject.GetComponent<TweenAlpha>();
         enegyTA.enabled = true;
         enegyTA.ResetToBeginning();
-        this.powerimg.color = new Color32((byte)244, (byte)0, (byte)0, (byte)255);
+        this.powerimg.color = new Color32(244, 0, 0, 255);
         showEnegyTA = true;
     }
 
@@ -141,7 +141,7 @@ public class UIPlayerTitle : MonoBehaviour
           return;
       }
       
-      float percent = (float)uf.Energy / (float)uf.baseinfo.energy_max;
+      float percent = (float)uf.Energy / uf.baseinfo.energy_max;
       this.powerimg.width = (int)(this.originWidth * percent);
     }
 
