@@ -13,8 +13,7 @@ using UnityEngine;
 public class NewGuideMgr : EvveMex.TSingleton<NewGuideMgr>
 {
     /// <summary>
-    /// Index value that both IsFinishNewGuide and serverGuideOk treat as finished. serverGuideOk
-    /// compares against the literal -1 rather than this constant.
+    /// Index value that both IsFinishNewGuide and serverGuideOk treat as finished.
     /// </summary>
     public const int NewGuideMark_Finish = -1;
 
@@ -33,7 +32,7 @@ public class NewGuideMgr : EvveMex.TSingleton<NewGuideMgr>
             // The tutorial counts as finished when the server index equals -1 or the local step id
             // is at least 7, whichever comes first. The setter discards its value, so assignments
             // have no effect.
-            if (Singleton<GameData>.Instance.NewGuideIndex == NewGuideMark_Finish || Singleton<PlayerSetting>.Instance.NewGuideId >= 7)
+            if (Singleton<GameData>.Instance.NewGuideIndex == NewGuideMark_Finish || Singleton<PlayerSetting>.Instance.NewGuideId >= (int)NewGuideType.TutorialFinish)
             {
                 return true;
             }
@@ -48,7 +47,7 @@ public class NewGuideMgr : EvveMex.TSingleton<NewGuideMgr>
     /// <summary>
     /// 服务器是否完成新手引导
     /// </summary>
-    private bool serverGuideOk { get { return Singleton<GameData>.Instance.NewGuideIndex == -1; } set { } }
+    private bool serverGuideOk { get { return Singleton<GameData>.Instance.NewGuideIndex == NewGuideMark_Finish; } set { } }
 
     /// <summary>
     /// 根据新手引导进度设置游戏模式

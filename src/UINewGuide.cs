@@ -428,11 +428,11 @@ public class UINewGuide : BaseUI
         switch ((message.GameModeDetail)arg.tutorial_id)
         {
             case message.GameModeDetail.TutorialDribble:
-                PlayerSetting.Instance.NewGuideId = 2;
+                PlayerSetting.Instance.NewGuideId = (int)NewGuideType.TutorialDribble;
                 newGuideStepIndex = 0;
                 break;
             case message.GameModeDetail.TutorialPassBase:
-                PlayerSetting.Instance.NewGuideId = 3;
+                PlayerSetting.Instance.NewGuideId = (int)NewGuideType.TutorialPass1;
                 newGuideStepIndex = 0;
                 break;
         }
@@ -450,16 +450,16 @@ public class UINewGuide : BaseUI
     }
     void onTutorialComplete(m_tutorial_complete_toc arg)
     {
-        if (arg.tutorial_id == 2 && arg.step == 1)
+        if (arg.tutorial_id == (int)GameModeDetail.TutorialDribble && arg.step == 1)
         {
             ShowPoint(false);
             BtnGrilClick(null);
         }
-        else if (arg.tutorial_id == 2 && arg.step == 2)
+        else if (arg.tutorial_id == (int)GameModeDetail.TutorialDribble && arg.step == 2)
         {
             BtnGrilClick(null);
         }
-        else if (arg.tutorial_id == 3)
+        else if (arg.tutorial_id == (int)GameModeDetail.TutorialPassBase)
         {
             if (arg.step == 1)
             {
