@@ -19,7 +19,7 @@ public class UIRoleCenterRecord : BaseUI
     private List<RoleCenterRecordItem> itemList; // 三条记录
 
     UIPanel panel;
-    DragPageComponent onChild;
+    DragPageComponent pager;
 
     protected override void OnAwake()
     {
@@ -54,9 +54,9 @@ public class UIRoleCenterRecord : BaseUI
         curTabIndex = 0;
         SetDot(ref curTabIndex);
 
-        onChild = ui.Trans_ItemRoot.GetComponent<DragPageComponent>();
-        if (onChild != null)
-            onChild.changeTransInfo = OnCenter;
+        pager = ui.Trans_ItemRoot.GetComponent<DragPageComponent>();
+        if (pager != null)
+            pager.changeTransInfo = OnCenter;
 
         RefreshUI(); // 刷新数据
     }
@@ -94,15 +94,15 @@ public class UIRoleCenterRecord : BaseUI
     private void OnLeftArrowClick(BaseUIButton btn)
     {
         AudioManager.Instance.PlaySoundOnce("ui_closenotice", 1);
-        if (onChild != null)
-            onChild.SetMoveToLeft();
+        if (pager != null)
+            pager.SetMoveToLeft();
     }
 
     private void OnRightArrowClick(BaseUIButton btn)
     {
         AudioManager.Instance.PlaySoundOnce("ui_closenotice", 1);
-        if (onChild != null)
-            onChild.SetMoveToRight();
+        if (pager != null)
+            pager.SetMoveToRight();
     }
 
     #region other Func
@@ -120,18 +120,18 @@ public class UIRoleCenterRecord : BaseUI
         string todayTitle = "今日数据";
         string todayMatchCount = this.viewRoleStatistic.today_record.match_count.ToString();
         string todayWDF = this.viewRoleStatistic.today_record.wins + "/" + this.viewRoleStatistic.today_record.draw + "/" + this.viewRoleStatistic.today_record.failure;
-        float todayWinRate = viewRoleStatistic.today_record.match_count == 0 ? 0.0f : (this.viewRoleStatistic.today_record.wins * 100.0f) / (float)this.viewRoleStatistic.today_record.match_count;
+        float todayWinRate = viewRoleStatistic.today_record.match_count == 0 ? 0.0f : (this.viewRoleStatistic.today_record.wins * 100.0f) / this.viewRoleStatistic.today_record.match_count;
         string todayWinRateStr = todayWinRate.ToString("#0.0") + "%";
-        float todayScore = viewRoleStatistic.today_record.match_count == 0 ? 0.0f : (float)this.viewRoleStatistic.today_record.score / (float)(this.viewRoleStatistic.today_record.match_count * 100);
+        float todayScore = viewRoleStatistic.today_record.match_count == 0 ? 0.0f : (float)this.viewRoleStatistic.today_record.score / (this.viewRoleStatistic.today_record.match_count * 100);
         string todayScoreStr = todayScore.ToString("#0.0");
         string todayMVPCount = this.viewRoleStatistic.today_record.mvp_count.ToString();
         string todayGoalCount = this.viewRoleStatistic.today_record.goal_count.ToString();
-        string todayOpenCount = this.viewRoleStatistic.today_record.assist_count.ToString();
-        string todayJJCount = this.viewRoleStatistic.today_record.intercept_count.ToString();
-        string todayDQCount = this.viewRoleStatistic.today_record.steal_count.ToString();
+        string todayAssistCount = this.viewRoleStatistic.today_record.assist_count.ToString();
+        string todayInterceptCount = this.viewRoleStatistic.today_record.intercept_count.ToString();
+        string todayStealCount = this.viewRoleStatistic.today_record.steal_count.ToString();
 
         itemList[0].SetItemInfo(0, todayTitle, todayMatchCount, todayWDF, todayWinRateStr,
-            todayScoreStr, todayMVPCount, todayGoalCount, todayOpenCount, todayJJCount, todayDQCount);
+            todayScoreStr, todayMVPCount, todayGoalCount, todayAssistCount, todayInterceptCount, todayStealCount);
         #endregion
 
         #region 周记录
@@ -139,36 +139,36 @@ public class UIRoleCenterRecord : BaseUI
         string weekTitle = "周记录";
         string weekMatchCount = this.viewRoleStatistic.week_record.match_count.ToString();
         string weekWDF = this.viewRoleStatistic.week_record.wins + "/" + this.viewRoleStatistic.week_record.draw + "/" + this.viewRoleStatistic.week_record.failure;
-        float weekWinRate = viewRoleStatistic.week_record.match_count == 0 ? 0.0f : (this.viewRoleStatistic.week_record.wins * 100.0f) / (float)this.viewRoleStatistic.week_record.match_count;
+        float weekWinRate = viewRoleStatistic.week_record.match_count == 0 ? 0.0f : (this.viewRoleStatistic.week_record.wins * 100.0f) / this.viewRoleStatistic.week_record.match_count;
         string weekWinRateStr = weekWinRate.ToString("#0.0") + "%";
-        float weekScore = viewRoleStatistic.week_record.match_count == 0 ? 0.0f : (float)this.viewRoleStatistic.week_record.score / (float)(this.viewRoleStatistic.week_record.match_count * 100);
+        float weekScore = viewRoleStatistic.week_record.match_count == 0 ? 0.0f : (float)this.viewRoleStatistic.week_record.score / (this.viewRoleStatistic.week_record.match_count * 100);
         string weekScoreStr = weekScore.ToString("#0.0");
         string weekMVPCount = this.viewRoleStatistic.week_record.mvp_count.ToString();
         string weekGoalCount = this.viewRoleStatistic.week_record.goal_count.ToString();
-        string weekOpenCount = this.viewRoleStatistic.week_record.assist_count.ToString();
-        string weekJJCount = this.viewRoleStatistic.week_record.intercept_count.ToString();
-        string weekDQCount = this.viewRoleStatistic.week_record.steal_count.ToString();
+        string weekAssistCount = this.viewRoleStatistic.week_record.assist_count.ToString();
+        string weekInterceptCount = this.viewRoleStatistic.week_record.intercept_count.ToString();
+        string weekStealCount = this.viewRoleStatistic.week_record.steal_count.ToString();
 
         itemList[1].SetItemInfo(1, weekTitle, weekMatchCount, weekWDF, weekWinRateStr,
-            weekScoreStr, weekMVPCount, weekGoalCount, weekOpenCount, weekJJCount, weekDQCount);
+            weekScoreStr, weekMVPCount, weekGoalCount, weekAssistCount, weekInterceptCount, weekStealCount);
         #endregion
 
         #region 生涯
         string careerTitle = "生涯记录";
         string careerMatchCount = this.viewRoleStatistic.career_record.match_count.ToString();
         string careerWDF = this.viewRoleStatistic.career_record.wins + "/" + this.viewRoleStatistic.career_record.draw + "/" + this.viewRoleStatistic.career_record.failure;
-        float careerWinRate = viewRoleStatistic.career_record.match_count == 0 ? 0.0f : (this.viewRoleStatistic.career_record.wins * 100.0f) / (float)this.viewRoleStatistic.career_record.match_count;
+        float careerWinRate = viewRoleStatistic.career_record.match_count == 0 ? 0.0f : (this.viewRoleStatistic.career_record.wins * 100.0f) / this.viewRoleStatistic.career_record.match_count;
         string careerWinRateStr = careerWinRate.ToString("#0.0") + "%";
-        float careerScore = viewRoleStatistic.career_record.match_count == 0 ? 0.0f : (float)this.viewRoleStatistic.career_record.score / (float)(this.viewRoleStatistic.career_record.match_count * 100);
+        float careerScore = viewRoleStatistic.career_record.match_count == 0 ? 0.0f : (float)this.viewRoleStatistic.career_record.score / (this.viewRoleStatistic.career_record.match_count * 100);
         string careerScoreStr = careerScore.ToString("#0.0");
         string careerMVPCount = this.viewRoleStatistic.career_record.mvp_count.ToString();
         string careerGoalCount = this.viewRoleStatistic.career_record.goal_count.ToString();
-        string careerOpenCount = this.viewRoleStatistic.career_record.assist_count.ToString();
-        string careerJJCount = this.viewRoleStatistic.career_record.intercept_count.ToString();
-        string careerDQCount = this.viewRoleStatistic.career_record.steal_count.ToString();
+        string careerAssistCount = this.viewRoleStatistic.career_record.assist_count.ToString();
+        string careerInterceptCount = this.viewRoleStatistic.career_record.intercept_count.ToString();
+        string careerStealCount = this.viewRoleStatistic.career_record.steal_count.ToString();
 
         itemList[2].SetItemInfo(2, careerTitle, careerMatchCount, careerWDF, careerWinRateStr,
-            careerScoreStr, careerMVPCount, careerGoalCount, careerOpenCount, careerJJCount, careerDQCount);
+            careerScoreStr, careerMVPCount, careerGoalCount, careerAssistCount, careerInterceptCount, careerStealCount);
         #endregion
 
     }
