@@ -1,4 +1,3 @@
-using System;
 
 public class RoleCenterSkillItem : BaseUIItem
 {
@@ -8,17 +7,17 @@ public class RoleCenterSkillItem : BaseUIItem
 		{
 			this.ui = new RoleCenterSkillItemUINode();
 			this.ui.InitListen(base.transform);
-			this.ui.m_Button_OnClick.onClick = new Action<BaseUIButton>(this.OnClickItem);
+			this.ui.m_Button_OnClick.onClick = this.OnClickItem;
 		}
-		SkillConfig skillConfigById = ConfigManager.GetSkillConfigById(skill_id);
-		if (skillConfigById == null)
+		SkillConfig skill = ConfigManager.GetSkillConfigById(skill_id);
+		if (skill == null)
 		{
 			this.ui.Sprite_SkillIcon.spriteName = string.Empty;
 			this.ui.m_Button_OnClick.Val = string.Empty;
 			return;
 		}
-		this.ui.Sprite_SkillIcon.spriteName = skillConfigById.Icon;
-		this.ui.m_Button_OnClick.Val = skillConfigById.Id.ToString();
+		this.ui.Sprite_SkillIcon.spriteName = skill.Icon;
+		this.ui.m_Button_OnClick.Val = skill.Id.ToString();
 	}
 
 	public void SetOnDoomAcitve(bool isShow)

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class RoleChooseSkillItem : BaseUIItem
@@ -11,21 +10,21 @@ public class RoleChooseSkillItem : BaseUIItem
 		{
 			this.ui = new RoleChooseSkillItemUINode();
 			this.ui.InitListen(base.transform);
-			this.ui.m_Button_Skill.onPress = new Action<BaseUIButton, bool>(this.OnItemPress);
+			this.ui.m_Button_Skill.onPress = this.OnItemPress;
 		}
 		this.index = id;
-		SkillConfig skillConfigById = ConfigManager.GetSkillConfigById(id);
+		SkillConfig skill = ConfigManager.GetSkillConfigById(id);
 		this.skill_name = string.Empty;
 		this.skill_descript = string.Empty;
-		string text = string.Empty;
-		if (skillConfigById != null)
+		string icon = string.Empty;
+		if (skill != null)
 		{
-			this.skill_name = skillConfigById.Name;
-			text = skillConfigById.Icon;
-			this.skill_descript = skillConfigById.Descript;
+			this.skill_name = skill.Name;
+			icon = skill.Icon;
+			this.skill_descript = skill.Descript;
 		}
 		this.ui.Label_SkillName.text = this.skill_name;
-		this.ui.Sprite_SkillIcon.spriteName = text;
+		this.ui.Sprite_SkillIcon.spriteName = icon;
 	}
 
 	private void OnItemPress(BaseUIButton btn, bool isPress)

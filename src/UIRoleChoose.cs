@@ -174,10 +174,10 @@ public class UIRoleChoose : BaseUI
 
         Singleton<GameModule>.Instance.SetSelectRoleJob(role_job);
         Debuger.Log("---->>> <<< ********   SaveSetting  job  " + select_job + "   e   " + role_job + "  " + (int)role_job, LogColor.blue);
-        List<int> ss = new List<int>();
+        List<int> skillIds = new List<int>();
         if (item_SkillDic != null)
-            ss.AddRange(item_SkillDic.Keys);
-        Singleton<GameModule>.Instance.SetSelecSkillList(ss);
+            skillIds.AddRange(item_SkillDic.Keys);
+        Singleton<GameModule>.Instance.SetSelecSkillList(skillIds);
     }
 
     public void HideLoading()
@@ -238,17 +238,16 @@ public class UIRoleChoose : BaseUI
         {
             return;
         }
-        string sc = config.Skill;
-        List<int> sci = GameUtil.SpiltConfigNumber(sc, ",");
-        for (int i = 0; i < sci.Count; i++)
+        List<int> skillIds = GameUtil.SpiltConfigNumber(config.Skill, ",");
+        for (int i = 0; i < skillIds.Count; i++)
         {
             GameObject item = GameObject.Instantiate(ui.Obj_Item_RoleChooseSkillItem) as GameObject;
             UIUtil.AddChild(ui.Trans_SkillItem, item, true);
             if (item != null)
             {
-                RoleChooseSkillItem cisj = item.AddComponent<RoleChooseSkillItem>();
-                cisj.SetItemInfo(sci[i]);
-                item_SkillDic.Add(sci[i], cisj);
+                RoleChooseSkillItem skillItem = item.AddComponent<RoleChooseSkillItem>();
+                skillItem.SetItemInfo(skillIds[i]);
+                item_SkillDic.Add(skillIds[i], skillItem);
             }
         }
 
