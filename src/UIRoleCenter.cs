@@ -187,42 +187,42 @@ public class UIRoleCenter : BaseUI
     /// </summary>
     GameObject InitRoleModel(int playerId)
     {
-        GameObject tobj = GameObject.Instantiate(Singleton<ResMgr>.Instance.GetObj(MatchUtil.GetPlayerModel(playerId))) as GameObject;
-        if (tobj == null)
+        GameObject model = GameObject.Instantiate(Singleton<ResMgr>.Instance.GetObj(MatchUtil.GetPlayerModel(playerId))) as GameObject;
+        if (model == null)
         {
             return null;
         }
-        UIUtil.AddChild(ui.Trans_Role, tobj);
-        tobj.transform.localPosition = Vector3.zero;
-        tobj.layer = 10;
-        for (int i = 0; i < tobj.transform.childCount; i++)
+        UIUtil.AddChild(ui.Trans_Role, model);
+        model.transform.localPosition = Vector3.zero;
+        model.layer = 10;
+        for (int i = 0; i < model.transform.childCount; i++)
         {
-            tobj.transform.GetChild(i).gameObject.layer = 10;
+            model.transform.GetChild(i).gameObject.layer = 10;
         }
-        Renderer[] Rds = tobj.GetComponentsInChildren<Renderer>();
-        for (int i = 0; i < Rds.Length; i++)
+        Renderer[] renderers = model.GetComponentsInChildren<Renderer>();
+        for (int i = 0; i < renderers.Length; i++)
         {
-            Rds[i].material.SetFloat("_LightAmount", 1.0f);
-            Rds[i].material.renderQueue = 4001;
+            renderers[i].material.SetFloat("_LightAmount", 1.0f);
+            renderers[i].material.renderQueue = 4001;
         }
-        Animator animator = tobj.GetComponent<Animator>();
+        Animator animator = model.GetComponent<Animator>();
         if (animator != null)
         {
             animator.runtimeAnimatorController = Singleton<ResMgr>.Instance.GetObj("Controller/RoleCenter") as RuntimeAnimatorController;
         }
-        tobj.SetActive(false);
-        return tobj;
+        model.SetActive(false);
+        return model;
     }
 
-    void SetRoleModel(int idex)
+    void SetRoleModel(int index)
     {
-        if (roleObjList == null || roleObjList.Count == 0 || roleObjList.Count <= idex)
+        if (roleObjList == null || roleObjList.Count == 0 || roleObjList.Count <= index)
         {
             return;
         }
         for (int i = 0; i < roleObjList.Count; i++)
         {
-            if (i == idex)
+            if (i == index)
             {
                 roleObjList[i].SetActive(true);
                 roleObj = roleObjList[i];
@@ -233,36 +233,35 @@ public class UIRoleCenter : BaseUI
             }
         }
 
-        if (roleItemlist == null || roleItemlist.Count <= idex)
+        if (roleItemlist == null || roleItemlist.Count <= index)
         {
             return;
         }
-        message.m_view_role_list_toc.m_role_info_item item = roleItemlist[idex];
+        message.m_view_role_list_toc.m_role_info_item item = roleItemlist[index];
         ui.Label_Lv.text = "Lv." + item.level;
         ui.Sprite_Pos.spriteName = "p_0" + item.pos;
 
-        RoleAttrConfig sa = ConfigManager.GetRoleAttrConfigById(item.pos);
-        if (sa != null)
+        RoleAttrConfig attr = ConfigManager.GetRoleAttrConfigById(item.pos);
+        if (attr != null)
         {
-            ui.Label_Name.text = sa.Name;
-            ui.Label_Sex.text = sa.Sex;
-            ui.Label_Height.text = sa.Height + "cm";
-            ui.Label_StengthDegree.text = sa.Type;
-            ui.Label_GoodAt.text = sa.GoodAt;
+            ui.Label_Name.text = attr.Name;
+            ui.Label_Sex.text = attr.Sex;
+            ui.Label_Height.text = attr.Height + "cm";
+            ui.Label_StengthDegree.text = attr.Type;
+            ui.Label_GoodAt.text = attr.GoodAt;
         }
-        PlayerLevelConfig.LvExp pl = ConfigManager.GetPlayerLevelConfigByLev(item.level);
-        if (pl != null)
+        PlayerLevelConfig.LvExp levelExp = ConfigManager.GetPlayerLevelConfigByLev(item.level);
+        if (levelExp != null)
         {
-            ui.Label_EXP.text = item.exp + "/" + pl.EXP;
-            float slideSlider = item.exp / (float)pl.EXP;
-            ui.Slider_Exp.value = slideSlider;
+            ui.Label_EXP.text = item.exp + "/" + levelExp.EXP;
+            ui.Slider_Exp.value = item.exp / (float)levelExp.EXP;
         }
         else
         {
             ui.Label_EXP.text = string.Empty;
             ui.Slider_Exp.value = 0;
         }
-        SetRoleSkillInfomation(sa);
+        SetRoleSkillInfomation(attr);
     }
 
     void SetRoleSkillInfomation(RoleAttrConfig attrConfig)
@@ -280,24 +279,23 @@ public class UIRoleCenter : BaseUI
         {
             skillItemDic.Clear();
         }
-        string skill_id = attrConfig.Skill;
-        List<int> skill_idList = GameUtil.SpiltConfigNumber(skill_id);
-        for (int i = 0; i < skill_idList.Count; i++)
+        List<int> skillIds = GameUtil.SpiltConfigNumber(attrConfig.Skill);
+        for (int i = 0; i < skillIds.Count; i++)
         {
             GameObject itemObj = GameObject.Instantiate(ui.Obj_Item_RoleCenterSkillItem);
             UIUtil.AddChild(ui.Grid_SkillItemRoot.transform, itemObj, true);
             if (itemObj != null)
             {
                 RoleCenterSkillItem skillItem = itemObj.AddComponent<RoleCenterSkillItem>();
-                skillItem.SetItemInfo(skill_idList[i]);
-                skillItemDic.Add(skill_idList[i], skillItem);
+                skillItem.SetItemInfo(skillIds[i]);
+                skillItemDic.Add(skillIds[i], skillItem);
             }
         }
 
         ui.Grid_SkillItemRoot.repositionNow = true;
-        if (skill_idList.Count > 0)
+        if (skillIds.Count > 0)
         {
-            SetOnDoomSkill(skill_idList[0]);
+            SetOnDoomSkill(skillIds[0]);
         }
     }
 
@@ -315,8 +313,8 @@ public class UIRoleCenter : BaseUI
         {
             skillItemDic[lastSkillId].SetOnDoomAcitve(false);
         }
-        SkillConfig sc = ConfigManager.GetSkillConfigById(skill_id);
-        if (sc == null)
+        SkillConfig skill = ConfigManager.GetSkillConfigById(skill_id);
+        if (skill == null)
         {
             ui.Texture_SkillBrief.mainTexture = null;
             ui.Label_SkillName.text = string.Empty;
@@ -325,10 +323,10 @@ public class UIRoleCenter : BaseUI
         }
         RoleCenterSkillItem targetItem = skillItemDic[skill_id];
         targetItem.SetOnDoomAcitve(true);
-        Texture tex = Singleton<ResMgr>.Instance.GetObj("ui/texture/skill/" + sc.SkillTex) as Texture;
+        Texture tex = Singleton<ResMgr>.Instance.GetObj("ui/texture/skill/" + skill.SkillTex) as Texture;
         ui.Texture_SkillBrief.mainTexture = tex;
-        ui.Label_SkillName.text = sc.Name;
-        ui.Label_SkillDescript.text = sc.Descript;
+        ui.Label_SkillName.text = skill.Name;
+        ui.Label_SkillDescript.text = skill.Descript;
         lastSkillId = skill_id;
     }
 
