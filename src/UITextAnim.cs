@@ -6,7 +6,7 @@ public class UITextAnim : MonoBehaviour
 	{
 		this.timeCounter = 0f;
 		this.txtIndex = 0;
-		this._aitip = base.GetComponent<UILabel>();
+		this._label = base.GetComponent<UILabel>();
 	}
 
 	private void Update()
@@ -16,7 +16,7 @@ public class UITextAnim : MonoBehaviour
 		{
 			this.timeCounter = 0f;
 			this.txtIndex++;
-			this._aitip.text = this.Txts[this.txtIndex % this.Txts.Length];
+			this._label.text = this.Txts[this.txtIndex % this.Txts.Length];
 		}
 	}
 
@@ -28,5 +28,5 @@ public class UITextAnim : MonoBehaviour
 
 	private int txtIndex;
 
-	private UILabel _aitip;
+	private UILabel _label;
 }
