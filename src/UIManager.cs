@@ -600,8 +600,8 @@ public class UIAttackAssist
 	private bool IsOffSide(int playerID, Vector3 recieverPos, Vector3 lastPlayerPos)
 	{
 		float attackWay = GetAttackWay(playerID);
-		float curHolder = Mathf.Clamp(recieverPos.z / MatchUtil.FieldSize.y, 0, 1) * 2 - 1;
-		float defSide = curHolder * attackWay;
+		float fieldPos = Mathf.Clamp(recieverPos.z / MatchUtil.FieldSize.y, 0, 1) * 2 - 1;
+		float defSide = fieldPos * attackWay;
 		if (defSide <= 0) return false;
 		Vector3 ballpos = Ball.instance.transform.position;
 		if (GCore.MathUnity.GetDistance2D(ballpos, recieverPos) <= 15f) return false;
@@ -652,7 +652,7 @@ public class UIAttackAssist
 public class UIBallHolderSign
 {
 	private MatchUINode node;
-	private MatchPlayer boalOwner;
+	private MatchPlayer ballOwner;
 
 	private GameObject SpinObj;
 	private GameObject BlinkObj;
@@ -660,7 +660,7 @@ public class UIBallHolderSign
 	public UIBallHolderSign(MatchUINode node)
 	{
 		this.node = node;
-		boalOwner = null;
+		ballOwner = null;
 		SpinObj = node.GameObj_BallSign.transform.Find("SpriteSpin").gameObject;
 		BlinkObj = node.GameObj_BallSign.transform.Find("SpriteBlink").gameObject;
 		Singleton<MatchEventDispatcher>.Instance.AttachEvent(MatchEventKey.OwnerChange, OnOwnerChange);
@@ -668,14 +668,14 @@ public class UIBallHolderSign
 	static float BLINK_DIST = 2f;
 	public void Update()
 	{
-		if (boalOwner == null || Singleton<MatchManager>.Instance.currentStatus != MatchStatus.Playing)
+		if (ballOwner == null || Singleton<MatchManager>.Instance.currentStatus != MatchStatus.Playing)
 		{
 			SpinObj.SetActive(false);
 			BlinkObj.SetActive(false);
 			return;
 		}
 
-		float fDist = Vector3.Distance(Ball.instance.transform.position, boalOwner.transform.position);
+		float fDist = Vector3.Distance(Ball.instance.transform.position, ballOwner.transform.position);
 		if (fDist <= BLINK_DIST)
 		{
 			SpinObj.SetActive(true);
@@ -687,13 +687,13 @@ public class UIBallHolderSign
 			BlinkObj.SetActive(true);
 		}
 
-		Vector3 pos = boalOwner.transform.position + new Vector3(0, 2.35f, 0);
+		Vector3 pos = ballOwner.transform.position + new Vector3(0, 2.35f, 0);
 		Vector3 sceneToGui = MatchUtil.Scene2UI(pos);
 		node.GameObj_BallSign.transform.position = sceneToGui;
 	}
 
 	private void OnOwnerChange(MatchEventData data)
 	{
-		boalOwner = TSingleton<MatchPlayerManager>.Instance.GetPlayer(data.val0);
+		ballOwner = TSingleton<MatchPlayerManager>.Instance.GetPlayer(data.val0);
 	}
 }
