@@ -24,7 +24,7 @@ public class SpriteBind
 			if (sprite.spriteName.Contains("_"))
 			{
 				this._prevName = sprite.spriteName.Substring(0, sprite.spriteName.LastIndexOf('_') + 1);
-				this._altasKey = this._sprite.atlas;
+				this._atlas = this._sprite.atlas;
 			}
 		}
 	}
@@ -53,12 +53,12 @@ public class SpriteBind
 	{
 		get
 		{
-			return this._altasKey;
+			return this._atlas;
 		}
 		private set
 		{
-			this._altasKey = value;
-			this._altasKey = this._sprite.atlas;
+			this._atlas = value;
+			this._atlas = this._sprite.atlas;
 		}
 	}
 
@@ -68,5 +68,5 @@ public class SpriteBind
 
 	private string _prevName;
 
-	private UIAtlas _altasKey;
+	private UIAtlas _atlas;
 }
