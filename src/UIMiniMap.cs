@@ -100,8 +100,6 @@ public class UIMiniMap {
 		}
 
 		//名字同步
-		int holder = Singleton<MatchData>.Instance.CurrentHolder;
-
 		foreach (UIPlayerTitle title in titles) {
 			if (title.player == null) {
 				title.gameObject.SetActive (false);
@@ -118,6 +116,6 @@ public class UIMiniMap {
 	}
 
 	private Vector3 match2uiaway(Vector3 pos) {
-		return new Vector3 (162-scaleRate.x*(pos.x), 234 - scaleRate.y*(pos.z), 0);
+		return new Vector3 (FieldSize.x-scaleRate.x*(pos.x), FieldSize.y - scaleRate.y*(pos.z), 0);
 	}
 }
