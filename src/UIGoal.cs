@@ -105,13 +105,13 @@ public class UIGoal {
 	}
 
 	private void GoMatchOK() {
-		goalendcoroutine = _Countdown4();
+		goalendcoroutine = _KickOffAgain();
 		if (mainui != null && mainui.gameObject.activeSelf)
 			mainui.StartCoroutine (goalendcoroutine);
 	}
 
 	private IEnumerator goalendcoroutine;
-	private IEnumerator _Countdown4() {
+	private IEnumerator _KickOffAgain() {
 		yield return new WaitForSeconds (0.5f);
 		if (MatchData.CurrentMode != message.GameMode.Tutorial) {
 			Singleton<UIManager>.Instance.GetMain<UIMatch> ().ShowOther ();
@@ -119,10 +119,10 @@ public class UIGoal {
 		}
 		bgtween.gameObject.SetActive (false);
 		yield return new WaitForSeconds (1.5f);
-		_Countdown4_end ();
+		_KickOffAgain_end ();
 	}
 
-	private void _Countdown4_end(){
+	private void _KickOffAgain_end(){
 		if(goalendcoroutine != null)
 			mainui.StopCoroutine (goalendcoroutine);
 		goalendcoroutine = null;

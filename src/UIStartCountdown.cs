@@ -71,17 +71,17 @@ public class UIStartCountdown
     //比赛开始
     private void MatchBegin()
     {
-        mainui.StartCoroutine(_Countdown1());
+        mainui.StartCoroutine(_CountdownTick());
     }
 
     //中场开始
     private void MiddleBegin()
     {
-        mainui.StartCoroutine(_Countdown0());
+        mainui.StartCoroutine(_FirstHalfOver());
     }
    
 
-    private IEnumerator _Countdown0()
+    private IEnumerator _FirstHalfOver()
     {
         
         PlayMatchStep("上半场结束");
@@ -89,18 +89,18 @@ public class UIStartCountdown
 
         MatchStepText.gameObject.SetActive(false);
 
-        mainui.StartCoroutine(_Countdown1());
+        mainui.StartCoroutine(_CountdownTick());
         
     }
 
-    private IEnumerator _Countdown1()
+    private IEnumerator _CountdownTick()
     {
         if (_countNum >= _maxstep)
         {
             if(_isMiddle)
-                _Countdown3();
+                _CountdownEnd();
             else
-                mainui.StartCoroutine(_Countdown2());
+                mainui.StartCoroutine(_MatchStart());
             //播放开场音效
             AudioManager.Instance.PlaySoundOnce("TempMatchSound/Whistling_KickOff", 0.5f);
             yield break;
@@ -113,10 +113,10 @@ public class UIStartCountdown
         _countNum++;
         yield return new WaitForSeconds(1);
 
-        mainui.StartCoroutine(_Countdown1());
+        mainui.StartCoroutine(_CountdownTick());
     }
 
-    private IEnumerator _Countdown2()
+    private IEnumerator _MatchStart()
     {
         yield return new WaitForSeconds(0.5f);
         if (!GameModule.Instance.isWindow)
@@ -133,12 +133,12 @@ public class UIStartCountdown
         yield return new WaitForSeconds(1.5f);//动画开始、演唱、结束
 
         MatchStepText.gameObject.SetActive(false);
-        _Countdown3();
+        _CountdownEnd();
     }
 
 
     //显示下半场比赛开始
-    private void _Countdown3()
+    private void _CountdownEnd()
     {
         node.GameObj_MatchStart.gameObject.SetActive(false);
 
@@ -149,13 +149,13 @@ public class UIStartCountdown
             MatchBgTween.gameObject.SetActive(true);
             MatchBgTween.Play(true);
 
-            mainui.StartCoroutine(_Countdown4());
+            mainui.StartCoroutine(_SecondHalfStart());
          
         }
     }
 
     //显示下半场比赛开始
-    private IEnumerator _Countdown4()
+    private IEnumerator _SecondHalfStart()
     {
         
         yield return new WaitForSeconds(1f);//动画开始、演唱、结束
