@@ -153,10 +153,10 @@ public class UINewGuide : BaseUI
 
     void CheckGuideState()
     {
-        NewGuideCoordConfig cd = GetNewGuideCoordByStepID((int)NewGuideMgr.Instance.curGuideType);
-        if (cd != null)
+        NewGuideCoordConfig coord = GetNewGuideCoordByStepID((int)NewGuideMgr.Instance.curGuideType);
+        if (coord != null)
         {
-            playerList = ChangePlayerIDByStr(cd.BattlePlayers);
+            playerList = ChangePlayerIDByStr(coord.BattlePlayers);
         }
         UIMatch match = UIManager.Instance.GetMain<UIMatch>();
 		switch (NewGuideMgr.Instance.curGuideType) 
@@ -183,9 +183,9 @@ public class UINewGuide : BaseUI
             if (newGuideStepIndex == 2)
             {
                 NewGuideGirlStep();
-                MatchPlayer umPlayer = MatchPlayerManager.Instance.GetPlayer(playerList[0]);
-                umPlayer.transform.position = ChangeVector3ByStr(cd.Coord_1);
-                Vector3 pointVec = ChangeVector3ByStr(cd.Coord_2);
+                MatchPlayer player = MatchPlayerManager.Instance.GetPlayer(playerList[0]);
+                player.transform.position = ChangeVector3ByStr(coord.Coord_1);
+                Vector3 pointVec = ChangeVector3ByStr(coord.Coord_2);
                 ShowPoint(true, pointVec);
                 ShowTutorialTitle("移动练习");
             }
@@ -365,12 +365,12 @@ public class UINewGuide : BaseUI
         ui.GameObj_Girl.SetActive(true);
         ui.GameObj_Board.SetActive(false);
         ui.GameObj_Instruction.SetActive(false);
-        TypewriterEffect tew = ui.Label_GirlContent.GetComponent<TypewriterEffect>();
-        tew.enabled = false;
-        NewGuideStepConfig sg = GetNewGuideStepByID(newGuideStepIndex);
-        ui.Label_GirlContent.text = ReplaceStringColor(sg.Dialogue);
-        tew.enabled = true;
-        tew.ResetToBeginning();
+        TypewriterEffect typewriter = ui.Label_GirlContent.GetComponent<TypewriterEffect>();
+        typewriter.enabled = false;
+        NewGuideStepConfig step = GetNewGuideStepByID(newGuideStepIndex);
+        ui.Label_GirlContent.text = ReplaceStringColor(step.Dialogue);
+        typewriter.enabled = true;
+        typewriter.ResetToBeginning();
         UIMatch match = UIManager.Instance.GetMain<UIMatch>();
         if (match != null)
         {
@@ -386,8 +386,8 @@ public class UINewGuide : BaseUI
         ui.GameObj_Instruction.SetActive(false);
         ui.m_Button_BoradMask.gameObject.SetActive(showBtn);
         ui.GameObj_SlideGesture.SetActive(showGesture);
-        NewGuideStepConfig sg = GetNewGuideStepByID(newGuideStepIndex);
-        ui.Label_BoardContent.text = ReplaceStringColor(sg.Dialogue);
+        NewGuideStepConfig step = GetNewGuideStepByID(newGuideStepIndex);
+        ui.Label_BoardContent.text = ReplaceStringColor(step.Dialogue);
         UIMatch match = UIManager.Instance.GetMain<UIMatch>();
         if (match != null)
         {
@@ -410,10 +410,10 @@ public class UINewGuide : BaseUI
     float[] GetRawDataCache()
     {
         float[] ctrlData = new float[6];
-        MatchPlayer umPlayer = MatchPlayerManager.Instance.SelfPlayer;
-        if (umPlayer != null)
+        MatchPlayer player = MatchPlayerManager.Instance.SelfPlayer;
+        if (player != null)
         {
-            float[] data = umPlayer.UserControlRawDataCache;
+            float[] data = player.UserControlRawDataCache;
             if (data != null && data.Length > 0)
             {
                 ctrlData = data;
