@@ -48,12 +48,12 @@ public class UITouchInput
 
 	private void DrawLine(Vector3 startv,Vector3 endv)
 	{
-		float inc = 3;
-		Vector3 vector = (endv - startv).normalized;
+		float spacing = 3;
+		Vector3 direction = (endv - startv).normalized;
 		Vector3 point = startv;
-		while (Vector3.Distance(point,endv) > inc) 
+		while (Vector3.Distance(point,endv) > spacing) 
 		{
-			point += vector * inc;
+			point += direction * spacing;
 			GameObject go = GetCacheObj();
             go.transform.parent = this.node.GameObj_TouchInput.transform;
 			go.transform.position = point;
