@@ -134,14 +134,14 @@ public class UIPlayerTitle : MonoBehaviour
 
     private void UpdateEnegry()
     {
-      UserInfo uf=  Singleton<MatchData>.Instance.GetInfo(player.PlayerID);
-      if (uf.baseinfo.energy_max == 0)
+      UserInfo info=  Singleton<MatchData>.Instance.GetInfo(player.PlayerID);
+      if (info.baseinfo.energy_max == 0)
       {
           this.powerimg.width = 0;
           return;
       }
       
-      float percent = (float)uf.Energy / uf.baseinfo.energy_max;
+      float percent = (float)info.Energy / info.baseinfo.energy_max;
       this.powerimg.width = (int)(this.originWidth * percent);
     }
 

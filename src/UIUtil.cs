@@ -49,13 +49,13 @@ public class UIUtil {
 	static string[] POSNAMES = new string[] { "GK", "FW", "MF", "DF" };
 
 	public static string GetPosName(int playerid) {
-		int num = Singleton<MatchData>.Instance.GetPosNum(playerid);
-		return POSNAMES[num];
+		int pos = Singleton<MatchData>.Instance.GetPosNum(playerid);
+		return POSNAMES[pos];
 	}
 
 	public static string GetPosSprite(int playerid) {
-		int num = Singleton<MatchData>.Instance.GetPosNum(playerid);
-		return "position0" + num;
+		int pos = Singleton<MatchData>.Instance.GetPosNum(playerid);
+		return "position0" + pos;
 	}
 
 
