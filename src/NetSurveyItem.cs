@@ -11,10 +11,6 @@ public class NetSurveyItem {
 
 	public string OnGetDataStream()
 	{		
-		string dataStream = string.Empty;
-		
-		dataStream = m_msgIndex.ToString() + "_" + m_nCount.ToString () + "_" + m_nLen.ToString ();
-
-		return dataStream;
+		return m_msgIndex.ToString() + "_" + m_nCount.ToString () + "_" + m_nLen.ToString ();
 	}
 }
