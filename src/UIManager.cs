@@ -239,12 +239,12 @@ public class UIMatch : BaseUI
 		UpdateNetStat();
 	}
 
-	public void SetJoyStickDepth(int dep, float al = 0.35f)
+	public void SetJoyStickDepth(int depth, float alpha = 0.35f)
 	{
 		if (joystickFixPanel != null)
 		{
-			joystickFixPanel.depth = dep;
-			joystickFixPanel.alpha = al;
+			joystickFixPanel.depth = depth;
+			joystickFixPanel.alpha = alpha;
 		}
 
 	}
