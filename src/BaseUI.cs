@@ -33,9 +33,9 @@ public class BaseUI : MonoBehaviour
 
     protected IEnumerator Play()
     {
-        UIPlayTween Play = GetComponent<UIPlayTween>();
+        UIPlayTween tween = GetComponent<UIPlayTween>();
 
-        if (Play == null)
+        if (tween == null)
         {
 
             yield break;
@@ -44,7 +44,7 @@ public class BaseUI : MonoBehaviour
         // The tween starts only after waiting one fixed update.
         yield return new WaitForFixedUpdate();
 
-        Play.Play(true);
+        tween.Play(true);
     }
 
     public void Open()
