@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using System.Runtime.Remoting.Messaging;
 using TsiU;
 
 public class UIRoleCenter : BaseUI
