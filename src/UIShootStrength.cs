@@ -186,12 +186,12 @@ public class UIShootStrength
             return;
         }
 
-        Vector3 tmpTrans = Vector3.zero;
-        tmpTrans.x = Mathf.Clamp01(NGUIButtonHandler.STRENGTH_VALUE_1) * originWidth;
-        ui.Trans_Block_1.localPosition = tmpTrans;
-        Vector3 tmpTrans2 = Vector3.zero;
-        tmpTrans2.x = Mathf.Clamp01(NGUIButtonHandler.STRENGTH_VALUE_2) * originWidth;
-        ui.Trans_Block_2.localPosition = tmpTrans2;
+        Vector3 block1Pos = Vector3.zero;
+        block1Pos.x = Mathf.Clamp01(NGUIButtonHandler.STRENGTH_VALUE_1) * originWidth;
+        ui.Trans_Block_1.localPosition = block1Pos;
+        Vector3 block2Pos = Vector3.zero;
+        block2Pos.x = Mathf.Clamp01(NGUIButtonHandler.STRENGTH_VALUE_2) * originWidth;
+        ui.Trans_Block_2.localPosition = block2Pos;
 
     }
 
