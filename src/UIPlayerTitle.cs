@@ -87,7 +87,7 @@ public class UIPlayerTitle : MonoBehaviour
         enegyTA = transform.Find("Enegy").gameObject.GetComponent<TweenAlpha>();
         enegyTA.enabled = true;
         enegyTA.ResetToBeginning();
-        this.powerimg.color = new Color32((byte)244, (byte)0, (byte)0, (byte)255);
+        this.powerimg.color = new Color32(244, 0, 0, 255);
         showEnegyTA = true;
     }
 
@@ -134,14 +134,14 @@ public class UIPlayerTitle : MonoBehaviour
 
     private void UpdateEnegry()
     {
-      UserInfo uf=  Singleton<MatchData>.Instance.GetInfo(player.PlayerID);
-      if (uf.baseinfo.energy_max == 0)
+      UserInfo info=  Singleton<MatchData>.Instance.GetInfo(player.PlayerID);
+      if (info.baseinfo.energy_max == 0)
       {
           this.powerimg.width = 0;
           return;
       }
       
-      float percent = (float)uf.Energy / (float)uf.baseinfo.energy_max;
+      float percent = (float)info.Energy / info.baseinfo.energy_max;
       this.powerimg.width = (int)(this.originWidth * percent);
     }
 
