@@ -10,7 +10,7 @@ using UnityEngine;
 /// <summary>
 /// 新手引导管理器
 /// </summary>
-public class NewGuideMgr : EvveMex.TSingleton<NewGuideMgr>
+public class NewGuideMgr : TsiU.TSingleton<NewGuideMgr>
 {
     /// <summary>
     /// Index value that both IsFinishNewGuide and serverGuideOk treat as finished. serverGuideOk
@@ -113,6 +113,6 @@ public class NewGuideMgr : EvveMex.TSingleton<NewGuideMgr>
         var request = new message.m_pause_game_tos();
         request.yes = isPause;
         // The request goes out under message id 18 with yes set to the caller's flag.
-        EvveMex.TSingleton<Game.NetManager>.Instance.Send(18, request);
+        TsiU.TSingleton<Game.NetManager>.Instance.Send(18, request);
     }
 }

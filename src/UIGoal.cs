@@ -51,7 +51,7 @@ public class UIGoal {
 
 	private void OnGoal(MatchEventData data) {
 		Debuger.Log ("goal:" + data.val0);
-		goalPlayer = EvveMex.TSingleton<MatchPlayerManager>.Instance.GetPlayer (data.val0);
+		goalPlayer = TsiU.TSingleton<MatchPlayerManager>.Instance.GetPlayer (data.val0);
 		goalteam = data.val1;
 		Play ();
 	}

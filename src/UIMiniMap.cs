@@ -58,7 +58,7 @@ public class UIMiniMap {
 		for(int i=0;i<players.Count;++i)
 			players[i].gameObject.SetActive(false);
 		for (int i=0; i<Singleton<MatchData>.Instance.Total; i++) {
-			MatchPlayer player = EvveMex.TSingleton<MatchPlayerManager>.Instance.GetPlayer (i);
+			MatchPlayer player = TsiU.TSingleton<MatchPlayerManager>.Instance.GetPlayer (i);
 			if (player == null)
 				continue;
 			players [i].gameObject.SetActive (true);

@@ -30,7 +30,7 @@ public class UIPlayerInput0 {
 	private void OnOwnerChange(MatchEventData data){
 		NGUIButtonHandler.BtnDownTime = Mathf.Infinity;
 		
-		PlayerPos controlPlayerPos = EvveMex.TSingleton<MatchPlayerManager>.Instance.SelfPlayer.PlayerPos;
+		PlayerPos controlPlayerPos = TsiU.TSingleton<MatchPlayerManager>.Instance.SelfPlayer.PlayerPos;
 
 		int targetState;
 
