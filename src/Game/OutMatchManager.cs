@@ -1,7 +1,6 @@
 using UnityEngine;
 using RennoTro;
 using System.Collections.Generic;
-using Debuger = GCore.Debuger;
 namespace Game
 {
     public class OutMatchManager :Singleton<OutMatchManager>
