@@ -11,7 +11,7 @@ namespace GNetwork
 
     public class MessageCallbackMappings
     {
-		private Dictionary<int, MessageHandlerHolder> _msgHanlderMappingData = new Dictionary<int, MessageHandlerHolder>();
+		private Dictionary<int, MessageHandlerHolder> _msgHandlerMappingData = new Dictionary<int, MessageHandlerHolder>();
 
 		public delegate void MessageHandler<T>(T arg);
  
@@ -21,12 +21,12 @@ namespace GNetwork
 
         public void RegHandler<T>(int msgNo, MessageHandler<T> handle)
         {
-            if (!_msgHanlderMappingData.ContainsKey(msgNo))
+            if (!_msgHandlerMappingData.ContainsKey(msgNo))
             {
-                _msgHanlderMappingData.Add(msgNo, new MessageHandlerHolder());
+                _msgHandlerMappingData.Add(msgNo, new MessageHandlerHolder());
             }
 
-            MessageHandlerHolder holder = _msgHanlderMappingData[msgNo];
+            MessageHandlerHolder holder = _msgHandlerMappingData[msgNo];
             holder.callback = (MessageHandler<T>)Delegate.Combine(holder.callback, handle);
             holder.msgType = typeof(T);
         }
@@ -36,37 +36,37 @@ namespace GNetwork
          */
         public void UnRegHandler(int msgNo)
         {
-            if (!_msgHanlderMappingData.ContainsKey(msgNo))
+            if (!_msgHandlerMappingData.ContainsKey(msgNo))
             {
                 return;
             }
 
-            Debuger.Log("UnRegHandle:" + _msgHanlderMappingData[msgNo].callback, LogColor.NONE);
+            Debuger.Log("UnRegHandle:" + _msgHandlerMappingData[msgNo].callback, LogColor.NONE);
 
-            _msgHanlderMappingData.Remove(msgNo);
+            _msgHandlerMappingData.Remove(msgNo);
         }
 
         public void UnRegHandler<T>(int msgNo, MessageHandler<T> handle)
         {
-            if (!_msgHanlderMappingData.ContainsKey(msgNo))
+            if (!_msgHandlerMappingData.ContainsKey(msgNo))
             {
                 return;
             }
 
-            MessageHandlerHolder holder = _msgHanlderMappingData[msgNo];
+            MessageHandlerHolder holder = _msgHandlerMappingData[msgNo];
             holder.callback = (MessageHandler<T>)Delegate.Remove(holder.callback, handle);
             if (holder.callback == null)
             {
-                _msgHanlderMappingData.Remove(msgNo);
+                _msgHandlerMappingData.Remove(msgNo);
             }
         }
 
         /**
          * 判断是否已经注册指定的回调函数
          */
-        public bool HasRegedHanlder(int msgNo)
+        public bool HasRegedHandler(int msgNo)
         {
-            return _msgHanlderMappingData.ContainsKey(msgNo);
+            return _msgHandlerMappingData.ContainsKey(msgNo);
         }
 
         /**
@@ -74,9 +74,9 @@ namespace GNetwork
          */
         public MessageHandlerHolder GetRegedHandler(int msgNo)
         {
-            if (_msgHanlderMappingData.ContainsKey(msgNo))
+            if (_msgHandlerMappingData.ContainsKey(msgNo))
             {                
-                return _msgHanlderMappingData[msgNo];
+                return _msgHandlerMappingData[msgNo];
             }
             else
             {
