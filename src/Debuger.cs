@@ -71,7 +71,7 @@ public class Debuger
             case LogColor.Green:
             case LogColor.green:
                 return "00ff00";
-            case LogColor.e_BrightMreenColor:
+            case LogColor.e_BrightGreenColor:
                 return "66ff99";
             case LogColor.blue:
                 return "0000ff";

@@ -16,6 +16,6 @@ public enum LogColor
     w_yellow,
     Green,
     green,
-    e_BrightMreenColor,
+    e_BrightGreenColor,
     blue,
 }

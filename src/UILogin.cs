@@ -15,7 +15,7 @@ public class UILogin : BaseUI
     protected override void OnOpen()
     {
         base.OnOpen();
-        Debuger.Log("UILogin:  OnOpen " + Singleton<GameData>.Instance.ReLogin, LogColor.e_BrightMreenColor);
+        Debuger.Log("UILogin:  OnOpen " + Singleton<GameData>.Instance.ReLogin, LogColor.e_BrightGreenColor);
         if (Singleton<GameData>.Instance.ReLogin)
         {
             Singleton<GameData>.Instance.ReLogin = false;
