@@ -261,7 +261,6 @@ public class ConfigManager
     /// <returns></returns>
     public static Dictionary<int, RandomNameConfig.NickName> RandomNickNameDic()
     {
-        Dictionary<int, RandomNameConfig.NickName> retRandomNickNameDic = null;
         if (randomNickNameDic == null)
         {
             if (randomNameConfig.GetNickNameList() != null)
@@ -276,7 +275,7 @@ public class ConfigManager
             }
 
         }
-        return retRandomNickNameDic = randomNickNameDic;
+        return randomNickNameDic;
     }
 
     /// <summary>
@@ -544,7 +543,7 @@ public class ConfigManager
         }
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(xml);
-        XmlNode rootNode = doc.SelectSingleNode("Config") as XmlNode;
+        XmlNode rootNode = doc.SelectSingleNode("Config");
 
         switch (fileName)
         {
