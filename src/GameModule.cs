@@ -853,7 +853,7 @@ public class GameModule : Singleton<GameModule>
             Singleton<UIManager>.Instance.MsgUI.HideLoading();
 
             Singleton<UIManager>.Instance.OpenMain<UIMatch>();
-            Singleton<UIManager>.Instance.GetMain<UIMatch>().StartMatch((int)get.count_down - 1, !(get.state == 0));
+            Singleton<UIManager>.Instance.GetMain<UIMatch>().StartMatch(get.count_down - 1, !(get.state == 0));
         }
     }
     private void ShowReLogin_1UI(string showTex)
@@ -1230,7 +1230,7 @@ public class GameModule : Singleton<GameModule>
             Debuger.Log("OnToSpeak:" + speak.RetCode);
             if (speak.RetCode == 0)
             {
-                MicPhoneCenter.instance.StartRecordMic((uint)speak.Time);
+                MicPhoneCenter.instance.StartRecordMic(speak.Time);
                 if (ToSpeakFinish != null)
                 {
                     ToSpeakFinish((int)speak.Money);
@@ -1264,16 +1264,16 @@ public class GameModule : Singleton<GameModule>
         {
             UnityEngine.Debug.LogWarning("OnRetSpeakUser:" + user.Name);
         }
-        Singleton<MicData>.Instance.ShowBallMic(true, user.Id, (float)user.NeedTm);
+        Singleton<MicData>.Instance.ShowBallMic(true, user.Id, user.NeedTm);
         if (user.Id != Singleton<MicData>.Instance.ID)
         {
-            MicPhoneCenter.instance.OverTime = Time.time + (float)user.NeedTm;
+            MicPhoneCenter.instance.OverTime = Time.time + user.NeedTm;
             MicPhoneCenter.instance.StartPlayMic(user.TotalTm, user.NeedTm);
             if (Singleton<MicData>.Instance.IsTalkON)
             {
                 if (MicPhoneCenterPlugins.isUsePluginsAudio)
                 {
-                    MicPhoneCenterPlugins.instance.StartReciveNetSpeak((uint)user.TotalTm);
+                    MicPhoneCenterPlugins.instance.StartReciveNetSpeak(user.TotalTm);
                 }
                 else
                 {
