@@ -20,8 +20,7 @@ public class GameUtil
     {
         // Enum.Parse on the id's decimal text yields that numeric value, even if no named member
         // has it.
-        message.SelectRole nRet = (message.SelectRole)Enum.Parse(typeof(message.SelectRole), id.ToString());
-        return nRet;
+        return (message.SelectRole)Enum.Parse(typeof(message.SelectRole), id.ToString());
     }
     /// <summary>
     /// Returns the 16-byte MD5 digest as 32 lowercase hex characters, two per byte.
@@ -127,9 +126,7 @@ public class GameUtil
 
         for (int i = 0; i < splitArray.Length; i++)
         {
-            bool b = CheckIsNumber(splitArray[i]);
-
-            if (b)
+            if (CheckIsNumber(splitArray[i]))
             {
                 nums.Add(int.Parse(splitArray[i]));
             }
@@ -155,7 +152,7 @@ public class GameUtil
 
         }
         // Frame steps rarely land exactly on the target, so the final value is written directly.
-        label.text = stateStr + NumberProcess((int)Math.Abs(to)) + endStr;
+        label.text = stateStr + NumberProcess(Math.Abs(to)) + endStr;
         if (onOver != null)
         {
             onOver();
