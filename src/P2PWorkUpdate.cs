@@ -54,15 +54,15 @@ public class P2PWorkUpdate : MonoBehaviour {
 		// Protocols 2 and 4 differ only in the sample rate passed (8000 vs 16000). Protocol 3 is
 		// accepted and ignored.
 		switch(protocal) {
-		case 1:
+		case P2PMessageType.REGISTER_MIC:
 			MicPhoneCenter.instance.OnRegisterMic(stream);
 			break;
 			
-		case 2:
+		case P2PMessageType.SEND_MIC:
 			MicPhoneCenter.instance.ReceiveMic(stream.ReadData<P2PMicInfo>(), 8000);
 			break;
 			
-		case 3:
+		case P2PMessageType.DEREGISTER_MIC:
 			break;
 			
 		case 4:
@@ -70,7 +70,7 @@ public class P2PWorkUpdate : MonoBehaviour {
 			break;
 
 
-		case 7:
+		case P2PMessageType.SEND_LIVE_MIC:
 			MicPhoneCenter.instance.ReceiveLiveMic(stream.ReadData<P2PMicInfo>(), 8000);
 
 			break;
