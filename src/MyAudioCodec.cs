@@ -30,9 +30,9 @@ public class MyAudioCodec : ICodec
         {
             return new short[1];
         }
-        int num = data.Length / 2;
-        short[] res = new short[num];
-        for (int i = 0; i < num; ++i)
+        int count = data.Length / 2;
+        short[] res = new short[count];
+        for (int i = 0; i < count; ++i)
         {
             byte[] d = new byte[2] { data[i * 2], data[i * 2 + 1] };
             res[i] = System.BitConverter.ToInt16(d, 0);
