@@ -471,14 +471,12 @@ public class MicPhoneCenter : MonoBehaviour
     {
         Loom.RunAsync(() =>
         {
-            int curindex = index;
-            int l = length;
-            float[] data = new float[l];
-            Array.Copy(samples, data, l);
+            float[] data = new float[length];
+            Array.Copy(samples, data, length);
             byte[] send = Sample2Byte(data);
             Loom.QueueOnMainThread(() =>
             {
-                SendMic(curindex - offsetIndex, curindex - offsetIndex, send);
+                SendMic(index - offsetIndex, index - offsetIndex, send);
             });
         });
     }
