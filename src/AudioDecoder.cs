@@ -52,9 +52,9 @@ using MoPhoGames.USpeak.Codec;
 			// Get the data from the codec
 			// These methods are using a PCM format which accepts short[] (received from AudioDecoder::FloatsToShorts*)
 			short[] roundedData = FloatsToShorts(samples);
-			byte[] XiphSpeexData = Codec.Encode(roundedData, Mode);
+			byte[] encoded = Codec.Encode(roundedData, Mode);
 
-			_data.AddRange(XiphSpeexData);
+			_data.AddRange(encoded);
 
 			return zip(_data.ToArray());
 		}
@@ -70,13 +70,13 @@ using MoPhoGames.USpeak.Codec;
 			if(data == null || data.Length == 0) { return new float[1]; }
 
 			// Get compressed zlib data into an Uncompressed byte[]
-            var ZlibData = unzip(data);
+            var inflated = unzip(data);
 
             // Decode the codec data
-            var SpeexData = Codec.Decode(ZlibData, Mode);
+            var decoded = Codec.Decode(inflated, Mode);
 
 			_tmp.Clear();
-			_tmp.AddRange(SpeexData);
+			_tmp.AddRange(decoded);
 
 			return ShortsToFloats(_tmp.ToArray());
 		}
@@ -107,8 +107,8 @@ using MoPhoGames.USpeak.Codec;
 		/// <returns> byte[] data returned: The inflate (unzipped) stream. </returns>
 		private static byte[] unzip(byte[] datas)
 		{
-			MemoryStream ostream = new MemoryStream(datas);
-			ZInputStream inZStream = new ZInputStream(ostream);
+			MemoryStream istream = new MemoryStream(datas);
+			ZInputStream inZStream = new ZInputStream(istream);
 
 			
 			List<byte> final = new List<byte>();
