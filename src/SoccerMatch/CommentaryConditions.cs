@@ -291,20 +291,20 @@ namespace SoccerMatch
 		public void updateScore(int score0, int score1) {
 			// Uses score0 minus score1, capped at three either way, so 1 against 3 gives -2 and
 			// index 6, which is DROP2 after the shift.
-			int same = score0 - score1;
-			if (same == 0) {
+			int diff = score0 - score1;
+			if (diff == 0) {
 				scoreIndex = 1; //平
-			} else if (same <= -3) {
+			} else if (diff <= -3) {
 				scoreIndex = 7;  //落后3
-			} else if (same <= -2) {
+			} else if (diff <= -2) {
 				scoreIndex = 6; //落后2
-			} else if (same <= -1) {
+			} else if (diff <= -1) {
 				scoreIndex = 5; //落后1
-			} else if (same >= 3) {
+			} else if (diff >= 3) {
 				scoreIndex = 4;  //领先3
-			} else if (same >= 2) {
+			} else if (diff >= 2) {
 				scoreIndex = 3; //领先2
-			} else if (same >= 1) {
+			} else if (diff >= 1) {
 				scoreIndex = 2; //领先1
 			}
 		}  
