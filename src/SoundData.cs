@@ -98,13 +98,13 @@ public class SoundData
     }
     public AudioClip GetRandom(SoundType type)
     {
-        if (resDic.ContainsKey(type) && resDic.ContainsKey(type))
+        if (resDic.ContainsKey(type))
         {
             // Random.Range with int arguments excludes the upper bound, so indices run from 0 to
             // Count-1. For an empty list it returns 0, which fails the count check in GetClip and
             // yields a new AudioClip.
             return GetClip(type, UnityEngine.Random.Range(0, resDic[type].Count));
         }
-        return new AudioClip(); ;
+        return new AudioClip();
     }
 }
