@@ -25,7 +25,7 @@ namespace Game
         {
             startPos = lastPos;
             Vector3 endPos, endVelocity;
-            Game.Singleton<BallPhysics>.Instance.PredictBallState(startPos, startVelocity, Time.deltaTime, out endPos, out endVelocity);
+            Singleton<BallPhysics>.Instance.PredictBallState(startPos, startVelocity, Time.deltaTime, out endPos, out endVelocity);
             Vector3 outpoint, planeNormal;
             float directionScale;
             bool collided = false;
