@@ -347,9 +347,9 @@ namespace RennoTro
             // keep the same facing in linear move
             float maxForwardVelocity = player.GetMaxSpeedWhileTurning(Mathf.Abs(deltaFacingAngle));
 
-            // maxForwardVelocity is the player's speed cap for a turn of this size. startLineSpeed
+            // maxForwardVelocity is the player's speed cap for a turn of this size. endSpeed
             // holds the magnitude of the end velocity, the speed the motion finishes at.
-            float startLineSpeed = endVel.magnitude;
+            float endSpeed = endVel.magnitude;
             // Direction of travel after the turn: the end velocity's direction, else the start
             // velocity's, else the end facing when both velocities are zero.
             Vector3 desiredDirection = endVel.normalized;
@@ -366,8 +366,8 @@ namespace RennoTro
             float ma = player.GetMaxAcceleration(startVel.magnitude);
 
             // according to the wind, discard vertical acceleration
-            float maxForwardAcceleration = Mathf.Max(Vector3.Dot(startVel, startFacing), 0); 
-            // maxForwardAcceleration above is the start velocity's component along startFacing,
+            float forwardSpeed = Mathf.Max(Vector3.Dot(startVel, startFacing), 0); 
+            // forwardSpeed above is the start velocity's component along startFacing,
             // floored at zero. It is a speed, used both as a lookup key below and as the speed
             // entering the turn. The acceleration for the start speed is used unless the player
             // returns a negative value for it.
@@ -378,14 +378,14 @@ namespace RennoTro
             }
             else
             {
-                maxAcceleration = player.GetMaxAcceleration(maxForwardAcceleration);
+                maxAcceleration = player.GetMaxAcceleration(forwardSpeed);
             }
             
-            float maxDAcceleration = player.GetMaxDeacceleration(maxForwardAcceleration);
+            float maxDAcceleration = player.GetMaxDeacceleration(forwardSpeed);
 
 
             // Speed kept through the turn: the forward speed, capped by the turning limit.
-            float turningTargetVelocity = Mathf.Min(maxForwardAcceleration, maxForwardVelocity);
+            float turningTargetVelocity = Mathf.Min(forwardSpeed, maxForwardVelocity);
 
             // in this expression, _maxDAcceleration, and turningTargetVelocity is Negtive;
             // you can think about the possible direction
@@ -399,12 +399,12 @@ namespace RennoTro
             float tAB = 0.0f;
 
             // if preTTV > maxVelocityWhileTurning
-            if (maxForwardAcceleration > maxForwardVelocity)
+            if (forwardSpeed > maxForwardVelocity)
             {
                 // Time to slow from the forward speed to the cap at rate maxDAcceleration. For
                 // example, forward 6, cap 4 and rate −2 give 1; the time stays 0 when no slowing
                 // is needed.
-                tAB = (maxForwardVelocity - maxForwardAcceleration) / maxDAcceleration;
+                tAB = (maxForwardVelocity - forwardSpeed) / maxDAcceleration;
             }
 
             float tBC = 0.0f;
@@ -450,14 +450,14 @@ namespace RennoTro
 
             // use the predicted acceleration above
             float tmaxAcceleration = maxAcceleration;
-            if (turningTargetVelocity > startLineSpeed)
+            if (turningTargetVelocity > endSpeed)
             {
                 tmaxAcceleration = maxDAcceleration;
             }
             // Time to go from the turning speed to the final speed, using the deceleration limit
             // when the turning speed is above the final one. For example, going from 4 to 6 at 2
             // takes 1.
-            tCD = (startLineSpeed - turningTargetVelocity) / tmaxAcceleration;
+            tCD = (endSpeed - turningTargetVelocity) / tmaxAcceleration;
 
             float futureTotalTime = (futureTime - startTime).ToSeconds();
 
@@ -482,7 +482,7 @@ namespace RennoTro
 
             // stage B----C: Decelerated facing forward until facing lose control
             // angular displacement = tB * startAngu + 1/2 * _maxDAngularspeed * tB * tB (logistic application)
-            Vector3 tform_s_aggre1 = GCore.MathUnity.RotateVectorAroundY(tt_max_s, maxTurningAngularSpeed * tstageB * 57.29578f) - tt_max_s;
+            Vector3 tform_s_aggre1 = GCore.MathUnity.RotateVectorAroundY(tt_max_s, maxTurningAngularSpeed * tstageB * Mathf.Rad2Deg) - tt_max_s;
 
             // stage C----D: Facing lose control and validate target velocity while adjusting facing
             // same as A----B; Just replace _maxAcceleration to maxAccelerationWhileTurning
@@ -520,7 +520,7 @@ namespace RennoTro
             }
             else if (tstageB > 0)
             {
-                resultVelocity =  GCore.MathUnity.RotateVectorAroundY(startFacing * turningTargetVelocity, maxTurningAngularSpeed * tstageB * 57.29578f);
+                resultVelocity =  GCore.MathUnity.RotateVectorAroundY(startFacing * turningTargetVelocity, maxTurningAngularSpeed * tstageB * Mathf.Rad2Deg);
             }
             else if (tstageA > 0)
             {
