@@ -24,8 +24,8 @@ namespace Game
     {
         public FrameData()
         {
-            players = new PlayerData[(int)MatchReplayer.ALLPLAYER];
-            for (int i = 0; i < (int)MatchReplayer.ALLPLAYER; ++i )
+            players = new PlayerData[MatchReplayer.ALLPLAYER];
+            for (int i = 0; i < MatchReplayer.ALLPLAYER; ++i )
             {
                 players[i] = new PlayerData();
             }
@@ -69,7 +69,7 @@ namespace Game
     public class MatchReplayer : Singleton<MatchReplayer>
     {
         public const int ALLPLAYER = 12;
-        private const float MAX_REPLAYT_IME = 6f;
+        private const float MAX_REPLAY_TIME = 6f;
         public float playSpeed = 0.5f;
 
         #region 动画参数
@@ -172,7 +172,7 @@ namespace Game
         float startTime;//开始播放时间
         bool isFirstFrame;
 
-        public void Replay(Action end, float replayTime = MAX_REPLAYT_IME)
+        public void Replay(Action end, float replayTime = MAX_REPLAY_TIME)
         {
             if (frameDataList.Count < 10)
             {
@@ -186,7 +186,7 @@ namespace Game
             frame = frameDataList.Count - 2;
             while (frame > 1)
             {
-                //检查MAX_REPLAYT_IME
+                //检查MAX_REPLAY_TIME
                 if (frameDataList[frameDataList.Count - 1].time - frameDataList[frame].time >= replayTime)
                 {
                     break;
@@ -233,7 +233,7 @@ namespace Game
                 return false;
             float deltaTime = UnityEngine.Time.deltaTime * playSpeed;
             matchTime += deltaTime;
-            if (frame > frameDataList.Count - 2 || matchTime - startTime >= MAX_REPLAYT_IME)
+            if (frame > frameDataList.Count - 2 || matchTime - startTime >= MAX_REPLAY_TIME)
             {
                 if (matchTime - startTime > replayTime)
                 {
