@@ -103,7 +103,7 @@ namespace Game.Cameras
                 }
                 else if (this._isOpposideOfCameraMovment())
                 {
-                    targetpos.z += -2f * (float)Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
+                    targetpos.z += -2f * Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
                 }
 
                 targetrot = RelativeOri2;
@@ -160,7 +160,7 @@ namespace Game.Cameras
                     targetrot = RelativeOri1;
                     if (this._isOpposideOfCameraMovment())
                     {
-                        targetpos.z += -2f * (float)Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
+                        targetpos.z += -2f * Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
                     }
                 }
             }
