@@ -178,31 +178,31 @@ namespace Game.Cameras
 
             Vector3 ColliderPos = screenPlayer;
 
-            bool Is = false;
+            bool clamped = false;
 
             if (ColliderLeftLength < 0)
             {
                 ColliderPos.x = CameraRect.x;
-                Is = true;
+                clamped = true;
             }
             else if (ColliderLeftLength > CameraRect.width)
             {
                 ColliderPos.x = CameraRect.xMax;
-                Is = true;
+                clamped = true;
             }
 
             if (ColliderForwardLength < 0)
             {
                 ColliderPos.y = CameraRect.y;
-                Is = true;
+                clamped = true;
             }
             else if (ColliderForwardLength > CameraRect.height)
             {
                 ColliderPos.y = CameraRect.yMax;
-                Is = true;
+                clamped = true;
             }
 
-            if (!Is)
+            if (!clamped)
             {
                 return;
             }
@@ -237,14 +237,14 @@ namespace Game.Cameras
                 Vector3 ColliderForwardVector = new Vector3(0, 0, Mathf.Sign(_camera.transform.forward.normalized.z));
                 float ColliderForwardLength = screenPlayer.y - CameraRect.y;
 
-                bool Is = true;
+                bool inside = true;
 
                 if (ColliderLeftLength < -visualguard || ColliderLeftLength > CameraRect.width + visualguard)
                 {
                     Vector3 pos = _camera.transform.position;
                     pos.x += ColliderLeftVector.x * ColliderLeftLength * visualguard;
                     _camera.transform.position = pos;
-                    Is = false;
+                    inside = false;
                 }
 
                 if (ColliderForwardLength < -visualguard || ColliderForwardLength > CameraRect.height + visualguard)
@@ -252,10 +252,10 @@ namespace Game.Cameras
                     Vector3 pos = _camera.transform.position;
                     pos.z += ColliderForwardVector.z * ColliderForwardLength * visualguard;
                     _camera.transform.position = pos;
-                    Is = false;
+                    inside = false;
                 }
 
-                if (Is)
+                if (inside)
                 {
                     break;
                 }

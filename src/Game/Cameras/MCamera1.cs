@@ -300,31 +300,31 @@ namespace Game.Cameras
 
             Vector3 ColliderPos = screenPlayer;
 
-            bool Is = false;
+            bool clamped = false;
 
             if (ColliderLeftLength < 0)
             {
                 ColliderPos.x = CameraRect.x;
-                Is = true;
+                clamped = true;
             }
             else if (ColliderLeftLength > CameraRect.width)
             {
                 ColliderPos.x = CameraRect.xMax;
-                Is = true;
+                clamped = true;
             }
 
             if (ColliderForwardLength < 0)
             {
                 ColliderPos.y = CameraRect.y;
-                Is = true;
+                clamped = true;
             }
             else if (ColliderForwardLength > CameraRect.height)
             {
                 ColliderPos.y = CameraRect.yMax;
-                Is = true;
+                clamped = true;
             }
 
-            if (!Is)
+            if (!clamped)
             {
                 _camera.transform.position = lastPos;
                 return;
