@@ -91,7 +91,7 @@ namespace RennoTro
                 if (e.Attributes == null || e.Attributes["ID"] == null)
                     continue;
                 int id = int.Parse(e.Attributes["ID"].ToString());
-                string name = (string)e.Attributes["Name"].ToString();
+                string name = e.Attributes["Name"].ToString();
                 // The value is divided by 24, scaled to milliseconds, and rounded to a whole
                 // millisecond by adding 0.5 before the int cast; it becomes seconds again below.
                 // For example, 10 gives 416.67 + 0.5, which is cast to 417 and stored as 0.417.
@@ -112,9 +112,9 @@ namespace RennoTro
         {
             // IDs above 10000 map onto the same table, so 10005 returns entry 5; 10000 itself is
             // not shifted.
-            if (id > 10000)
+            if (id > Game.AnimationHelper.MirrorOffset)
             {
-                id -= 10000;
+                id -= Game.AnimationHelper.MirrorOffset;
             }
             if (_actionDict.ContainsKey(id))
             {
