@@ -208,8 +208,7 @@ namespace Game
 
         private void OnAnimChange(MatchEventData data)
         {
-            uint first = (uint)data.val1;
-            string[] types = ConfigManager.GetAnimationType((int)first);
+            string[] types = ConfigManager.GetAnimationType(data.val1);
             if (types == null)
                 return;
             if (System.Array.IndexOf(types, ActionHandleType.Tackle.ToString()) >= 0)
