@@ -35,15 +35,15 @@ namespace Game
             get { return _userControl.RawDataCache; }
             private set { }
         }
-        private Transform _spin;
+        private Transform _spine;
         public Vector3 CenterPos
         {
             get
             { 
-                if (_spin == null) 
-                    _spin = transform.Find ("Bip001/Bip001 Pelvis/Bip001 Spine");
+                if (_spine == null) 
+                    _spine = transform.Find ("Bip001/Bip001 Pelvis/Bip001 Spine");
 
-                return _spin.position;
+                return _spine.position;
             }
         }
         public static MatchPlayer CreatePlayer(ulong id, int playerId, string name, bool isAI)
@@ -76,7 +76,7 @@ namespace Game
 		public void Reset()
 		{
 			_cachedMovementEvent.Clear ();
-			updateMotionPlane (new TimeAbs (TSingleton<MatchTimer>.Instance.LastGameTime), transform.position, transform.forward, Vector3.zero, 0);
+			updateMotionPlan (new TimeAbs (TSingleton<MatchTimer>.Instance.LastGameTime), transform.position, transform.forward, Vector3.zero, 0);
 			_cachedAnimationEvent.Clear ();
 			_nextRetrieveEventTimestamp = 0;
 			_lastMovementTimestamp = 0;
@@ -148,7 +148,7 @@ namespace Game
             }
             _lastMovementTimestamp = current.timestamp;
 
-            updateMotionPlane(new TimeAbs(TSingleton<MatchTimer>.Instance.LastGameTime),
+            updateMotionPlan(new TimeAbs(TSingleton<MatchTimer>.Instance.LastGameTime),
                               new Vector3(message.Protocal.Int2Float(current.data.pos_x), 0, message.Protocal.Int2Float(current.data.pox_z)),
                               GCore.MathUnity.AngleToVector2D(message.Protocal.Int2Float(current.data.angle)),
                               new Vector3(message.Protocal.Int2Float(current.data.vel_x), 0, message.Protocal.Int2Float(current.data.vel_z)), curDuration);
@@ -385,7 +385,7 @@ namespace Game
             _pendingUpperAnimationRequest = -1;
         }
 
-        private void updateMotionPlane(TimeAbs startGameTime, Vector3 pos, Vector3 facing, Vector3 velocity, float duration)
+        private void updateMotionPlan(TimeAbs startGameTime, Vector3 pos, Vector3 facing, Vector3 velocity, float duration)
         {
             if (_motionPlan == null)
             {
