@@ -111,7 +111,7 @@ public class MatchData : Singleton<MatchData> {
 		if(list == null || list.Count == 0)
 			return ;
 
-		int homeGoal = 0 , AwayGoal = 0;
+		int selfGoals = 0 , opponentGoals = 0;
 
 		Debuger.Log("------>>> 比赛结束 UpdateGoal before ****  SelfTeam.goal " + SelfTeam.goal + "   OpponentTeam.goal  " + OpponentTeam.goal + "  ********  ", LogColor.Yellow);
 
@@ -122,15 +122,15 @@ public class MatchData : Singleton<MatchData> {
 			bool IsSelfTeam = this.IsSelfTeam(list[i].player_id);
 
 			if(IsSelfTeam){
-				homeGoal += list[i].goals;
+				selfGoals += list[i].goals;
 			}
 			else {
-				AwayGoal +=list[i].goals;
+				opponentGoals +=list[i].goals;
 			}
 		}
 
-		this.SelfTeam.goal = homeGoal;
-		this.OpponentTeam.goal = AwayGoal;
+		this.SelfTeam.goal = selfGoals;
+		this.OpponentTeam.goal = opponentGoals;
 
 
 		Debuger.Log("------>>> 比赛结束 UpdateGoal  after ****  SelfTeam.goal " + SelfTeam.goal + "   OpponentTeam.goal  " + OpponentTeam.goal + "  ********  ", LogColor.Yellow);
