@@ -78,13 +78,13 @@ namespace Game
 		
 		private void InitReplayer()
 		{
-			List<MatchPlayer> list = TSingleton<MatchPlayerManager>.Instance.Players;
-			Transform[] array = new Transform[list.Count];
-			for(int i = 0; i<list.Count;i++)
+			List<MatchPlayer> players = TSingleton<MatchPlayerManager>.Instance.Players;
+			Transform[] transforms = new Transform[players.Count];
+			for(int i = 0; i<players.Count;i++)
 			{
-				array[i] = list[i].transform;
+				transforms[i] = players[i].transform;
 			}
-			MatchReplayer.Instance.StartRecord(array, Ball.instance);
+			MatchReplayer.Instance.StartRecord(transforms, Ball.instance);
 			MatchReplayer.Instance.Resume();
 		}
 
