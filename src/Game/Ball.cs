@@ -116,7 +116,7 @@ namespace Game
 				return;
 			}
 
-			var re = null as BallMovementEvent;
+			BallMovementEvent movementEvent = null;
 
 			int ping = Singleton<GameData>.Instance.ServerPing;
 			if (_lastMovementTimestamp == 0) {
@@ -134,26 +134,26 @@ namespace Game
 
 			for (int i = 0; i < deltaCount; i++)
 			{
-				re = _cachedMovementEvent.Dequeue();
+				movementEvent = _cachedMovementEvent.Dequeue();
 			}
 
 			if (_lastMovementTimestamp == 0)
 				this._duration = MatchTimer.Instance.ServerSyncInterval * (deltaCount) / 1000f;
 			else
-				this._duration = (re.timestamp - _lastMovementTimestamp) / 1000f;
+				this._duration = (movementEvent.timestamp - _lastMovementTimestamp) / 1000f;
 
 			if (_cachedMovementEvent.Count > sendInterval) {
 				this._nextRetrieveEventTimestamp = MatchTimer.Instance.LastGameTime + _duration * 0.8f;
 			} else {
 				this._nextRetrieveEventTimestamp = MatchTimer.Instance.LastGameTime + _duration;
 			}
-			this._lastMovementTimestamp = re.timestamp;
+			this._lastMovementTimestamp = movementEvent.timestamp;
 
 			this._basePos = transform.position;
 			this._baseVelocity = _velocity;
 			this._baseGameTime = MatchTimer.Instance.LastGameTime;
-			this._targetPos.Set(message.Protocal.Int2Float(re.data.pos.x), message.Protocal.Int2Float(re.data.pos.y), message.Protocal.Int2Float(re.data.pos.z));
-			this._targetVelocity.Set(message.Protocal.Int2Float(re.data.vel.x), message.Protocal.Int2Float(re.data.vel.y), message.Protocal.Int2Float(re.data.vel.z));
+			this._targetPos.Set(message.Protocal.Int2Float(movementEvent.data.pos.x), message.Protocal.Int2Float(movementEvent.data.pos.y), message.Protocal.Int2Float(movementEvent.data.pos.z));
+			this._targetVelocity.Set(message.Protocal.Int2Float(movementEvent.data.vel.x), message.Protocal.Int2Float(movementEvent.data.vel.y), message.Protocal.Int2Float(movementEvent.data.vel.z));
 		}
 
 		public void Step(float gameTime, float deltaTime)
