@@ -171,14 +171,12 @@ public class BallPhysics : Singleton<BallPhysics>
 
         // Calculate the displacement in the rest time, after
         // it landed on the ground and its Y-velocity equals to 0
-        float hfinalTimeDiff = 0;
         // Time for groundFriction to stop Vx. For example, Vx 2 with friction −4 stops after 0.5,
         // having slid 2·0.5 − 0.5·4·0.25 = 0.5.
         float tfinalTimeDec = -Vx / groundFriction;
         float tfinalDT = Mathf.Clamp(predictedTotalTime, 0, tfinalTimeDec);
         offsetX += Vx * tfinalDT + 0.5f * groundFriction * tfinalDT * tfinalDT;
         Vx += groundFriction * tfinalDT;
-        hfinalTimeDiff += tfinalDT;
 
         // Recombines the vertical and horizontal parts along the same axes they were split on.
         futurePos = startPos + MathUnity.Vector3_Y * totalOffsetY + hDir * offsetX;

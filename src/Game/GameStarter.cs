@@ -36,7 +36,7 @@ namespace Game
 		public void InitMatch()
 		{
 			_matchContainer = new GameObject("MatchUpdater");
-			var matchUpdater = _matchContainer.AddComponent<MatchUpdater>();
+			_matchContainer.AddComponent<MatchUpdater>();
 		}
 
 		public void EndMatch()
