@@ -12,7 +12,7 @@ namespace Game
     {
         public static readonly int BASE_LAYER = 0;
         public static readonly int UPPER_LAYER = (BASE_LAYER +1);
-        private static readonly int[] KEY_LIST = new int[] { 2, 3, 4, 5 };
+        private static readonly int[] KEY_LIST = new int[] { UserControlKey.ACTION1, UserControlKey.ACTION2, UserControlKey.ACTION3, UserControlKey.ACTION4 };
         public ulong ID { get; private set; }
         public int PlayerID { get; private set; }
         public PlayerPos PlayerPos { get; private set; }
