@@ -172,9 +172,9 @@ namespace Game.Cameras
             targetrot = this._getTargetRot();
 
             Vector3 lastPos = _camera.transform.position;
-            Vector3 targetPos = Vector3.Lerp(_camera.transform.position, targetpos, c1 * Time.deltaTime);
-            this.cameraVelocity = (targetPos - lastPos) / Time.deltaTime;
-            _camera.transform.position = targetPos;
+            Vector3 newPos = Vector3.Lerp(_camera.transform.position, targetpos, c1 * Time.deltaTime);
+            this.cameraVelocity = (newPos - lastPos) / Time.deltaTime;
+            _camera.transform.position = newPos;
             _camera.transform.rotation = Quaternion.Slerp(_camera.transform.rotation, Quaternion.Euler(targetrot), c2 * Time.deltaTime);
         }
 
