@@ -87,10 +87,10 @@ namespace Game.Cameras
             this.player = player;
             this.ball = ball;
 
-            foreach (var i in allcamera)
+            foreach (var camera in allcamera)
             {
-                i.Init(player, ball);
-                i.target = ball;
+                camera.Init(player, ball);
+                camera.target = ball;
             }
 
             DisableAll();
@@ -152,9 +152,9 @@ namespace Game.Cameras
         public void DisableAll()
         {
             this.currentCamera = null;
-            foreach (var i in allcamera)
+            foreach (var camera in allcamera)
             {
-                i.gameObject.SetActive(false);
+                camera.gameObject.SetActive(false);
             }
         }
 
