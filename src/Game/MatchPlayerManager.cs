@@ -101,7 +101,7 @@ namespace Game
         }
         public MatchPlayer GetNearstPlayer(Vector3 pos)
         {
-            float shuttleDis = 100f;
+            float nearestDis = 100f;
             MatchPlayer player = null;
             foreach (var p in _players)
             {
@@ -111,11 +111,11 @@ namespace Game
                     continue;
                 }
 
-                if (dis > shuttleDis)
+                if (dis > nearestDis)
                 {
                     continue;
                 }
-                shuttleDis = dis;
+                nearestDis = dis;
                 player = p;
             }
             return player;
