@@ -31,7 +31,6 @@ namespace Game
             while ((packet = _netClient.NetPool.GetRecvPacket()) != null)
             {
                 packet.exce();
-                packet = null;
             }
         }
         public void Send(int msgNo, System.Object obj)
