@@ -361,8 +361,8 @@ namespace Game
 			UserContextData ucd = getUserContexData<UserContextData>(wData);
 			ucd.RunTime = DEFAULT_RUN_TIME;
 
-			int ajsidx = jusang[Random.Range(0, jusang.Length)];
-			des.Animator.CrossFade(ajsidx.ToString(), 0.2f, 0, 0);
+			int animId = jusang[Random.Range(0, jusang.Length)];
+			des.Animator.CrossFade(animId.ToString(), 0.2f, 0, 0);
 		}
 
 		protected override int onExecute(TBTWorkingData wData)
