@@ -19,7 +19,7 @@ namespace Game
         {
             _ball = ball;
             startVelocity = _ball.Veclocity;
-            lastPos = _ball.transform.position - new Vector3(0, 0.15f, 0);
+            lastPos = _ball.transform.position - new Vector3(0, Ball.defaultRadius, 0);
         }
         public void Step()
         {
@@ -40,7 +40,7 @@ namespace Game
                     break;
                 }
             }
-            _ball.transform.position = endPos + new Vector3(0, 0.15f, 0);
+            _ball.transform.position = endPos + new Vector3(0, Ball.defaultRadius, 0);
             _ball.rotationUpdate(Time.deltaTime, endVelocity);
             _ball.UpdateShadow();
             startVelocity = endVelocity;
