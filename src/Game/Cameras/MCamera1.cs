@@ -103,7 +103,7 @@ namespace Game.Cameras
                 }
                 else if (this._isOpposideOfCameraMovment())
                 {
-                    targetpos.z += -2f * (float)Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
+                    targetpos.z += -2f * Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
                 }
 
                 targetrot = RelativeOri2;
@@ -160,7 +160,7 @@ namespace Game.Cameras
                     targetrot = RelativeOri1;
                     if (this._isOpposideOfCameraMovment())
                     {
-                        targetpos.z += -2f * (float)Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
+                        targetpos.z += -2f * Singleton<MatchData>.Instance.GetAttackWay(matchPlayer.PlayerID);
                     }
                 }
             }
@@ -172,9 +172,9 @@ namespace Game.Cameras
             targetrot = this._getTargetRot();
 
             Vector3 lastPos = _camera.transform.position;
-            Vector3 targetPos = Vector3.Lerp(_camera.transform.position, targetpos, c1 * Time.deltaTime);
-            this.cameraVelocity = (targetPos - lastPos) / Time.deltaTime;
-            _camera.transform.position = targetPos;
+            Vector3 newPos = Vector3.Lerp(_camera.transform.position, targetpos, c1 * Time.deltaTime);
+            this.cameraVelocity = (newPos - lastPos) / Time.deltaTime;
+            _camera.transform.position = newPos;
             _camera.transform.rotation = Quaternion.Slerp(_camera.transform.rotation, Quaternion.Euler(targetrot), c2 * Time.deltaTime);
         }
 
@@ -300,31 +300,31 @@ namespace Game.Cameras
 
             Vector3 ColliderPos = screenPlayer;
 
-            bool Is = false;
+            bool clamped = false;
 
             if (ColliderLeftLength < 0)
             {
                 ColliderPos.x = CameraRect.x;
-                Is = true;
+                clamped = true;
             }
             else if (ColliderLeftLength > CameraRect.width)
             {
                 ColliderPos.x = CameraRect.xMax;
-                Is = true;
+                clamped = true;
             }
 
             if (ColliderForwardLength < 0)
             {
                 ColliderPos.y = CameraRect.y;
-                Is = true;
+                clamped = true;
             }
             else if (ColliderForwardLength > CameraRect.height)
             {
                 ColliderPos.y = CameraRect.yMax;
-                Is = true;
+                clamped = true;
             }
 
-            if (!Is)
+            if (!clamped)
             {
                 _camera.transform.position = lastPos;
                 return;
