@@ -188,6 +188,10 @@ namespace GNetwork
 				_recvThread.Abort();
 			
 			Close();
+
+			// Abort是异步的：等线程结束，下次Connect才会重新创建
+			_sendThread.Join(1000);
+			_recvThread.Join(1000);
 		}
 
 		// -------------------------
