@@ -61,8 +61,7 @@ public class NetworkTests
                 broken[10] ^= 0xFF; // its compressed body no longer unpacks
                 server.Send(broken);
                 server.Send(small);
-                Thread.Sleep(500);
-                Assert.NotNull(client.NetPool.GetRecvPacket());
+                Assert.NotNull(WaitFor(() => client.NetPool.GetRecvPacket()));
             }
         }
         finally
