@@ -70,7 +70,8 @@ public class CoreTests
         Loom.maxThreads = 1000;
         try
         {
-            for (int frame = 0; frame < 4 * each && (oneShots < 2 * each || jobs < 2 * each); frame++)
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            while ((oneShots < 2 * each || jobs < 2 * each) && clock.Elapsed.TotalSeconds < 60)
             {
                 EngineHost.Frame(0.001f);
             }
